@@ -1,0 +1,217 @@
+namespace JalvoVan.Framework.Web.UI.MasterPages
+{
+    using System;
+    using System.Security.Claims;
+    using System.Collections.Generic;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using JalvoVan.Framework.Common;
+    using Microsoft.SharePoint.Client;
+    using JalvoVan.Framework.DataAccess;
+    using System.Security.Principal;
+
+
+    /// <summary>
+    /// Popup master: besides the view, a profile (pv) must be given, and the view is looked up for
+    /// that profile.
+    /// </summary>
+    public class PopupDefault : System.Web.UI.MasterPage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::Telerik.Web.UI.RadCodeBlock RadCodeBlock1;
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder PHead;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Telerik.Web.UI.RadScriptManager RadScriptManager1;
+        protected global::Telerik.Web.UI.RadAjaxManager RadAjaxManager1;
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder PHWidgets;
+        protected global::Telerik.Web.UI.RadAjaxLoadingPanel RadAjaxLoadingPanelGlobal1;
+        protected global::System.Web.UI.WebControls.PlaceHolder ViewPlaceHolder;
+        protected global::System.Web.UI.WebControls.Panel pnBloqueadaInfo;
+        protected global::JalvoVan.Framework.Web.UI.Controls.FuncionalidadeBloqueada bloq;
+
+        #region Métodos Privados
+
+           ///<summary>
+        ///Método para carregar o contexto Sharepoint
+        ///</summary>
+        private void CarregaContextoSharepoint()
+        {
+            List<Claim> Claims;
+            // The Uri constructor throws when SPHostUrl is absent or not an absolute URI, so the
+            // popup must be opened with SharePoint parameters.
+            Uri hostWeb = new Uri(Request.QueryString["SPHostUrl"]);
+
+            // Started before the SharePoint context is read, so the context and claims below are
+            // obtained under it.
+            UMImpersonation imp = new UMImpersonation();
+            imp.Start();
+
+            SharePointContext ctx = SharePointContextProvider.Current.GetSharePointContext(HttpContext.Current);
+            // Claims is filled by this call; the client context is disposed at the end of the
+            // block and only claims and profile are kept.
+            using (var userClientContext = ctx.CreateUserClientContextForSPHost(out Claims))
+            {
+                Profile p = ProfileHelper.GetClaimsProfile(Claims);
+                ((BasePortalPage)Page).CurrentUserLogin = p.Login;
+
+                //guarda os valores no viewstate para serem utilizados nas ações Ajax
+                ((BasePortalPage)Page).SPRequestQuerystring = "SPHostUrl=" + Server.UrlEncode(Request.QueryString["SPHostUrl"]) + "&SenderId=" + Server.UrlEncode(Request.QueryString["SenderId"]);
+                ((BasePortalPage)Page).SPClaims = Claims;
+                ((BasePortalPage)Page).SPPrimaryProfile = p.PerfilPrimario;
+                ((BasePortalPage)Page).SPSecondaryProfiles = p.PerfisSecundarios;
+            }
+        }
+
+
+
+        ///<summary>
+        ///Método para colocar a vista na página inicial
+        ///</summary>
+        private void CarregaVista()
+        {
+            PlaceHolder viewPlaceHolder = (PlaceHolder)this.FindControl("ViewPlaceHolder");
+            string fkView = null;
+            string perfil = null;
+
+            if (viewPlaceHolder != null)
+                if (((BasePortalPage)Page).CurrentUserLogin != null)
+                {
+                    // A login alone is not enough; an unauthenticated request with a login is
+                    // denied and returns.
+                    if (HttpContext.Current.User.Identity.IsAuthenticated)
+                    {
+                        //guarda o ano e o período para ser utilizada nas ações Ajax
+                        if (((BasePortalPage)this.Page).Ano == 0)
+                        {
+                            ((BasePortalPage)this.Page).Ano = (Request.QueryString["ano"] != null) ? int.Parse(Request.QueryString["ano"].ToString()) : 0;
+                            ((BasePortalPage)this.Page).Periodo = (Request.QueryString["periodo"] != null) ? int.Parse(Request.QueryString["periodo"].ToString()) : 0;
+                        }
+
+                        // The user must have a default functionality in this application before
+                        // any popup view is shown.
+                        Funcionalidades app = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
+
+                        if (app == null) Configurations.RedirectToPermitionsDenied();
+                        if (app.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
+
+                        //se está presente na query string = ir diretamente para a funcionalidade
+                        fkView = Request.Params["view"] != null ? Request.QueryString["view"] : "";
+                        // pv is only read when view is present; with no view both values are empty
+                        // and the request is denied below.
+                        perfil = Request.Params["view"] != null ? Request.QueryString["pv"] : "";
+
+
+                        // Both the view and the profile are required; there is no default screen
+                        // for popups.
+                        if (string.IsNullOrEmpty(perfil) || string.IsNullOrEmpty(fkView))
+                        {
+                            Configurations.RedirectToPermitionsDenied();
+                            return;
+                        }
+                    }
+                    else
+                    {
+                        Configurations.RedirectToPermitionsDenied();
+                        return;
+                    }
+
+                    // Reached only for authenticated requests with both view and pv set, since
+                    // every other path above returns.
+                    VW_FuncionalidadesEVistas fbACarregar = BLLFuncionalidades.GetView(Configurations.AppID, fkView, perfil);
+                    if (fbACarregar == null) Configurations.RedirectToPermitionsDenied();
+
+                    if (fbACarregar.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
+
+                    //URL da view a ser carregada
+                    string viewName = fbACarregar.ViewControl;
+                    
+                    BaseView vw = (BaseView)Page.LoadControl(viewName);
+                    if (vw == null) Configurations.RedirectToPermitionsDenied();
+
+                    //adiciona a view
+                    viewPlaceHolder.Controls.Add(vw);
+
+                    // A locked view stays in the tree but is hidden, and the lock panel is shown
+                    // instead.
+                    if (!vw.EstaBloqueada())
+                    {
+                        viewPlaceHolder.Visible = true;
+                        pnBloqueadaInfo.Visible = false;
+                    }
+                    else
+                    {
+                        viewPlaceHolder.Visible = false;
+                        pnBloqueadaInfo.Visible = true;
+                    }
+                }
+        }
+        #endregion Métodos Privados
+
+        #region Métodos/Eventos Nativos
+        ///<summary>
+        ///Page load Initiator
+        ///</summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+        #endregion
+
+        #region Page Events
+        ///<summary>
+        ///Verificação se já passou pela page de remote event do SP
+        ///</summary>
+        protected void Page_PreInit(object sender, EventArgs e)
+        {
+            Uri redirectUrl;
+            // PreInit runs before Init, so any redirect happens before the SharePoint context is
+            // read.
+            switch (SharePointContextProvider.CheckRedirectionStatus(Context, out redirectUrl))
+            {
+                case RedirectionStatus.Ok:
+                    return;
+                case RedirectionStatus.ShouldRedirect:
+                    // With endResponse true the request ends here and nothing after this runs.
+                    Response.Redirect(redirectUrl.AbsoluteUri, endResponse: true);
+                    break;
+                case RedirectionStatus.CanNotRedirect:
+                    // No redirect target can be built, so a plain message is written and the
+                    // response ended.
+                    Response.Write("An error occurred while processing your request.");
+                    Response.End();
+                    break;
+            }
+        }
+
+        ///<summary>
+        ///Método para carregar este master page
+        ///</summary>
+        protected void Page_Init(object s, EventArgs e)
+        {
+            // Loads the context first; it sets the CurrentUserLogin checked next.
+            this.CarregaContextoSharepoint();
+
+            // Only an empty login is denied here; a null login reaches CarregaVista, which then
+            // loads nothing.
+            if (((BasePortalPage)Page).CurrentUserLogin == string.Empty)
+            {
+                Configurations.RedirectToPermitionsDenied();
+            }
+            else
+            this.CarregaVista();
+        }
+        #endregion
+
+        #region Eventos dos Controlos
+        ///<summary>
+        ///Evento disparado quando ocorre um erro de async
+        ///</summary>
+        protected void ScriptManager_AsyncPostBackError(object sender, AsyncPostBackErrorEventArgs e)
+        {
+            // The exception message is passed through to the client-side error text.
+            RadScriptManager1.AsyncPostBackErrorMessage = "Ocorreu um erro!\n" + e.Exception.Message;
+        }
+        #endregion Eventos dos Controlos
+    }
+}
