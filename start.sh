@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the program: PostgreSQL on 127.0.0.1 with the program's databases, a build of the solution,
 # and the host web application (web/) served by fastcgi-mono-server4 behind nginx on
-# http://127.0.0.1:8080/.   ./start.sh stop   stops the web servers again.
+# http://127.0.0.1:8080/, with the DRH reports stand-in on 127.0.0.1:8091.   ./start.sh stop   stops them again.
 set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 run=$root/.run
@@ -10,6 +10,7 @@ mkdir -p "$run"
 stop() {
     [ -f "$run/nginx.pid" ] && nginx -c "$run/nginx.conf" -s quit 2>/dev/null || true
     if [ -f "$run/fastcgi.pid" ]; then kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true; rm -f "$run/fastcgi.pid"; fi
+    if [ -f "$run/drh-reports.pid" ]; then kill "$(cat "$run/drh-reports.pid")" 2>/dev/null || true; rm -f "$run/drh-reports.pid"; fi
     sleep 1
 }
 stop
@@ -19,6 +20,8 @@ stop
 dotnet build "$root/JalvoVan.slnx" -nologo -v q -clp:ErrorsOnly
 
 export MONO_IOMAP=all
+nohup mono "$root/stubs/DrhReportsService/bin/Debug/net48/DrhReportsService.exe" >"$run/drh-reports.log" 2>&1 &
+echo $! >"$run/drh-reports.pid"
 nohup fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:9001 \
     >"$run/fastcgi.log" 2>&1 &
 echo $! >"$run/fastcgi.pid"
@@ -51,6 +54,10 @@ nginx -c "$run/nginx.conf"
 
 for i in $(seq 60); do
     curl -sf -o /dev/null http://127.0.0.1:8080/Erro.aspx && break
+    sleep 1
+done
+for i in $(seq 30); do
+    curl -s -o /dev/null http://127.0.0.1:8091/Vencimentos.svc && break
     sleep 1
 done
 echo "Serving http://127.0.0.1:8080/ (logs in .run/; ./start.sh stop to stop)"
