@@ -21,7 +21,7 @@ namespace JalvoVan.ERP.DRH.ServicesWrapper
         }
 
         /// <summary>
-        /// Only this constructor sets the credentials; the other leaves both null.
+        /// Only this constructor sets the credentials; with the other, set UserName and Password before the call.
         /// </summary>
         public ReportsWrapper(string username, string password)
         {
@@ -36,14 +36,24 @@ namespace JalvoVan.ERP.DRH.ServicesWrapper
             int mesFim,
             List<R_ListaContratos> listaContratos)
         {
-            // A new client per call; it is never closed here, and the parameterless constructor
-            // reads its endpoint from configuration, not from ServiceEndPoint.
-            VencimentosClient client = new VencimentosClient();
+            // A new client per call, closed after it (aborted on failure); the binding comes from
+            // configuration, the address from ServiceEndPoint when set.
+            VencimentosClient client = this.ServiceEndPoint == null ? new VencimentosClient() : new VencimentosClient("*", this.ServiceEndPoint);
             client.ClientCredentials.UserName.UserName = this.UserName;
             client.ClientCredentials.UserName.Password = this.Password;
 
-            // A null listaContratos throws here before any request is sent.
-            return client.GetReportFichaVencimento(anoInicio, mesInicio, anoFim, mesFim, listaContratos.ToArray());
+            try
+            {
+                // A null listaContratos throws here before any request is sent.
+                byte[] report = client.GetReportFichaVencimento(anoInicio, mesInicio, anoFim, mesFim, listaContratos.ToArray());
+                client.Close();
+                return report;
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
         }
     }
 }
