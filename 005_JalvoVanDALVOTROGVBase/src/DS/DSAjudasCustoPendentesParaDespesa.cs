@@ -4,7 +4,6 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.IO;
-using JalvoVan.DALVOTRO.GV.Base.Core;
 using JalvoVan.DALVOTRO.GV.Base.BE;
 
 namespace JalvoVan.DALVOTRO.GV.Base.DS

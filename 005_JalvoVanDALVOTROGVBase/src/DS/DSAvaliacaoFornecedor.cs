@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using JalvoVan.DALVOTRO.GV.Base.DS.Exceptions;
 using JalvoVan.DALVOTRO.GV.Base.BE;
 
 namespace JalvoVan.DALVOTRO.GV.Base.DS

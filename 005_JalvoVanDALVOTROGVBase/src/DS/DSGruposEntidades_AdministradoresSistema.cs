@@ -1,5 +1,4 @@
 using System;
-using JalvoVan.Persistence;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -3,11 +3,8 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using JalvoVan.Utilities;
-using JalvoVan.DALVOTRO.GV.Base.BL;
 using System.Data;
 using JalvoVan.ZalreVanIntegration;
-using JalvoVan.DALVOTRO.Base;
 
 
 namespace JalvoVan.DALVOTRO.GV.Base.DS

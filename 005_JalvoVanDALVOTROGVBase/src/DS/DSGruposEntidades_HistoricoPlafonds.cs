@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using System.Data;
 using System.IO;
-using JalvoVan.DALVOTRO.GV.Base.Core;
 using JalvoVan.DALVOTRO.GV.Base.BE;
 namespace JalvoVan.DALVOTRO.GV.Base.DS
 {

@@ -1,4 +1,3 @@
-using JalvoVan.Persistence;
 using System.Data;
 using System.Linq;
 using System.Transactions;
