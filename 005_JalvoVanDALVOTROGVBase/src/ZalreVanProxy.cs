@@ -384,7 +384,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             // When the expense comes from an ACD origin, the new summary record is linked to every
             // ACD process of the expense that has a process id. This happens before the idDocs
             // check, so a linking failure is raised even when archiving returned ids.
-            bool registoACD = Globals.OrigensACD.Contains(documentoDespesa.OrigemPDSP);
+            bool registoACD = Globals.OrigensACD.Split('|').Contains(documentoDespesa.OrigemPDSP);
             if (registoACD)
             {
                 List<ProcessosACDPedidosDespesa> List_ProcessosACDPedidosDespesa = new DSDespesa().getListProcessosACDPedidosDespesa_ByIDDesp(documentoDespesa.Ano, documentoDespesa.ID);
@@ -464,10 +464,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
             {
                 despesa.OrigemPDSP = "";
             }
-            bool registoACD = Globals.OrigensACD.Contains(despesa.OrigemPDSP);
+            bool registoACD = Globals.OrigensACD.Split('|').Contains(despesa.OrigemPDSP);
 
             #region reabertura processos ACD
-            bool isProcessACDEncerrado = false;
+            List<string> processosACDEncerrados = new List<string>();
             List<ProcessosACDPedidosDespesa> List_ProcessosACDPedidosDespesa = new List<ProcessosACDPedidosDespesa>();
             if (registoACD)
             {
@@ -483,13 +483,13 @@ namespace JalvoVan.DALVOTRO.GV.Base
                         // process state is taken from that one row per linked ACD process.
                         List<BEDadosACD_Detalhe> List_ACD_CABDetalhe = dSDadosACD.getListACD_CABDetalhe(item.Ano, item.ID);
                         BEDadosACD_Detalhe be = List_ACD_CABDetalhe[0];
-                        // The flag is overwritten on each iteration, so after the loop it holds
-                        // the state of the last process that has an IDProcesso. The closing step
-                        // further down applies that single value to every process in the list.
-                        isProcessACDEncerrado = be.IsEncerrado;
+                        // Each process found closed is remembered, so that only those are closed
+                        // again further down.
+                        bool isProcessACDEncerrado = be.IsEncerrado;
 
                         if (isProcessACDEncerrado)
                         {
+                            processosACDEncerrados.Add(item.IDProcesso);
                             // A closed ACD process is reopened before the supplier document is
                             // archived so that the new record can be associated with it below; it
                             // is closed again once the association is done.
@@ -520,7 +520,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                         // Closes the process again only when it was found closed above, so a
                         // process that was already open stays open after the new record is
                         // associated.
-                        if (isProcessACDEncerrado)
+                        if (processosACDEncerrados.Contains(item.IDProcesso))
                         {
                             proxy.EncerraProcesso(AcoesACD.ENCERRA_PROCESSO.ToString(), item.IDProcesso, "Encerramento após atualização de documentos financeiros.");
                         }
@@ -631,8 +631,9 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             string relPath = "";
 
-            // If no request matched a known purchase-process type, enumTipoDocumento is still null
-            // and ToString() on the null Nullable yields an empty action string.
+            // If no request matched a known purchase-process type there is no action to archive under.
+            if (enumTipoDocumento == null)
+                throw new GestaoVerbasException("Não foi possível determinar o tipo de processo de compra da despesa");
             relPath = proxy.Arquivar(enumTipoDocumento.ToString(), DimensoesMetadata, DimensoesValues, indicesTextoRegisto, indicesNumericosRegisto, DateTime.Now, "", ref documentos, out idDocs);
             if (idDocs.Length == 0)
                 throw new GestaoVerbasException("Não foi possível determinar o identificador do Documento no zalreVan");
@@ -744,12 +745,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // exists, an exception naming the existing process is thrown.
                 string processo = Dimensoes_GetProcesso(_codigoDimensoes);
                 if (string.IsNullOrEmpty(processo))
-                    proxy.CriarProcesso(Acoes.CRIA_PROCESSO_DIMENSOES.ToString(), objetoProcesso, descrProcesso, (DateTime?)DateTime.Now, metaDataNames, metadataValues);
+                    processo = proxy.CriarProcesso(Acoes.CRIA_PROCESSO_DIMENSOES.ToString(), objetoProcesso, descrProcesso, (DateTime?)DateTime.Now, metaDataNames, metadataValues);
                 else
                     throw new GestaoVerbasException("O processo da dimensão " + _codigoDimensoes + " já se encontra criado na Gestão Documental (" + processo + ").");
 
-                // The lookup is done before creation, so when a new process is created this
-                // returns the empty or null lookup result and not the new process id.
+                // When a new process is created this is its id.
                 return processo;
             }
             catch (Exception)
