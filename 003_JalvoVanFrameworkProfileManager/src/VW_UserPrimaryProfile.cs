@@ -78,6 +78,7 @@ namespace JalvoVan.Framework.ProfileManager
         /// database date types.
         /// </summary>
         private global::System.DateTime _DataInicioAcesso;
+        private string _CodigoPessoa;
         private global::System.Nullable<global::System.DateTime> _DataFimAcesso;
         [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
@@ -584,6 +585,25 @@ namespace JalvoVan.Framework.ProfileManager
                 this.ReportPropertyChanging("DataFimAcesso");
                 this._DataFimAcesso = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "DataFimAcesso");
                 this.ReportPropertyChanged("DataFimAcesso");
+            }
+        }
+
+        /// <summary>
+        /// The person's code used for the photo handler; null when the person has none.
+        /// </summary>
+        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
+        public string CodigoPessoa
+        {
+            get
+            {
+                return this._CodigoPessoa;
+            }
+            set
+            {
+                this.ReportPropertyChanging("CodigoPessoa");
+                this._CodigoPessoa = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true, "CodigoPessoa");
+                this.ReportPropertyChanged("CodigoPessoa");
             }
         }
     }
