@@ -19,7 +19,10 @@ namespace JalvoVan.Framework.DataAccess
             else
                 filteredList = filteredList.Where(p => p.VistaID.ToLower() == vista.ToLower());
 
-            return filteredList.Distinct<AcessosUtilizador>().ToList();
+            // Rows equal in every value are kept once (the rows are objects, equal only to themselves).
+            return filteredList.GroupBy(p => new { p.AplicacaoID, p.FuncionalidadeID, p.VistaID, p.Login, p.PerfilID, p.NegarAcessoPerfil, p.PerfilAtivo, p.UtilizadorPermissaoAtivo, p.NegarAcessoPermissao, p.PermissaoID,
+                p.CodigoEntidade, p.CodigoTipoEntidade, p.EntidadeUM, p.OrdemNivel, p.FuncionalidadeEntradaID, p.FuncionalidadeBloqueada, p.DelegadoEm, p.DelegadoPor, p.PorDelegacao, p.NomeEntidade })
+                .Select(g => g.First()).ToList();
         }
 
         public List<AcessosUtilizador> GetAcessosUtilizador(string login, int appid)
@@ -88,15 +91,15 @@ namespace JalvoVan.Framework.DataAccess
 
         public List<MenuPages> GetMenuGetTabPagesHier(int appid, string langid, int? pageID)
         {
+            // A pageID of 0 is sent to the query as null, the same as no page, and cached as such.
+            if (pageID == 0) pageID = null;
+
             // Unlike the other lookups, this key holds no login, so one hierarchy is shared by
             // every user of the session.
             if (HttpContext.Current.Session["TabPagesHier_" + appid.ToString() + "_" + langid + "_" + pageID.ToString()] == null)
             {
                 using (IxnoLorEntities context = new IxnoLorEntities())
                 {
-                    // A pageID of 0 is sent to the query as null, the same as no page.
-                    if (pageID == 0) pageID = null;
-
                     HttpContext.Current.Session["TabPagesHier_" + appid.ToString() + "_" + langid + "_" + pageID.ToString()] = context.MenuGetTabPagesHier(appid, langid, pageID).ToList<MenuPages>();
                 }
             }

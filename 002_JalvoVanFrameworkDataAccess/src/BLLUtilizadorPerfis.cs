@@ -130,11 +130,11 @@ namespace JalvoVan.Framework.DataAccess
                 // SingleOrDefault throws if more than one row matches, and e is null when none
                 // matches.
                 e = context.UtilizadorPerfis.SingleOrDefault(x =>
-                    x.AplicacaoID == e.AplicacaoID && x.PerfilID.ToLower() == e.PerfilID.ToLower() && x.Login.ToLower() == e.Login.ToLower() && x.CodigoEntidade == e.CodigoEntidade && x.CodigoTipoEntidade == e.CodigoTipoEntidade);
+                    x.AplicacaoID == e.AplicacaoID && x.PerfilID.ToLower() == e.PerfilID.ToLower() && x.Login.ToLower() == e.Login.ToLower() && x.CodigoEntidade == e.CodigoEntidade && x.EntidadeUM == e.EntidadeUM);
 
-                // Deletion happens only when CanDelete allows it. Otherwise the method returns
-                // false and nothing is changed.
-                if (DataAccessUtils.CanDeleteImplementation<JalvoVan.Framework.DataAccess.UtilizadorPerfis>.CanDelete(context, e))
+                // Deletion happens only when a row matched and CanDelete allows it. Otherwise the
+                // method returns false and nothing is changed.
+                if (e != null && DataAccessUtils.CanDeleteImplementation<JalvoVan.Framework.DataAccess.UtilizadorPerfis>.CanDelete(context, e))
                 {
                     context.UtilizadorPerfis.DeleteObject(e);
                     context.SaveChanges();
