@@ -98,11 +98,7 @@ namespace PostgreSqlEntityProvider
 
         protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
 
-        // EF4 asks for sequential access but reads columns in its own order; Npgsql would refuse.
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
-        {
-            return Inner.ExecuteReader(behavior & ~CommandBehavior.SequentialAccess);
-        }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Inner.ExecuteReader(behavior); }
 
         public override int ExecuteNonQuery() { return Inner.ExecuteNonQuery(); }
         public override object ExecuteScalar() { return Inner.ExecuteScalar(); }
