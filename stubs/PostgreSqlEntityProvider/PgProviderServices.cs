@@ -66,7 +66,6 @@ namespace PostgreSqlEntityProvider
                 case PrimitiveTypeKind.Int32: return "int4";
                 case PrimitiveTypeKind.Int64: return "int8";
                 case PrimitiveTypeKind.Boolean: return "bool";
-                case PrimitiveTypeKind.Decimal: return "numeric";
                 case PrimitiveTypeKind.String: return "text";
                 case PrimitiveTypeKind.Binary: return "bytea";
                 case PrimitiveTypeKind.DateTime: return "timestamp";
@@ -81,7 +80,6 @@ namespace PostgreSqlEntityProvider
                 case PrimitiveTypeKind.Int32: return DbType.Int32;
                 case PrimitiveTypeKind.Int64: return DbType.Int64;
                 case PrimitiveTypeKind.Boolean: return DbType.Boolean;
-                case PrimitiveTypeKind.Decimal: return DbType.Decimal;
                 case PrimitiveTypeKind.String: return DbType.String;
                 case PrimitiveTypeKind.Binary: return DbType.Binary;
                 case PrimitiveTypeKind.DateTime: return DbType.DateTime;

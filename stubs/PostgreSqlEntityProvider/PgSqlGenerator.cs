@@ -8,7 +8,6 @@ using System.Data.Common.CommandTrees;
 using System.Data.Metadata.Edm;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using Npgsql;
 
 namespace PostgreSqlEntityProvider
@@ -68,18 +67,13 @@ namespace PostgreSqlEntityProvider
             {
                 var sets = insert.SetClauses.Cast<DbSetClause>().ToList();
                 return "INSERT INTO " + table + " (" + string.Join(", ", sets.Select(s => Scalar(s.Property)))
-                    + ") VALUES (" + string.Join(", ", sets.Select(s => Scalar(s.Value))) + ")" + Returning(insert.Returning);
+                    + ") VALUES (" + string.Join(", ", sets.Select(s => Scalar(s.Value))) + ")";
             }
             var update = tree as DbUpdateCommandTree;
             if (update != null)
                 return "UPDATE " + table + " SET " + string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(s => Scalar(s.Property) + " = " + Scalar(s.Value)))
-                    + " WHERE " + Scalar(update.Predicate) + Returning(update.Returning);
+                    + " WHERE " + Scalar(update.Predicate);
             return "DELETE FROM " + table + " WHERE " + Scalar(((DbDeleteCommandTree)tree).Predicate);
-        }
-
-        private string Returning(DbExpression returning)
-        {
-            return returning == null ? "" : " RETURNING " + Columns(returning);
         }
 
         #region relational expressions
@@ -132,16 +126,11 @@ namespace PostgreSqlEntityProvider
                         return s;
                     }
                 case DbExpressionKind.InnerJoin:
-                case DbExpressionKind.LeftOuterJoin:
-                case DbExpressionKind.FullOuterJoin:
                     {
                         var j = (DbJoinExpression)e;
                         string left = JoinInput(j.Left), right = JoinInput(j.Right);
-                        string kind = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : e.ExpressionKind == DbExpressionKind.LeftOuterJoin ? " LEFT OUTER JOIN " : " FULL OUTER JOIN ";
-                        return new Sel { From = left + kind + right + " ON " + Scalar(j.JoinCondition), IsJoin = true };
+                        return new Sel { From = left + " INNER JOIN " + right + " ON " + Scalar(j.JoinCondition), IsJoin = true };
                     }
-                case DbExpressionKind.CrossJoin:
-                    return new Sel { From = string.Join(" CROSS JOIN ", ((DbCrossJoinExpression)e).Inputs.Select(JoinInput)), IsJoin = true };
 
                 case DbExpressionKind.OfType:
                     // The models have no type hierarchies, so OFTYPE keeps every row.
@@ -183,14 +172,8 @@ namespace PostgreSqlEntityProvider
                 vars[b.VariableName] = b.VariableName;
                 return Table(((DbScanExpression)b.Expression).Target) + " AS " + Q(b.VariableName);
             }
-            Sel s = Rel(b.Expression);
-            if (s.IsJoin && s.Select == "*" && s.Where == null && s.Limit == null && s.OrderBy == null && !s.Distinct)
-            {
-                vars[b.VariableName] = JoinRow;
-                return "(" + s.From + ")";
-            }
             vars[b.VariableName] = b.VariableName;
-            return "(" + s + ") AS " + Q(b.VariableName);
+            return "(" + Rel(b.Expression) + ") AS " + Q(b.VariableName);
         }
 
         private Sel Wrap(Sel s)
@@ -216,7 +199,7 @@ namespace PostgreSqlEntityProvider
             switch (e.ExpressionKind)
             {
                 case DbExpressionKind.Constant: return Constant((DbConstantExpression)e);
-                case DbExpressionKind.Null: return dml ? Parameter(DBNull.Value, e.ResultType) : "CAST(NULL AS " + PgProviderManifest.StoreTypeName(e.ResultType) + ")";
+                case DbExpressionKind.Null: return Parameter(DBNull.Value, e.ResultType);
                 case DbExpressionKind.ParameterReference: return "@" + ((DbParameterReferenceExpression)e).ParameterName;
                 case DbExpressionKind.Property: return Column((DbPropertyExpression)e);
                 case DbExpressionKind.Equals: return Binary(e, " = ");
@@ -233,17 +216,7 @@ namespace PostgreSqlEntityProvider
                         if (a.ExpressionKind == DbExpressionKind.IsEmpty) return "EXISTS (" + Rel(((DbIsEmptyExpression)a).Argument) + ")";
                         return "(NOT " + Scalar(a) + ")";
                     }
-                case DbExpressionKind.IsNull: return "(" + Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
                 case DbExpressionKind.IsEmpty: return "(NOT EXISTS (" + Rel(((DbIsEmptyExpression)e).Argument) + "))";
-                case DbExpressionKind.Element: return "(" + Rel(((DbElementExpression)e).Argument) + ")";
-                case DbExpressionKind.Cast: return "CAST(" + Scalar(((DbCastExpression)e).Argument) + " AS " + PgProviderManifest.StoreTypeName(e.ResultType) + ")";
-                case DbExpressionKind.Case:
-                    {
-                        var c = (DbCaseExpression)e;
-                        var sql = new StringBuilder("CASE");
-                        for (int i = 0; i < c.When.Count; i++) sql.Append(" WHEN " + Scalar(c.When[i]) + " THEN " + Scalar(c.Then[i]));
-                        return sql.Append(" ELSE " + Scalar(c.Else) + " END").ToString();
-                    }
                 case DbExpressionKind.Function: return Function((DbFunctionExpression)e);
                 default:
                     throw new NotSupportedException("PostgreSqlEntityProvider: expression " + e.ExpressionKind);
@@ -295,7 +268,7 @@ namespace PostgreSqlEntityProvider
             if (v is string) return "'" + ((string)v).Replace("'", "''") + "'";
             if (v is bool) return (bool)v ? "TRUE" : "FALSE";
             if (v is DateTime) return "TIMESTAMP '" + ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss.ffffff", CultureInfo.InvariantCulture) + "'";
-            if (v is int || v is long || v is short || v is byte || v is decimal) return Convert.ToString(v, CultureInfo.InvariantCulture);
+            if (v is int || v is long) return Convert.ToString(v, CultureInfo.InvariantCulture);
             return Parameter(v, c.ResultType);
         }
 
