@@ -12,7 +12,7 @@ namespace JalvoVan.Tests
     /// <summary>Budget configuration and administration (005 DS classes) on the sifumgv database.</summary>
     public class BudgetConfigurationTests
     {
-        private static readonly Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
+        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
 
         private static long Count(string sql, string value)
         {
