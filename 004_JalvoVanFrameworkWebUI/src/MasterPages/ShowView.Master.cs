@@ -153,31 +153,6 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
         }
 
 
-        ///<summary>
-        ///Verificação se já passou pela page de remote event do SP
-        ///</summary>
-        protected void Page_PreInit(object sender, EventArgs e)
-        {
-            Uri redirectUrl;
-            // PreInit runs before Init, so any redirect happens before the SharePoint context is
-            // read.
-            switch (SharePointContextProvider.CheckRedirectionStatus(Context, out redirectUrl))
-            {
-                case RedirectionStatus.Ok:
-                    return;
-                case RedirectionStatus.ShouldRedirect:
-                    // With endResponse true the request ends here and nothing after this runs.
-                    Response.Redirect(redirectUrl.AbsoluteUri, endResponse: true);
-                    break;
-                case RedirectionStatus.CanNotRedirect:
-                    // No redirect target can be built, so a plain message is written and the
-                    // response ended.
-                    Response.Write("An error occurred while processing your request.");
-                    Response.End();
-                    break;
-            }
-        }
-
 
         ///<summary>
         ///Método para carregar este master page
