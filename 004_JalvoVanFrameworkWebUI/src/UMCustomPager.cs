@@ -52,7 +52,7 @@ namespace JalvoVan.Framework.Web.UI
             int pagestop = start + NumPaginadores;
             if (pagestop > paging.PageCount) pagestop = paging.PageCount;
             //ultima página dos paginadores
-            int endPager = (paging.PageCount / NumPaginadores) * NumPaginadores;
+            int endPager = ((paging.PageCount - 1) / NumPaginadores) * NumPaginadores;
 
             #region controlos do início e do anterior
             //coloca os dois primeiros botões caso as páginas não caibam todas de uma vez
@@ -118,8 +118,8 @@ namespace JalvoVan.Framework.Web.UI
             //caso seja possível andar para a frente
             if (paging.PageCount > NumPaginadores)
             {
-                // Shown while the window start is below endPager; with 25 pages and 10 per window
-                // endPager is 20, so it shows for start 0 and 10 but not for 20.
+                // Shown while the window start is below endPager, the start of the last window: with
+                // 10 per window it is 20 for 25 pages and 10 for 20, so it never leads past the end.
                 if (start < endPager)
                 {
                     HtmlGenericControl liNextFast = new HtmlGenericControl("li");
