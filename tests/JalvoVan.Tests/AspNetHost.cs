@@ -24,9 +24,10 @@ namespace JalvoVan.Tests
         private static AspNetHost Create()
         {
             string output = Path.GetDirectoryName(typeof(AspNetHost).Assembly.Location);
-            string root = Path.Combine(Path.GetTempPath(), "jalvovan-tests-" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(output, "host");
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
             Directory.CreateDirectory(Path.Combine(root, "bin"));
-            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(root, true); };
             foreach (string f in Directory.GetFiles(Path.Combine(output, "site")))
                 File.Copy(f, Path.Combine(root, Path.GetFileName(f)));
             foreach (string f in Directory.GetFiles(output, "*.dll"))
