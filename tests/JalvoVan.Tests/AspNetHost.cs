@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -9,6 +10,8 @@ using System.Web.Hosting;
 namespace JalvoVan.Tests
 {
     /// <summary>
+    /// (This domain keeps clear of System.Web's HttpUtility: once used, Mono's System.Web makes the
+    /// domain read its configuration as a web application's, and App.config is lost.)
     /// Runs the pages under site/ in ASP.NET inside the test process (an application domain of
     /// its own, as a web server would), so a test can post back as a browser does.
     /// </summary>
@@ -40,23 +43,25 @@ namespace JalvoVan.Tests
             return null;
         }
 
-        /// <summary>A GET, or a POST of the form fields when form is given.</summary>
-        public HostResponse Send(string page, string query, IDictionary<string, string> form)
+        /// <summary>A GET, or a POST of the form fields when form is given; cookie is sent as the Cookie header.</summary>
+        public HostResponse Send(string page, string query, IDictionary<string, string> form, string cookie = null)
         {
             StringWriter output = new StringWriter();
-            Request request = new Request(page, query, output, form);
+            Request request = new Request(page, query, output, form, cookie);
             HttpRuntime.ProcessRequest(request);
-            return new HostResponse { Status = request.Status, Location = request.Location, Body = output.ToString() };
+            return new HostResponse { Status = request.Status, Location = request.Location, Cookie = request.Cookie, Body = output.ToString() };
         }
 
         private class Request : SimpleWorkerRequest
         {
             private readonly byte[] body;
+            private readonly string cookie;
 
-            public Request(string page, string query, TextWriter output, IDictionary<string, string> form)
+            public Request(string page, string query, TextWriter output, IDictionary<string, string> form, string cookie)
                 : base(page, query, output)
             {
                 Status = 200;
+                this.cookie = cookie;
                 if (form != null)
                 {
                     StringBuilder b = new StringBuilder();
@@ -68,6 +73,7 @@ namespace JalvoVan.Tests
 
             public int Status { get; private set; }
             public string Location { get; private set; }
+            public string Cookie { get; private set; }
 
             public override string GetHttpVerbName() { return body == null ? "GET" : "POST"; }
             public override byte[] GetPreloadedEntityBody() { return body; }
@@ -77,6 +83,7 @@ namespace JalvoVan.Tests
             {
                 if (body != null && index == HeaderContentType) return "application/x-www-form-urlencoded";
                 if (body != null && index == HeaderContentLength) return body.Length.ToString();
+                if (index == HeaderCookie) return cookie;
                 return base.GetKnownRequestHeader(index);
             }
 
@@ -85,11 +92,13 @@ namespace JalvoVan.Tests
             public override void SendKnownResponseHeader(int index, string value)
             {
                 if (index == HeaderLocation) Location = value;
+                if (index == HeaderSetCookie) Cookie = value.Split(';')[0];
             }
 
             public override void SendUnknownResponseHeader(string name, string value)
             {
                 if (string.Equals(name, "Location", StringComparison.OrdinalIgnoreCase)) Location = value;
+                if (string.Equals(name, "Set-Cookie", StringComparison.OrdinalIgnoreCase)) Cookie = value.Split(';')[0];
             }
         }
     }
@@ -99,6 +108,7 @@ namespace JalvoVan.Tests
     {
         public int Status;
         public string Location;
+        public string Cookie;
         public string Body;
 
         /// <summary>The page's form fields (hidden ones) and the target of a postback link, as a browser posts them.</summary>
@@ -106,7 +116,7 @@ namespace JalvoVan.Tests
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Body, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                form[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+                form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
             Match target = Regex.Match(Body, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(targetId) + ")&#39;|__doPostBack\\('([^']*\\$" + Regex.Escape(targetId) + ")'");
             form["__EVENTTARGET"] = target.Groups[1].Success ? target.Groups[1].Value : target.Groups[2].Value;
             form["__EVENTARGUMENT"] = "";

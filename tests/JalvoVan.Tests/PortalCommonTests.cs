@@ -54,5 +54,26 @@ namespace JalvoVan.Tests
             Assert.Contains("/Login.aspx?ReturnUrl=%2fPortal.aspx%3fSPHostUrl%3d", r.Location);
             Assert.DoesNotContain("página carregada", r.Body);
         }
+
+        [Fact]
+        public void SignedInUserOpensAPortalPageWithTheLoginAndProfilesOfTheProfileManager()
+        {
+            AspNetHost host = AspNetHost.Instance;
+            const string query = "SPHostUrl=http%3a%2f%2f127.0.0.1%2fsites%2fportal&SenderId=1";
+            HostResponse r = host.Send("Contexto.aspx", query, null);
+            string returnUrl = r.Location.Substring(r.Location.IndexOf("ReturnUrl="));
+
+            HostResponse login = host.Send("Login.aspx", returnUrl, null);
+            Dictionary<string, string> form = login.PostBack("enter");
+            form.Remove("__EVENTTARGET");
+            form["user"] = Database.Login;
+            form["password"] = "teste";
+            form["enter"] = "Entrar";
+            r = host.Send("Login.aspx", returnUrl, form);
+            Assert.EndsWith("/Contexto.aspx?" + query, r.Location);
+
+            r = host.Send("Contexto.aspx", query, null, r.Cookie);
+            Assert.Equal("login=utilizador.teste|primario=Técnico Superior|secundarios=COORD|nome=Utilizador Teste|cargos=Coordenador de Equipa;True", r.Body.Trim());
+        }
     }
 }
