@@ -89,8 +89,8 @@ namespace JalvoVan.Framework.Web.UI
         {
             get
             {
-                // The value is URL-decoded once and then split as "k1=v1&k2=v2" into a collection
-                // cached in ViewState, so later reads on postback skip parsing.
+                // The value, already URL-decoded by Request.Params, is split as "k1=v1&k2=v2" into a
+                // collection cached in ViewState, so later reads on postback skip parsing.
                 if (this.ViewState["ExtraParams"] == null)
                 {
                     if (Request.Params["ExtraParams"] == null)
@@ -100,7 +100,7 @@ namespace JalvoVan.Framework.Web.UI
                     else
                     {
                         NameValueCollection nvc = new NameValueCollection();
-                        string e = HttpUtility.UrlDecode(Request.Params["ExtraParams"]);
+                        string e = Request.Params["ExtraParams"];
                         var empties = e.Split('&');
                         foreach (var empty in empties)
                         {
@@ -216,8 +216,8 @@ namespace JalvoVan.Framework.Web.UI
                     q = q.Where(p => p.PermissaoID == permissao);
 
                 // Lower OrdemNivel means higher access level, so only the single strongest
-                // matching row decides.
-                List<AcessosUtilizador> result = q.OrderBy(p => p.OrdemNivel).Take(1).ToList(); //Devolve sempre o que tem de maior nivel de acesso
+                // matching row decides; a row with no level comes last.
+                List<AcessosUtilizador> result = q.OrderBy(p => p.OrdemNivel ?? int.MaxValue).Take(1).ToList(); //Devolve sempre o que tem de maior nivel de acesso
 
                 //Caso as permissões não possam ser verificadas, devolve sempre true (está bloqueada)
                 if (result != null && result.Count > 0)
@@ -247,7 +247,7 @@ namespace JalvoVan.Framework.Web.UI
             if (!string.IsNullOrEmpty(permissao))
                 q = q.Where(p => p.PermissaoID == permissao);
 
-            List<AcessosUtilizador> result = q.OrderBy(p => p.OrdemNivel).Take(1).ToList(); //Devolve sempre o que tem de maior nivel de acesso
+            List<AcessosUtilizador> result = q.OrderBy(p => p.OrdemNivel ?? int.MaxValue).Take(1).ToList(); //Devolve sempre o que tem de maior nivel de acesso
 
             if (result.Count > 0)
                 nivelacesso = result[0].EntidadeUM;
@@ -291,18 +291,22 @@ namespace JalvoVan.Framework.Web.UI
                             RedirecionarPara = 1; //Vai para PermitionDenied
                 }
 
-                // Redirect with endResponse false does not abort the request, so the return stops
-                // the rest of this method only; the page lifecycle continues.
+                // Redirect with endResponse true ends the request here, so neither the rest of this
+                // method nor the view runs (the abort passes the catch below untouched).
                 if (RedirecionarPara != 0)
                 {
                     if (RedirecionarPara == 1) //Vai para PermitionDenied
-                        HttpContext.Current.Response.Redirect(Configurations.PermitionDeniedPageURL, false);
+                        HttpContext.Current.Response.Redirect(Configurations.PermitionDeniedPageURL, true);
 
                     if (RedirecionarPara == 2) //Vai para paginaManutencao
-                        HttpContext.Current.Response.Redirect(Configurations.AppBaseURL + Configurations.PaginaManutencao, false);
+                        HttpContext.Current.Response.Redirect(Configurations.AppBaseURL + Configurations.PaginaManutencao, true);
 
                     return;
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {

@@ -195,12 +195,13 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
                         {
                             if (lup.Count > 0)
                             {
-                                // An explicit view wins over the entry screen. With a null or
-                                // empty profile list fkView stays null even when view was given,
-                                // and the default functionality below decides instead.
+                                // An explicit view wins over the entry screen.
                                 fkView = Request.Params["view"] != null ? Request.QueryString["view"] : lup[0].FuncionalidadeEntradaID;
                             }
                         }
+                        // With a null or empty profile list a requested view is still the one
+                        // loaded, as it is the one BaseView checks.
+                        if (fkView == null) fkView = Request.QueryString["view"];
 
                         //quando não é passado view= verifica se o utilizador tem alguma funcionalidades que possa ser utilizada como default
                         if (fkView == null)

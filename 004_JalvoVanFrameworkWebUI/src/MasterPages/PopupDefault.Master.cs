@@ -128,6 +128,10 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
                     
                     BaseView vw = (BaseView)Page.LoadControl(viewName);
                     if (vw == null) Configurations.RedirectToPermitionsDenied();
+                    // A fixed ID per application keeps ViewState and postback events mapped to the
+                    // same control on every request.
+                    vw.ID = "_v1_" + fbACarregar.AplicacaoID;
+                    vw.Nome = fbACarregar.Nome;
 
                     //adiciona a view
                     viewPlaceHolder.Controls.Add(vw);
