@@ -12,7 +12,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
     {
         /// <summary>
         /// Converte Valor em formato monetário para extenso
-        /// Exemplo: 785.36 transforma em Setecentos e Oitenta e Cinco Euros e Trinta e Seis Centimos 
+        /// Exemplo: 785.36 transforma em Setecentos e Oitenta e Cinco Euros e Trinta e Seis Cêntimos 
         /// </summary>
         public static String Extenso_Valor(decimal pdbl_Valor)
         {
@@ -72,11 +72,12 @@ namespace JalvoVan.DALVOTRO.GV.Base
                             if (Int32.Parse(strValor) > 0)
                             {
                                 strCentena = Mid(dblValor.ToString().Trim(), dblValor.ToString().Trim().Length - i - 1, 3);
-                                // A hundreds group from 101 to 199 reads "Cento e". Exactly 100
-                                // falls through to fcn_Numero_Centena, which gives "Cem".
+                                // A hundreds group from 101 to 199 reads "Cento e", and the next
+                                // word brings its own space. Exactly 100 falls through to
+                                // fcn_Numero_Centena, which gives "Cem".
                                 if ((Int32.Parse(strCentena) > 100) && (Int32.Parse(strCentena) < 200))
                                 {
-                                    strResultado += " Cento e ";
+                                    strResultado += " Cento e";
                                 }
                                 else
                                 {
@@ -149,9 +150,9 @@ namespace JalvoVan.DALVOTRO.GV.Base
                             {
                                 if (blnMilhao | Int32.Parse(strValor) > 0)
                                 {
-                                    // "Milhão" is singular only for a lone 1 in the millions
-                                    // position. Anything else is plural.
-                                    strResultado += Int32.Parse(strValor) == 1 & !blnDezena1 ? " Milhão" : " Milhões";
+                                    // "Milhão" is singular only when the whole millions group is 1.
+                                    // Anything else, 21 included, is plural.
+                                    strResultado += (long)dblValor / 1000000 == 1 ? " Milhão" : " Milhões";
                                     // With nothing below the millions the text reads "Milhões de",
                                     // as in "Dois Milhões de Euros". Otherwise " e" joins the next
                                     // part.
@@ -166,8 +167,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
                                 {
                                     strResultado += " Mil";
                                     // Portuguese says "Mil", not "Um Mil", so 1500 reads "Mil e
-                                    // Quinhentos".
-                                    strResultado = strResultado.Replace("Um Mil", "Mil");
+                                    // Quinhentos". Only a thousands group of exactly 1 loses its "Um",
+                                    // at the end of the text: 21000 keeps "Vinte e Um Mil", and "Um
+                                    // Milhão" stays.
+                                    if ((long)dblValor / 1000 % 1000 == 1)
+                                        strResultado = strResultado.Substring(0, strResultado.Length - 6) + "Mil";
                                     strResultado += dblValor % 1000 > 0 ? " e" : "";
                                     blnMil = true;
                                 }
@@ -194,10 +198,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
             {
                 // A fraction with a single decimal, for example 0.5 from 785.5, has three
                 // characters. Character 2 is its tens digit, which is spoken as a tens word: 0.5
-                // gives "Cinquenta Centimos".
+                // gives "Cinquenta Cêntimos".
                 if (dblResto.ToString().Trim().Length == 3)
                 {
-                    strResultado = strResultado + (dblValor > 0 ? " e " : " ") + fcn_Numero_Dezena1(dblResto.ToString().Trim()[2].ToString()) + " Centimos";
+                    strResultado = strResultado + (dblValor > 0 ? " e " : " ") + fcn_Numero_Dezena1(dblResto.ToString().Trim()[2].ToString()) + " Cêntimos";
                 }
                 else
                 {
@@ -206,7 +210,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     if ((dblResto > 0) && (dblResto < 0.1m))
                     {
                         strValor = Right(Math.Round(dblResto, 2).ToString().Trim(), 1);
-                        strResultado = strResultado + (dblValor > 0 ? " e " : " ") + fcn_Numero_Unidade(strValor) + (dblResto > 0.01m ? " Cêntimos" : " Centimo");
+                        strResultado = strResultado + (dblValor > 0 ? " e " : " ") + fcn_Numero_Unidade(strValor) + (dblResto > 0.01m ? " Cêntimos" : " Cêntimo");
                     }
                     else if ((dblResto > 0.1m) && (dblResto < 0.2m))
                     {
@@ -501,7 +505,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         public static decimal DALVOTRORound(decimal value, int nDecimals)
         {
             // Midpoints round away from zero, so 2.345 becomes 2.35 rather than 2.34.
-            return Math.Round(value, 2, MidpointRounding.AwayFromZero);
+            return Math.Round(value, nDecimals, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
@@ -521,8 +525,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             try
             {
-                // The file access runs under the share account from Globals. Any failure is
-                // swallowed, so callers get no signal that the write failed.
+                // The file access runs under the share account from Globals. A failed write is
+                // swallowed, so callers get no signal of it; a failed impersonation reaches them.
                 Impersonation Imp = new Impersonation(Globals.PathUploadDocumentosDomain, Globals.PathUploadDocumentosUser, Globals.PathUploadDocumentosPassword);
 
                 try
@@ -542,12 +546,14 @@ namespace JalvoVan.DALVOTRO.GV.Base
             }
             catch (Exception ex2f)
             {
+                throw;
             }
 
         }
 
         /// <summary>
-        /// Reads the file under the share account. Returns null if impersonation or the read fails.
+        /// Reads the file under the share account. Returns null if the read fails; a failed
+        /// impersonation reaches the caller.
         /// </summary>
         public static byte[] LeFicheiro(string pathCompletoComExtensao)
         {
@@ -575,7 +581,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             }
             catch (Exception ex2)
             {
-                return fileByteArray;
+                throw;
             }
         }
 
@@ -628,7 +634,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
             }
             catch (Exception ex3f)
             {
-
+                // A failed impersonation reaches the caller.
+                throw;
             }
         }
 
@@ -661,7 +668,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
             }
             catch (Exception ex3f)
             {
-
+                // A failed impersonation reaches the caller.
+                throw;
             }
         }
 
