@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts the program: PostgreSQL on 127.0.0.1 with the program's databases, a build of the solution,
 # and the host web application (web/) served by fastcgi-mono-server4 behind nginx on
-# http://127.0.0.1:8080/, with the DRH reports stand-in on 127.0.0.1:8091.   ./start.sh stop   stops them again.
+# http://127.0.0.1:8080/, with the DRH reports stand-in on 127.0.0.1:8091 and the SMTP stand-in on 127.0.0.1:8025.
+# ./start.sh stop   stops them again.
 set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 run=$root/.run
@@ -11,6 +12,7 @@ stop() {
     [ -f "$run/nginx.pid" ] && nginx -c "$run/nginx.conf" -s quit 2>/dev/null || true
     if [ -f "$run/fastcgi.pid" ]; then kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true; rm -f "$run/fastcgi.pid"; fi
     if [ -f "$run/drh-reports.pid" ]; then kill "$(cat "$run/drh-reports.pid")" 2>/dev/null || true; rm -f "$run/drh-reports.pid"; fi
+    if [ -f "$run/smtp.pid" ]; then kill "$(cat "$run/smtp.pid")" 2>/dev/null || true; rm -f "$run/smtp.pid"; fi
     sleep 1
 }
 stop
@@ -22,6 +24,8 @@ dotnet build "$root/JalvoVan.slnx" -nologo -v q -clp:ErrorsOnly
 export MONO_IOMAP=all
 nohup mono "$root/stubs/DrhReportsService/bin/Debug/net48/DrhReportsService.exe" >"$run/drh-reports.log" 2>&1 &
 echo $! >"$run/drh-reports.pid"
+nohup mono "$root/stubs/SmtpServer/bin/Debug/net48/SmtpServer.exe" >"$run/smtp.log" 2>&1 &
+echo $! >"$run/smtp.pid"
 nohup fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:9001 \
     >"$run/fastcgi.log" 2>&1 &
 echo $! >"$run/fastcgi.pid"
@@ -58,6 +62,10 @@ for i in $(seq 60); do
 done
 for i in $(seq 30); do
     curl -s -o /dev/null http://127.0.0.1:8091/Vencimentos.svc && break
+    sleep 1
+done
+for i in $(seq 30); do
+    (exec 3<>/dev/tcp/127.0.0.1/8025) 2>/dev/null && break
     sleep 1
 done
 echo "Serving http://127.0.0.1:8080/ (logs in .run/; ./start.sh stop to stop)"

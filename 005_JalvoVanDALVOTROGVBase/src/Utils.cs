@@ -401,31 +401,22 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 client.Host = SMTPHost;
                 client.Port = Port;
 
-                // Uses non-public framework members, MailWriter and MailMessage.Send, to render
-                // the full MIME message into memory. This depends on internals of the .NET
-                // Framework mail classes, and a member lookup that finds nothing leads to a
-                // NullReferenceException.
-                System.Reflection.Assembly assembly = typeof(SmtpClient).Assembly;
-                Type t = assembly.GetType("System.Net.Mail.MailWriter");
-
-                using (MemoryStream fileStream = new MemoryStream())
+                // The raw message is the copy that SmtpClient writes into a pickup folder of its
+                // own (a new temporary folder, removed afterwards); Mono has no public way to
+                // render a MailMessage into memory.
+                string pickupFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                Directory.CreateDirectory(pickupFolder);
+                try
                 {
-                    var mailWriterContructor =
-                        t.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(Stream) }, null);
-
-                    var mailWriter = mailWriterContructor.Invoke(new object[] { fileStream });
-                    System.Reflection.MethodInfo sendMethod =
-                        typeof(MailMessage).GetMethod("Send", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                    // The arguments are the writer and two flags: send the envelope and allow
-                    // Unicode. The message is written but not delivered.
-                    sendMethod.Invoke(msg, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
-                        new object[] { mailWriter, true, true }, null);
-                    emailMsg = null;
-                    // The stream is rewound before reading so emailMsg holds the whole raw
-                    // message.
-                    fileStream.Seek(0, SeekOrigin.Begin);
-                    emailMsg = new byte[fileStream.Length];
-                    fileStream.Read(emailMsg, 0, (int)fileStream.Length);
+                    new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = pickupFolder }.Send(msg);
+                    emailMsg = File.ReadAllBytes(Directory.GetFiles(pickupFolder)[0]);
+                    // Mono leaves the attachment's stream at its end, so it is rewound for the delivery.
+                    foreach (Attachment sent in msg.Attachments)
+                        sent.ContentStream.Position = 0;
+                }
+                finally
+                {
+                    Directory.Delete(pickupFolder, true);
                 }
 
                 // Real delivery happens only after the raw copy has been taken.
