@@ -120,9 +120,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public DataTable getListAcessoDimensao(string Login)
         {
-            // The budget user profile constant is sent as the second argument, so the result is
+            // The budget user profile's name is sent as the second argument, so the result is
             // limited to that profile.
-            return gestaoVerbasDB.ExecuteDataSet("SSP_AcessosDimensoes", Login, Globals.PerfisGestaoVerbas.UtilizadorGestaoVerbas).Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("SSP_AcessosDimensoes", Login, Globals.PerfisGestaoVerbas.UtilizadorGestaoVerbas.ToString()).Tables[0];
         }
 
         /// <summary>
