@@ -40,7 +40,8 @@ CREATE TABLE giaf.orcamento_projetos (
     PRIMARY KEY (centro_responsabilidade, subcentro, conta_projeto, rubrica)
 );
 
--- Commitments and expenses booked in the ERP against a project's budget line.
+-- Commitments and expenses booked in the ERP against a project's budget line (the movements of a
+-- dimension CR.SC.CP, conta_projeto being its CP), with the ERP document that booked them.
 CREATE TABLE giaf.movimentos_projetos (
     id serial PRIMARY KEY,
     centro_responsabilidade varchar(10) NOT NULL,
@@ -48,7 +49,9 @@ CREATE TABLE giaf.movimentos_projetos (
     conta_projeto varchar(20) NOT NULL,
     rubrica int NOT NULL,
     data date NOT NULL,
-    valor numeric(15,2) NOT NULL
+    valor numeric(15,2) NOT NULL,
+    documento varchar(50),
+    descricao varchar(200)
 );
 
 INSERT INTO giaf.unidades_organicas VALUES
