@@ -220,9 +220,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // counted.
             mensagemErro = "";
 
-            // Unlike the overload above, a missing dimension is not handled here: dim is
-            // dereferenced straight away.
+            // A dimension the ERP does not have is judged as the overload above judges it.
             BEDimensaoGIAF_DadosSaldo dim = getGIAFInfoDimensoes(ano, cr, sc, cp);
+            if (dim == null) return LancamentoValidoParaDimensao(ano, cr, sc, cp, valor, out mensagemErro);
 
             decimal t = Utils.DALVOTRORound(decimal.Parse(dim.SALDO), 2);
             decimal p = DaTotalPedidosDespesaPorProcessar(ano, cr, sc, cp, trans);

@@ -182,6 +182,13 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             {
                 out_mensagemIntegralidadePlafonds = "<br/>Plafond Cabimentos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Cabimentos) + ";<br/>Total Plafond Cabimentos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Cabimentos) + ";<br/>Plafond Cabimento a definir: " + String.Format("{0:N2}", _valorCabimentoALancar) + "; ";
             }
+            // The other three ceilings are checked in the same way.
+            if (Utils.DALVOTRORound(plafondDefinidoGrupo_DRH, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_DRH + _valorDRHALancar, 2))
+                out_mensagemIntegralidadePlafonds += "<br/>Plafond DRH: " + String.Format("{0:N2}", plafondDefinidoGrupo_DRH) + ";<br/>Total Plafond DRH dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_DRH) + ";<br/>Plafond DRH a definir: " + String.Format("{0:N2}", _valorDRHALancar) + "; ";
+            if (Utils.DALVOTRORound(plafondDefinidoGrupo_Compromissos, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_Compromissos + _valorCompromissoALancar, 2))
+                out_mensagemIntegralidadePlafonds += "<br/>Plafond Compromissos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Compromissos) + ";<br/>Total Plafond Compromissos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Compromissos) + ";<br/>Plafond Compromissos a definir: " + String.Format("{0:N2}", _valorCompromissoALancar) + "; ";
+            if (Utils.DALVOTRORound(plafondDefinidoGrupo_Despesa, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_Despesa + _valorDespesaALancar, 2))
+                out_mensagemIntegralidadePlafonds += "<br/>Plafond Despesa: " + String.Format("{0:N2}", plafondDefinidoGrupo_Despesa) + ";<br/>Total Plafond Despesa dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Despesa) + ";<br/>Plafond Despesa a definir: " + String.Format("{0:N2}", _valorDespesaALancar) + "; ";
 
 
             // A non-empty message means at least one limit was exceeded. _mensagemErro is only
@@ -557,8 +564,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 // same lines. Otherwise the whole aggregation fails.
                 if (detCR == null) { throw new Exception("getGruposAgregadosRCE: Não foi possível encontrar o centro de responsabilidade nas linhas da PDSP"); }
 
-                // The key is group plus economic classifier. Every new entry is stamped with the
-                // idGrupo argument, not the centre's own group.
+                // Lines whose centre belongs to another group are left out; the key is then the
+                // economic classifier within idGrupo.
+                if (detCR.idGrupo != idGrupo) continue;
                 grupoRCE = listaGruposRCEs.Find(p => p.idGrupo == idGrupo && p.idGrupo == detCR.idGrupo && p.RCE == linha.CodigoClassificadorEconomico);
 
                 if (grupoRCE != null)
