@@ -243,7 +243,8 @@ RETURNS void LANGUAGE sql AS $$
                   WHERE e.ano = $1 AND e.subcentro = s.Subcentro);
 $$;
 
--- Managers of dimensions. Their names are not kept here (the users' table comes later).
+-- Managers of dimensions. Nome stays null: the users' names are in the users' table of
+-- 060_erp_utilizadores.sql, which loads after this file.
 CREATE FUNCTION verbas.SSP_TB_Dimensoes_Responsaveis_PorCR_SC(idCR varchar, idSC varchar)
 RETURNS TABLE (CentroResponsabilidade varchar, Subcentro varchar, LoginResponsavel varchar, Nome varchar, PorDelegacao boolean)
 LANGUAGE sql STABLE AS $$

@@ -163,7 +163,7 @@ namespace JalvoVan.Tests
         {
             var ds = new DSProjeto();
             BEProjeto p = ds.getProjeto("CR95.PRJ95");
-            Assert.Equal(new object[] { "FCT", 1000m, DateTime.Today.AddDays(30) }, new object[] { p.EntidadeFinanciadoraSigla, p.ValorDespesaExtensaoTermo, p.DataExtensaoTermo });
+            Assert.Equal(new object[] { "FCT", 1000m, 60.0 }, new object[] { p.EntidadeFinanciadoraSigla, p.ValorDespesaExtensaoTermo, (p.DataExtensaoTermo.Value - p.DataTermoProjecto).TotalDays });
             Assert.Null(ds.getProjeto("CR95.FUN95"));
             string msg = "";
             // 500 booked in the ERP after the term, and the requests 2095/3 and 2095/5 (200 + 60)
