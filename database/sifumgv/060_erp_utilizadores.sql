@@ -189,14 +189,10 @@ RETURNS TABLE (CODIGO varchar, DESCRICAO varchar) LANGUAGE sql STABLE AS $$
     SELECT r.codigo, r.descricao FROM giaf.rubricas_classificacao_economica r WHERE r.ano = $1 ORDER BY r.codigo
 $$;
 
-CREATE TABLE giaf.entidades_financiadoras (
-    id int PRIMARY KEY,
-    descricao varchar(200) NOT NULL
-);
-
+-- Funders (giaf.entidades_financiadoras, 050_dimensoes_grupos.sql)
 CREATE FUNCTION verbas.SSP_GP_EntidadesFinanciadoras()
 RETURNS TABLE (IDEntidadeFinanciadora int, DescricaoEntidadeFinanciadora varchar) LANGUAGE sql STABLE AS $$
-    SELECT id, descricao FROM giaf.entidades_financiadoras ORDER BY descricao
+    SELECT id, nome FROM giaf.entidades_financiadoras ORDER BY nome
 $$;
 
 -- Where received assets are placed: location, building, floor, room
@@ -870,7 +866,7 @@ INSERT INTO giaf.rubricas_classificacao_economica
 SELECT extract(year FROM current_date)::int, r.* FROM (VALUES
     ('02.01.21', 'Outros bens'), ('02.02.20', 'Outros trabalhos especializados'), ('07.01.10', 'Equipamento básico')) AS r;
 INSERT INTO giaf.rubricas_classificacao_economica VALUES (2098, '02.01.21', 'Outros bens');
-INSERT INTO giaf.entidades_financiadoras VALUES (501, 'Fundação para a Ciência e a Tecnologia'), (502, 'Comissão Europeia');
+INSERT INTO giaf.entidades_financiadoras VALUES (502, 'CE', 'Comissão Europeia');
 
 INSERT INTO giaf.imo_localizacoes VALUES ('GUA', 'Campus de Gualtar'), ('AZU', 'Campus de Azurém');
 INSERT INTO giaf.imo_edificios VALUES ('GUA', 'E01', 'Edifício 1'), ('GUA', 'E02', 'Edifício 2'), ('AZU', 'E01', 'Escola de Engenharia');
