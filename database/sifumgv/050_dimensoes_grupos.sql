@@ -243,21 +243,23 @@ RETURNS void LANGUAGE sql AS $$
                   WHERE e.ano = $1 AND e.subcentro = s.Subcentro);
 $$;
 
--- Managers of dimensions. Nome stays null: the users' names are in the users' table of
--- 060_erp_utilizadores.sql, which loads after this file.
+-- Managers of dimensions, named as the directory names them (giaf.pessoas, 060_erp_utilizadores.sql,
+-- which loads after this file: hence plpgsql, whose body is bound when it runs).
 CREATE FUNCTION verbas.SSP_TB_Dimensoes_Responsaveis_PorCR_SC(idCR varchar, idSC varchar)
 RETURNS TABLE (CentroResponsabilidade varchar, Subcentro varchar, LoginResponsavel varchar, Nome varchar, PorDelegacao boolean)
-LANGUAGE sql STABLE AS $$
-    SELECT r.CentroResponsabilidade, r.Subcentro, r.Login, NULL::varchar, r.PorDelegacao FROM verbas.TB_Dimensoes_Responsaveis r
-    WHERE r.CentroResponsabilidade = $1 AND r.Subcentro = $2 ORDER BY r.Login
-$$;
+LANGUAGE plpgsql STABLE AS $$ BEGIN RETURN QUERY
+    SELECT r.CentroResponsabilidade, r.Subcentro, r.Login, p.nome, r.PorDelegacao FROM verbas.TB_Dimensoes_Responsaveis r
+    LEFT JOIN giaf.pessoas p ON p.login = r.Login
+    WHERE r.CentroResponsabilidade = $1 AND r.Subcentro = $2 ORDER BY r.Login;
+END $$;
 
 CREATE FUNCTION verbas.SSP_TB_Dimensoes_Responsaveis_ByLogin(Login varchar)
 RETURNS TABLE (CentroResponsabilidade varchar, Subcentro varchar, LoginResponsavel varchar, Nome varchar, PorDelegacao boolean)
-LANGUAGE sql STABLE AS $$
-    SELECT r.CentroResponsabilidade, r.Subcentro, r.Login, NULL::varchar, r.PorDelegacao FROM verbas.TB_Dimensoes_Responsaveis r
-    WHERE upper(r.Login) = upper($1) ORDER BY r.CentroResponsabilidade, r.Subcentro
-$$;
+LANGUAGE plpgsql STABLE AS $$ BEGIN RETURN QUERY
+    SELECT r.CentroResponsabilidade, r.Subcentro, r.Login, p.nome, r.PorDelegacao FROM verbas.TB_Dimensoes_Responsaveis r
+    LEFT JOIN giaf.pessoas p ON p.login = r.Login
+    WHERE upper(r.Login) = upper($1) ORDER BY r.CentroResponsabilidade, r.Subcentro;
+END $$;
 
 CREATE FUNCTION verbas.SSSP_TB_Dimensoes_Responsaveis(idCR varchar, idSC varchar, Login varchar)
 RETURNS TABLE (CentroResponsabilidade varchar, Subcentro varchar, LoginResponsavel varchar, Nome varchar, PorDelegacao boolean)

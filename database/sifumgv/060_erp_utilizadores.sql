@@ -829,6 +829,41 @@ RETURNS TABLE (Login varchar, Nome varchar) LANGUAGE sql STABLE AS $$
     SELECT DISTINCT a.Login, a.Nome FROM verbas.TB_CentrosResponsabilidadeCargoAutorizacaoUO_PFA a WHERE a.CodigoCR = $1 ORDER BY a.Nome
 $$;
 
+-- Those responsible for the UO of a dimension (DSDimensao): the authorising officers of its CR.
+CREATE FUNCTION verbas.SSP_TB_ResponsaveisUO_PorCR_SC(idCR varchar, idSC varchar)
+RETURNS TABLE (CentroResponsabilidade varchar, Subcentro varchar, LoginResponsavel varchar, Nome varchar, PorDelegacao boolean)
+LANGUAGE sql STABLE AS $$
+    SELECT DISTINCT a.CodigoCR, d.Subcentro, a.Login, a.Nome, false FROM verbas.TB_CentrosResponsabilidadeCargoAutorizacaoUO a
+    JOIN verbas.TB_Dimensoes d ON d.CentroResponsabilidade = a.CodigoCR AND d.Subcentro = $2
+    WHERE a.CodigoCR = $1 ORDER BY a.Nome
+$$;
+
+-- Request lines of the CRs whose UO a login authorises, filtered as SSP_GetPDSP_PorResponsavelDimensao
+-- (050) filters, with no UO line-state filter.
+CREATE FUNCTION verbas.SSP_GetPDSP_PorResponsavelUO(Login varchar, Ano smallint, EstadoLinha varchar, CR varchar, SC varchar,
+    Fornecedor varchar, DescLinha varchar, IDPD int)
+RETURNS TABLE (IDLinha int, IDPedidoDespesa int, Ano smallint, PedidoCompromisso varchar, PDSP varchar, CentroResponsabilidade varchar,
+    CentroResponsabilidadeDescricao varchar, Subcentro varchar, SubcentroDescricao varchar, Dimensao varchar, DimensaoDescricao varchar,
+    DimensaoDescricaoALL varchar, Descricao varchar, Valor numeric, LoginResponsavel varchar, NotasPNE text)
+LANGUAGE sql STABLE AS $$
+    SELECT l.ID, l.IDPedidoDespesa, l.Ano::smallint, p.EstadoPedidoCompromisso, (p.Ano || '/' || p.ID)::varchar,
+           l.CentroResponsabilidade, c.Descricao, l.Subcentro, s.Descricao, (l.CentroResponsabilidade || '.' || l.Subcentro)::varchar,
+           (c.Descricao || '/' || s.Descricao)::varchar,
+           (l.CentroResponsabilidade || '.' || l.Subcentro || ' - ' || c.Descricao || '/' || s.Descricao)::varchar,
+           l.Descricao, l.Total, $1, p.NotasPNE
+    FROM verbas.TB_PedidosDespesaLinhas l
+    JOIN verbas.TB_PedidosDespesa p ON p.Ano = l.Ano AND p.ID = l.IDPedidoDespesa
+    LEFT JOIN verbas.TB_CentrosResponsabilidade c ON c.CentroResponsabilidade = l.CentroResponsabilidade
+    LEFT JOIN verbas.TB_Subcentros s ON s.Subcentro = l.Subcentro
+    WHERE EXISTS (SELECT 1 FROM verbas.TB_CentrosResponsabilidadeCargoAutorizacaoUO a
+                  WHERE a.CodigoCR = l.CentroResponsabilidade AND upper(a.Login) = upper($1))
+      AND l.Ano = $2 AND ($3 IS NULL OR $3 = '' OR l.Estado = $3)
+      AND ($4 IS NULL OR $4 = '' OR l.CentroResponsabilidade = $4) AND ($5 IS NULL OR $5 = '' OR l.Subcentro = $5)
+      AND ($6 IS NULL OR $6 = '' OR p.Entidade ILIKE '%' || $6 || '%') AND ($7 IS NULL OR $7 = '' OR l.Descricao ILIKE '%' || $7 || '%')
+      AND ($8 IS NULL OR $8 <= 0 OR l.IDPedidoDespesa = $8)
+    ORDER BY l.IDPedidoDespesa, l.ID
+$$;
+
 -- Seed rows: ERP code lists, two entities, the directory's people and their roles, users with
 -- profiles, dimension permissions and a delegation (logins of this file only).
 INSERT INTO giaf.bancos VALUES ('CGD', 'Caixa Geral de Depósitos'), ('BPI', 'Banco BPI'), ('NB', 'Novo Banco');

@@ -137,6 +137,29 @@ namespace JalvoVan.Tests
         }
 
         [Fact]
+        public void ManagersAreNamedAndTheUoOfficersOfTheCrSeeItsRequestLines()
+        {
+            var ds = new DSDimensao();
+            var cargos = new DSCargoAutorizacaoUO();
+            ds.save_GestaoDimensaoComResponsaveis(new List<BEDimensaoResponsavel> { new BEDimensaoResponsavel { LoginResponsavel = "gestor.teste" } }, "CR95", "PRJ95", true, false, false);
+            cargos.insertCentrosResponsabilidadeCargoAutorizacaoUO(new BECargoAutorizacaoUO { CodigoCR = "CR95", CodigoCargo = "DIR", DescricaoCargo = "Diretor", Login = "presidente.teste", Nome = "Presidente Teste" });
+            try
+            {
+                Assert.Equal("Gestor Teste", ds.getListDimensaoResponsavel_PorCR_SC("CR95", "PRJ95").Single().Nome);
+                BEDimensaoResponsavel uo = ds.getListUOResponsavel_PorCR_SC("CR95", "FUN95").Single();
+                Assert.True(uo.LoginResponsavel == "presidente.teste" && uo.Subcentro == "FUN95" && uo.Nome == "Presidente Teste");
+                Assert.Empty(ds.getListUOResponsavel_PorCR_SC("CR95", "XX95"));
+                Assert.Equal(new[] { "Papel", "Cabos" }, ds.getListDimensaoResponsavel_PorResponsavel_UO("presidente.teste", 2095, "PENDENTE", "CR95", "", "", "", 0).Select(x => x.Descricao));
+                Assert.Empty(ds.getListDimensaoResponsavel_PorResponsavel_UO("gestor.teste", 2095, "", "CR95", "", "", "", 0));
+            }
+            finally
+            {
+                ds.deleteDimensaoResponsavel("CR95", "PRJ95", "gestor.teste");
+                foreach (var o in cargos.getListCargosAutorizacaoUO("CR95")) cargos.deleteCargoAutorizacaoUO(o.ID);
+            }
+        }
+
+        [Fact]
         public void DimensionsAreSyncedFromTheErpAndMissingOnesCreated()
         {
             var ds = new DSDimensao();
