@@ -237,13 +237,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
 
         /// <summary>
-        /// The message is always empty on return.
+        /// True when the login may spend on every dimension of the request's lines (of the current
+        /// year); otherwise the message names the dimensions it may not.
         /// </summary>
         public bool ValidaAcessoDimensoesPedidoDespesa(int idPedidoDespesa, string login, out string mensagem)
         {
             mensagem = "";
-            return false;
-
+            List<BEPermissaoDimensao> permissoes = new DSPermissaoDimensao().getListPermissaoDimensao(login);
+            foreach (string dim in new DSPedidosDespesaLinha().getListPedidoDespesaLinha(idPedidoDespesa, (short)DateTime.Now.Year).Select(p => p.CentroResponsabilidade + "." + p.Subcentro).Distinct())
+                if (!permissoes.Exists(p => p.Despesa && p.CentroResponsabilidade + "." + p.Subcentro == dim)) mensagem += "<br/> - " + dim;
+            if (mensagem != "") mensagem = "Sem acesso de despesa às dimensões do Pedido de Despesa:" + mensagem;
+            return mensagem == "";
         }
 
         /// <summary>
@@ -1496,7 +1500,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                         //se for, é preciso verificar a data de autorização e de pagamento da despesa, pois é 
                         //a Gestão de Verbas que autoriza os pagamentos de IVA nestes casos
                         BEFornecedor forn = new DSFornecedor().getListFornecedoresBE(desp.FornecedorNIF, 1).FirstOrDefault();
-                        if (forn.CODIGO == null)
+                        if (forn == null)
                         {
                             mensagemErro = "Não foi possível encontrar a informação do fornecedor " + desp.FornecedorNome + " (DESP." + desp.Ano.ToString() + "." + desp.ID.ToString() + ").";
                             return false;

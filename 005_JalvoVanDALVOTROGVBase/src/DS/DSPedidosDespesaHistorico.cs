@@ -45,7 +45,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public void insertPedidosDespesaHistorico(BEPedidosDespesaHistorico p)
         {
             // Call a SPROC
-            gestaoVerbasDB.ExecuteNonQuery("verbas.ISP_TB_PedidosDespesaHistorico", p.ID, p.Ano, p.IDPedidoDespesa, p.TipoDocumento, p.IDDocumento, p.Estado, p.MotivoEstado, p.Data, p.Login);
+            gestaoVerbasDB.ExecuteNonQuery("verbas.ISP_TB_PedidosDespesaHistorico", p.Ano, p.IDPedidoDespesa, p.TipoDocumento, p.IDDocumento, p.Estado, p.MotivoEstado, p.Data, p.Login, p.ID);
         }
 
         // UPDATE
@@ -99,7 +99,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public void insertPedidosDespesaHistorico_NEVariasPDSP(BEPedidosDespesaHistorico p, System.Data.Common.DbTransaction trans)
         {
             // Values are bound by position, so this order must follow the procedure's parameter
-            // list, not the order used by the non-transactional insert.
+            // list, as the inserts above do.
             gestaoVerbasDB.ExecuteNonQuery(trans, "verbas.ISP_TB_PedidosDespesaHistorico_NEVariasPDSP", p.Ano, p.IDPedidoDespesa, p.TipoDocumento, p.IDDocumento, p.Estado, p.MotivoEstado, p.Data, p.Login, p.ID);
         }
 
