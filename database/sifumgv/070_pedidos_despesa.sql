@@ -529,16 +529,18 @@ RETURNS void LANGUAGE sql AS $$
     WHERE l.ID = $1
 $$;
 
--- Where a fixed-asset line is placed, by the ERP's names.
+-- Lines with where their fixed asset is placed, by the ERP's names.
+CREATE VIEW verbas.VW_PedidosDespesaLinhas_DadosIMO AS
+SELECT l.*, e.descricao AS DescGEdificio, lo.descricao AS DescGLocalizacao, pi.descricao AS DescGPiso, s.descricao AS DescGSala
+FROM verbas.TB_PedidosDespesaLinhas l
+LEFT JOIN giaf.imo_localizacoes lo ON lo.codigo = l.IMOLocalizacao
+LEFT JOIN giaf.imo_edificios e ON e.localizacao = l.IMOLocalizacao AND e.codigo = l.IMOEdificio
+LEFT JOIN giaf.imo_pisos pi ON pi.localizacao = l.IMOLocalizacao AND pi.edificio = l.IMOEdificio AND pi.codigo = l.IMOPiso
+LEFT JOIN giaf.imo_salas s ON s.localizacao = l.IMOLocalizacao AND s.edificio = l.IMOEdificio AND s.piso = l.IMOPiso AND s.codigo = l.IMOSala;
+
 CREATE FUNCTION verbas.SSSP_TB_PedidosDespesaLinhas_DadosIMO(ID int)
-RETURNS TABLE (DescGEdificio varchar, DescGLocalizacao varchar, DescGPiso varchar, DescGSala varchar) LANGUAGE sql STABLE AS $$
-    SELECT e.descricao, lo.descricao, pi.descricao, s.descricao FROM verbas.TB_PedidosDespesaLinhas l
-    LEFT JOIN giaf.imo_localizacoes lo ON lo.codigo = l.IMOLocalizacao
-    LEFT JOIN giaf.imo_edificios e ON e.localizacao = l.IMOLocalizacao AND e.codigo = l.IMOEdificio
-    LEFT JOIN giaf.imo_pisos pi ON pi.localizacao = l.IMOLocalizacao AND pi.edificio = l.IMOEdificio AND pi.codigo = l.IMOPiso
-    LEFT JOIN giaf.imo_salas s ON s.localizacao = l.IMOLocalizacao AND s.edificio = l.IMOEdificio AND s.piso = l.IMOPiso
-                              AND s.codigo = l.IMOSala
-    WHERE l.ID = $1
+RETURNS SETOF verbas.VW_PedidosDespesaLinhas_DadosIMO LANGUAGE sql STABLE AS $$
+    SELECT * FROM verbas.VW_PedidosDespesaLinhas_DadosIMO v WHERE v.ID = $1
 $$;
 
 -- Suppliers of requests
@@ -889,14 +891,14 @@ INSERT INTO giaf.adjudicacoes (ano, nif, cpv, documento, valor) VALUES
     (extract(year FROM current_date)::int, '503504564', '30213100-6', 'CMP 1/2', 4800);
 
 INSERT INTO verbas.TB_PedidosDespesa (Ano, ID, NumeroRequisicao, Data, Estado, DataEstado, ValorTotal, ProcedimentoCodigo,
-    ProcedimentoDescricao, Entidade, OrigemPDSP, EstadoPedidoCompromisso, LocalEntrega, ContatoBensServicos) VALUES
+    ProcedimentoDescricao, Entidade, OrigemPDSP, EstadoPedidoCompromisso) VALUES
     (2094, 1, 'REQ 2094/1', '2094-03-01', 'NOTA_ENCOMENDA_EMITIDA', '2094-03-10', 246, 'AD', 'Ajuste direto',
-     'Papelaria Central, Lda.', 'VERBAS', 'AUTORIZADO', 'Biblioteca, piso 1', 'Rita Sousa'),
+     'Papelaria Central, Lda.', 'VERBAS', 'AUTORIZADO'),
     (2094, 2, 'REQ 2094/2', '2094-03-02', 'AUTORIZADO_DFP', '2094-03-05', 123, 'AD', 'Ajuste direto',
-     'Gráfica Extinta, Lda.', 'VERBAS', NULL, NULL, NULL),
-    (2094, 3, NULL, '2094-03-03', 'EMITIDO', '2094-03-03', 80, NULL, NULL, 'Ana Silva', 'ACD_PN', NULL, NULL, NULL),
+     'Gráfica Extinta, Lda.', 'VERBAS', NULL),
+    (2094, 3, NULL, '2094-03-03', 'EMITIDO', '2094-03-03', 80, NULL, NULL, 'Ana Silva', 'ACD_PN', NULL),
     (2094, 4, 'REQ 2094/4', '2094-01-15', 'ENCERRADO', '2094-02-20', 50, 'AD', 'Ajuste direto',
-     'Papelaria Central, Lda.', 'VERBAS', 'AUTORIZADO', NULL, NULL);
+     'Papelaria Central, Lda.', 'VERBAS', 'AUTORIZADO');
 
 INSERT INTO verbas.TB_PedidosDespesaLinhas (Ano, IDPedidoDespesa, CentroResponsabilidade, CentroResponsabilidadeDescricao, Subcentro,
     SubcentroDescricao, CPV, Quantidade, PrecoUnitario, PrecoLiquido, TaxaIVA, ValorIVA, Total, Descricao, ContaProjeto,
