@@ -9,10 +9,24 @@
 -- officers who authorise per CR are tables of verbas; dimension permissions are
 -- verbas.TB_PermissoesDimensoes (050). Profiles are held by their Globals.PerfisGestaoVerbas name.
 
--- Banks, and the bank each cash desk of a treasury deposits into per payment mode
+-- Banks, treasuries and their cash desks (with the CR a cash desk serves), and the bank each cash
+-- desk of a treasury deposits into per payment mode
 CREATE TABLE giaf.bancos (
     codigo varchar(10) PRIMARY KEY,
     descricao varchar(200) NOT NULL
+);
+
+CREATE TABLE giaf.tesourarias (
+    codigo varchar(10) PRIMARY KEY,
+    descricao varchar(200) NOT NULL
+);
+
+CREATE TABLE giaf.caixas (
+    codigo_tesouraria varchar(10) NOT NULL REFERENCES giaf.tesourarias,
+    caixa varchar(10) NOT NULL,
+    descricao varchar(200) NOT NULL,
+    centro_responsabilidade varchar(10),
+    PRIMARY KEY (codigo_tesouraria, caixa)
 );
 
 CREATE TABLE giaf.caixas_bancos (
@@ -20,7 +34,8 @@ CREATE TABLE giaf.caixas_bancos (
     caixa varchar(10) NOT NULL,
     modo_pagamento varchar(10) NOT NULL,
     banco varchar(10) NOT NULL REFERENCES giaf.bancos,
-    PRIMARY KEY (codigo_tesouraria, caixa, modo_pagamento)
+    PRIMARY KEY (codigo_tesouraria, caixa, modo_pagamento),
+    FOREIGN KEY (codigo_tesouraria, caixa) REFERENCES giaf.caixas
 );
 
 CREATE FUNCTION verbas.GIAF_SSP_Bancos()
@@ -832,6 +847,8 @@ $$;
 -- Seed rows: ERP code lists, two entities, the directory's people and their roles, users with
 -- profiles, dimension permissions and a delegation (logins of this file only).
 INSERT INTO giaf.bancos VALUES ('CGD', 'Caixa Geral de Depósitos'), ('BPI', 'Banco BPI'), ('NB', 'Novo Banco');
+INSERT INTO giaf.tesourarias VALUES ('T01', 'Tesouraria Central');
+INSERT INTO giaf.caixas VALUES ('T01', 'CX01', 'Caixa da Reitoria', NULL);
 INSERT INTO giaf.caixas_bancos VALUES ('T01', 'CX01', 'NU', 'CGD'), ('T01', 'CX01', 'MB', 'BPI');
 
 INSERT INTO giaf.bens_moveis VALUES
