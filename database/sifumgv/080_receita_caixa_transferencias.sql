@@ -943,7 +943,8 @@ $$;
 
 -- A deposit of a cash day (I_ACAO INS_UPD): a new one (no I_ID_DEP, or one not known) takes what the
 -- day received in its payment mode that no deposit holds yet; a known one not cancelled is changed.
--- ANUL cancels a deposit and frees what it held. The ERP answers with Gravou 1, or 0 and the error.
+-- ANUL cancels a deposit and frees what it held. A deposit is of its cash desk's treasury (I_TESOURARIA,
+-- a number for the caller, is not kept). The ERP answers with Gravou 1, or 0 and the error.
 CREATE FUNCTION verbas.GIAF_ISP_PROV_CAIXA_DEP(I_ACAO varchar, I_ANO int, I_ID_DEP varchar, I_DATA timestamp, I_TESOURARIA varchar,
     I_CAIXA varchar, I_BANCO varchar, I_VALOR numeric, I_NUM_DOC_GIAF varchar, I_MOD_PAG varchar, I_SINAL varchar,
     I_UTILIZADOR varchar, INOUT Gravou int, INOUT Erro varchar)
@@ -993,7 +994,7 @@ BEGIN
         I_ID_DEP := coalesce(nullif(I_ID_DEP, ''), 'DEP ' || coalesce(I_ANO, extract(year FROM I_DATA)::int) || '/' || nextval('giaf.caixas_depositos_numero'));
         INSERT INTO giaf.caixas_depositos (id_dep, ano, codigo_tesouraria, caixa, data_caixa, banco, modo_pagamento, valor, sinal,
             num_deposito, estado, utilizador)
-        SELECT I_ID_DEP, coalesce(I_ANO, extract(year FROM I_DATA)::int), coalesce(I_TESOURARIA, c.codigo_tesouraria), I_CAIXA,
+        SELECT I_ID_DEP, coalesce(I_ANO, extract(year FROM I_DATA)::int), c.codigo_tesouraria, I_CAIXA,
                I_DATA::date, I_BANCO, I_MOD_PAG, I_VALOR, coalesce(I_SINAL, '+'), I_NUM_DOC_GIAF, 'PROVISORIO', I_UTILIZADOR
         FROM giaf.caixas c WHERE c.caixa = I_CAIXA LIMIT 1;
         UPDATE giaf.caixas_movimentos m SET id_dep = I_ID_DEP

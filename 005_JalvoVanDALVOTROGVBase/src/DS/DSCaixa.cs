@@ -115,6 +115,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
             DbCommand dbCommand = gestaoVerbasDB.GetStoredProcCommand("verbas.GIAF_ISP_PROV_CAIXA_DEP");
             gestaoVerbasDB.AddInParameter(dbCommand, "@I_ACAO", DbType.String, "INS_UPD");
+            gestaoVerbasDB.AddInParameter(dbCommand, "@I_DATA", DbType.DateTime, Dt);
+            gestaoVerbasDB.AddInParameter(dbCommand, "@I_CAIXA", DbType.Int32, CodigoCaixa);
 
             gestaoVerbasDB.AddOutParameter(dbCommand, "@Gravou", DbType.Int32, -1);
             gestaoVerbasDB.AddOutParameter(dbCommand, "@Erro", DbType.String, 500);

@@ -38,8 +38,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public void insertPedidosFacturaLinha(BEPedidosFacturaLinha p)
         {
 
-            // Without a transaction the line ID goes first in the argument order.
-            gestaoVerbasDB.ExecuteNonQuery("ISP_TB_PedidosFacturaLinhas", p.ID, p.IDPedidoFactura, p.Quantidade, p.CodigoRubrica, p.DescricaoRubrica, p.TxIvaRubrica, p.Designacao, p.PrecoUnitario, p.ValorIva, p.PrecoLiquido, p.Total, p.CentroResponsabilidade, p.Subcentro, p.IsentaIVA, p.CodigoMotivoIsencaoIVA, p.DescricaoMotivoIsencaoIVA);
+            gestaoVerbasDB.ExecuteNonQuery("ISP_TB_PedidosFacturaLinhas", p.IDPedidoFactura, p.Quantidade, p.CodigoRubrica, p.DescricaoRubrica, p.TxIvaRubrica, p.Designacao, p.PrecoUnitario, p.ValorIva, p.PrecoLiquido, p.Total, p.CentroResponsabilidade, p.Subcentro, p.IsentaIVA, p.CodigoMotivoIsencaoIVA, p.DescricaoMotivoIsencaoIVA, p.ID);
         }
 
         public void updatePedidosFacturaLinha(BEPedidosFacturaLinha p)
@@ -56,8 +55,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public void insertPedidosFacturaLinha(BEPedidosFacturaLinha p, DbTransaction trans)
         {
 
-            // Stored procedure arguments are matched by position, and here p.ID goes last, unlike
-            // the overload without a transaction; any change to either order must follow the
+            // Stored procedure arguments are matched by position, and p.ID goes last, as in the
+            // overload without a transaction; any change to either order must follow the
             // procedure's parameter list.
             gestaoVerbasDB.ExecuteNonQuery(trans, "ISP_TB_PedidosFacturaLinhas", p.IDPedidoFactura, p.Quantidade, p.CodigoRubrica, p.DescricaoRubrica, p.TxIvaRubrica, p.Designacao, p.PrecoUnitario, p.ValorIva, p.PrecoLiquido, p.Total, p.CentroResponsabilidade, p.Subcentro, p.IsentaIVA, p.CodigoMotivoIsencaoIVA, p.DescricaoMotivoIsencaoIVA, p.ID);
         }

@@ -137,7 +137,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 log.ID = 0;
                 log.Tabela = "zalreVan";
                 log.Operacao = "INSERT";
-                log.Chave = "PR." + p.Ano.ToString() +"."+ p.ID.ToString();
+                log.Chave = "PR." + p.Ano.ToString() +"."+ ID.ToString();
                 log.Campo = "PR";
                 log.ValorOriginal = Utils.GetObjetXML(p) + ex.StackTrace.ToString();
                 log.Valor = " ";

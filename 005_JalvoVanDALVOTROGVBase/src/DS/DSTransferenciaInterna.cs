@@ -44,18 +44,18 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // Values are bound by position, so this list must match the procedure's parameter
             // order exactly; adding or reordering a field here without changing the procedure
             // shifts every later value.
-            gestaoVerbasDB.ExecuteNonQuery("ISP_TB_TransferenciasInternas", t.Ano, t.ID, t.CentroResponsabilidadeDebito,
+            gestaoVerbasDB.ExecuteNonQuery("ISP_TB_TransferenciasInternas", t.Ano, t.CentroResponsabilidadeDebito,
                 t.CentroResponsabilidadeDebitoDescricao, t.SubCentroDebito, t.SubCentroDebitoDescricao, t.ContaProjetoDebito,
                 t.CentroResponsabilidadeCredito, t.CentroResponsabilidadeCreditoDescricao, t.SubCentroCredito,
                 t.SubCentroCreditoDescricao, t.ContaProjetoCredito, t.Valor, t.TipoTransferenciasInternas,
                 t.TipoTransferenciasInternasDescricao, t.DataPretendidaEfectivacao, t.Estado, t.Observacoes, t.InseridoEm,
-                t.InseridoPor, t.AlteradoEm, t.AlteradoPor);
+                t.InseridoPor_Nome, t.InseridoPor, t.AlteradoEm, t.AlteradoPor_Nome, t.AlteradoPor, t.ID);
         }
 
         public void updateTransferenciaInterna(BETransferenciaInterna t)
         {
-            // Positional like the insert, but this sends the changed-by name and omits the
-            // inserted-on fields, so the procedure's signature differs from the insert's.
+            // Positional like the insert, but this omits the inserted-on fields, so the
+            // procedure's signature differs from the insert's.
             gestaoVerbasDB.ExecuteNonQuery("USP_TB_TransferenciasInternas", t.Ano, t.ID, t.CentroResponsabilidadeDebito,
                 t.CentroResponsabilidadeDebitoDescricao, t.SubCentroDebito, t.SubCentroDebitoDescricao, t.ContaProjetoDebito,
                 t.CentroResponsabilidadeCredito, t.CentroResponsabilidadeCreditoDescricao, t.SubCentroCredito,
