@@ -882,9 +882,9 @@ $$;
 -- Seed rows: ERP code lists, two entities, the directory's people and their roles, users with
 -- profiles, dimension permissions and a delegation (logins of this file only).
 INSERT INTO giaf.bancos VALUES ('CGD', 'Caixa Geral de Depósitos'), ('BPI', 'Banco BPI'), ('NB', 'Novo Banco');
-INSERT INTO giaf.tesourarias VALUES ('T01', 'Tesouraria Central');
-INSERT INTO giaf.caixas VALUES ('T01', 'CX01', 'Caixa da Reitoria', NULL);
-INSERT INTO giaf.caixas_bancos VALUES ('T01', 'CX01', 'NU', 'CGD'), ('T01', 'CX01', 'MB', 'BPI');
+INSERT INTO giaf.tesourarias VALUES ('1', 'Tesouraria Central');
+INSERT INTO giaf.caixas VALUES ('1', '10', 'Caixa da Reitoria', NULL);
+INSERT INTO giaf.caixas_bancos VALUES ('1', '10', 'NU', 'CGD'), ('1', '10', 'MB', 'BPI');
 
 INSERT INTO giaf.bens_moveis VALUES
     ('07', '01', '001', 'Computador portátil'), ('07', '01', '002', 'Monitor'), ('07', '02', '001', 'Secretária');

@@ -1544,7 +1544,7 @@ $$;
 
 -- Seed: payment modes, billing items and VAT exemption reasons of the ERP, transfer types; CR93 with an
 -- operating and a service subcentre (their ERP balances of 2093), the service one managed by
--- responsavel.receita, who also authorises for CR93; cash desk 93 of treasury T01 (responsible:
+-- responsavel.receita, who also authorises for CR93; cash desk 93 of treasury 1 (responsible:
 -- tesoureiro.caixa) with the day 2093-03-01 received (three movements and a cancelled one); a revenue
 -- charged at cash desk 93 with two billing items, two payment modes and an overhead of 10% for CR93.FUN93;
 -- a debt of 2093 of client 10001 on CR93.PRS93 in two instalments, the first paid, charged by the ERP's
@@ -1577,15 +1577,15 @@ INSERT INTO giaf.saldos_dimensoes VALUES
     (2093, 'CR93', 'FUN93', 'P2093', 'D', 5000, 8000, 'N', 0, 'N'),
     (2093, 'CR93', 'PRS93', 'P2093', 'D', 1200, 1500, 'N', 0, 'N');
 
-INSERT INTO giaf.caixas VALUES ('T01', '93', 'Caixa dos Serviços de Documentação', 'CR93');
-INSERT INTO giaf.caixas_bancos VALUES ('T01', '93', 'NU', 'CGD'), ('T01', '93', 'MB', 'BPI');
-INSERT INTO giaf.caixas_responsaveis VALUES ('T01', '93', 'tesoureiro.caixa');
+INSERT INTO giaf.caixas VALUES ('1', '93', 'Caixa dos Serviços de Documentação', 'CR93');
+INSERT INTO giaf.caixas_bancos VALUES ('1', '93', 'NU', 'CGD'), ('1', '93', 'MB', 'BPI');
+INSERT INTO giaf.caixas_responsaveis VALUES ('1', '93', 'tesoureiro.caixa');
 INSERT INTO giaf.caixas_movimentos (codigo_tesouraria, caixa, data_caixa, tipo_movimento, data_criacao, documento, modo_pagamento,
     banco, operador, cliente, valor, estado, motivo) VALUES
-    ('T01', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 09:10', 'RD 2093/1', 'NU', NULL, 'tesoureiro.caixa', '10001', 30, 'EMITIDO', NULL),
-    ('T01', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 10:20', 'RD 2093/2', 'MB', 'BPI', 'tesoureiro.caixa', '10001', 20, 'EMITIDO', NULL),
-    ('T01', '93', '2093-03-01', 'PEDIDO_RECIBO', '2093-03-01 11:30', 'RC 2093/8', 'NU', NULL, 'tesoureiro.caixa', '10002', 15, 'ANULADO', 'Valor errado'),
-    ('T01', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 12:40', 'RD 2093/3', 'NU', NULL, 'tesoureiro.caixa', NULL, 12.5, 'EMITIDO', NULL);
+    ('1', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 09:10', 'RD 2093/1', 'NU', NULL, 'tesoureiro.caixa', '10001', 30, 'EMITIDO', NULL),
+    ('1', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 10:20', 'RD 2093/2', 'MB', 'BPI', 'tesoureiro.caixa', '10001', 20, 'EMITIDO', NULL),
+    ('1', '93', '2093-03-01', 'PEDIDO_RECIBO', '2093-03-01 11:30', 'RC 2093/8', 'NU', NULL, 'tesoureiro.caixa', '10002', 15, 'ANULADO', 'Valor errado'),
+    ('1', '93', '2093-03-01', 'RECEITA_DIRETA', '2093-03-01 12:40', 'RD 2093/3', 'NU', NULL, 'tesoureiro.caixa', NULL, 12.5, 'EMITIDO', NULL);
 
 INSERT INTO gr.TB_CFG_Receita VALUES
     (9301, 'Reprografia', true, NULL, 'CR93', 'PRS93', 'P2093', '2093-01-02', 'responsavel.receita'),

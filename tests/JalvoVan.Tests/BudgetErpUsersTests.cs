@@ -34,8 +34,8 @@ namespace JalvoVan.Tests
             var ds = new DSBanco();
             Assert.Equal(new[] { "BPI", "CGD", "NB" }, ds.getListBancos().Select(b => b.Codigo));
             Assert.Equal(new[] { "BPI", "CGD" }, ds.getListBancosCaixa().Select(b => b.Codigo));
-            Assert.Equal("BPI", ds.getBancoByCaixaAndModoPagamento("CX01", "MB"));
-            Assert.Null(ds.getBancoByCaixaAndModoPagamento("CX01", "CH"));
+            Assert.Equal("BPI", ds.getBancoByCaixaAndModoPagamento("10", "MB"));
+            Assert.Null(ds.getBancoByCaixaAndModoPagamento("10", "CH"));
         }
 
         [Fact]

@@ -231,7 +231,7 @@ namespace JalvoVan.Tests
             Assert.Equal(new[] { "93" }, ds.getListCaixas(Tesoureiro).Select(c => c.CodigoCaixa));
             Assert.True(ds.IsCaixaResponsavel(93, Tesoureiro));
             Assert.False(ds.IsCaixaResponsavel(93, Resp));
-            Assert.Contains(ds.getListCaixasGIAF(), c => c.CodigoCaixa == "CX01" && c.DescricaoTesouraria == "Tesouraria Central");
+            Assert.Contains(ds.getListCaixasGIAF(), c => c.CodigoCaixa == "10" && c.DescricaoTesouraria == "Tesouraria Central");
             Assert.Equal(new[] { "RD 2093/1", "RD 2093/2", "RD 2093/3" }, ds.getListMovimentos("93", Dia, false).Select(m => m.Documento));
             Assert.Equal(4, ds.getListMovimentos("93", Dia, true).Count);
             Assert.Equal(new[] { "Papelaria Central, Lda. (503504564)", "CONSUMIDOR FINAL (999999990)" }, ds.getListClientesMovimentos("93", Dia, false).Select(c => c.ClienteNome));
