@@ -383,7 +383,8 @@ RETURNS TABLE (ValorLimite numeric, TotalProcessadoGIAF numeric, TotalPorProcess
 $$;
 
 -- Revalidates a request after its expenses changed: with an order note issued and every line paid
--- in full by expenses that are paid, it closes by itself; closed by itself and no longer so paid,
+-- in full by the invoices (Natureza C, as DSDespesaDocumentoLinha counts them) of expenses that
+-- are paid, it closes by itself; closed by itself and no longer so paid,
 -- it goes back to the order note stage. Each change is written in its history.
 CREATE FUNCTION verbas.USP_TB_PedidosDespesa_ValidaEstadoDespesas(idPD int, ano int, login varchar)
 RETURNS void LANGUAGE plpgsql AS $$
@@ -400,7 +401,7 @@ BEGIN
                           AND l.Total > (SELECT coalesce(sum(dl.Valor), 0) FROM verbas.TB_DespesasDocumentosLinhas dl
                                          JOIN verbas.TB_DespesasDocumentos dd ON dd.ID = dl.IDDespesaDocumento
                                          JOIN verbas.TB_Despesas d ON d.Ano = dd.Ano AND d.ID = dd.IDDespesa
-                                         WHERE dl.IDPedidoDespesaLinha = l.ID AND d.Estado = 'PAGO'));
+                                         WHERE dl.IDPedidoDespesaLinha = l.ID AND dd.Natureza = 'C' AND d.Estado = 'PAGO'));
     IF pago AND pedido.Estado = 'NOTA_ENCOMENDA_EMITIDA' THEN
         novo := 'ENCERRADO';
     ELSIF NOT pago AND pedido.Estado = 'ENCERRADO' AND NOT pedido.EncerradoManualmente THEN

@@ -255,11 +255,33 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             }
         }
 
+        // A function that returns refcursors stands for a procedure with several result sets: each
+        // cursor it opened becomes a table, in order. Cursors last until their transaction ends, so a
+        // call outside one gets its own.
         private static DataSet Fill(NpgsqlCommand cmd)
         {
             var ds = new DataSet();
+            NpgsqlTransaction own = cmd.Transaction == null ? cmd.Connection.BeginTransaction() : null;
+            cmd.Transaction = cmd.Transaction ?? own;
             using (var adapter = new NpgsqlDataAdapter(cmd))
                 adapter.Fill(ds);
+            DataTable first = ds.Tables.Count == 1 && ds.Tables[0].Columns.Count == 1 && ds.Tables[0].Rows.Count > 0 ? ds.Tables[0] : null;
+            if (first != null && first.Columns[0].DataType == typeof(string))
+            {
+                string[] names = first.Rows.Cast<DataRow>().Select(r => r[0] as string).ToArray();
+                using (var open = new NpgsqlCommand("SELECT count(*) FROM pg_cursors WHERE name = ANY(@names)", cmd.Connection, cmd.Transaction))
+                {
+                    open.Parameters.AddWithValue("names", names);
+                    if ((long)open.ExecuteScalar() == names.Length)
+                    {
+                        ds = new DataSet();
+                        for (int i = 0; i < names.Length; i++)
+                            using (var fetch = new NpgsqlDataAdapter(new NpgsqlCommand("FETCH ALL IN " + SqlText.Quote(names[i]), cmd.Connection, cmd.Transaction)))
+                                fetch.Fill(ds, i == 0 ? "Table" : "Table" + i);
+                    }
+                }
+            }
+            own?.Commit();
             return ds;
         }
 
