@@ -649,6 +649,13 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// <param name="documentosFornecedor">Objecto com a lista dos documentos dos fornecedores</param>
         public void Despesa_CommitRegistos(ref BEDespesa despesa, ref List<BEDespesaDocumento> documentosFornecedor)
         {
+            // The records that may have been archived without commit: the summary's and the supplier documents'.
+            List<KeyValuePair<string, string>> registos = new List<KeyValuePair<string, string>>();
+            if (!string.IsNullOrEmpty(despesa.ZalreVanRegistoResumoDesp))
+                registos.Add(new KeyValuePair<string, string>(Acoes.DESPESA_CRIA_REGISTO_RESUMO_DESPESA.ToString(), despesa.ZalreVanRegistoResumoDesp));
+            foreach (BEDespesaDocumento documento in documentosFornecedor.Where(d => !string.IsNullOrEmpty(d.ZalreVanRegisto)))
+                registos.Add(new KeyValuePair<string, string>(Acoes.DESPESA_CRIA_REGISTO_DOC_FORNECEDOR.ToString(), documento.ZalreVanRegisto));
+            CommitRegistos(registos.Distinct().ToList());
         }
 
 

@@ -112,6 +112,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             d2.ZalreVanDocumentoResumoDesp = d.ZalreVanDocumentoResumoDesp;
             d2.ZalreVanRegistoRececaoBensServ = d.ZalreVanRegistoRececaoBensServ;
             d2.ZalreVanDocumentoRececaoBensServ = d.ZalreVanDocumentoRececaoBensServ;
+            d2.DataEstado = d.DataEstado;
+            d2.EstadoACD = d.EstadoACD;
+            d2.OrigemPDSP = d.OrigemPDSP;
+            d2.BIGeradoEM = d.BIGeradoEM;
 
             List<BEDespesaDocumento> dd = new DSDespesaDocumento().getListDespesaDocumento(d.Ano, d.ID);
             d2.Documentos = dd;
@@ -124,8 +128,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEDespesa_ComListaDocs_Linhas getOneDespesa_ComListaDocs_Linhas(short Ano, int Id)
         {
-            // The same null rule applies here. This version also copies EstadoACD, OrigemPDSP and
-            // BIGeradoEM, which the plain list version does not copy.
+            // The same null rule applies here.
             BEDespesa d = this.gestaoVerbasDB.ExecuteSprocAccessor<BEDespesa>("SSSP_TB_Despesas", Ano, Id).FirstOrDefault();
 
             BEDespesa_ComListaDocs_Linhas d2 = new BEDespesa_ComListaDocs_Linhas();
@@ -156,6 +159,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             d2.ZalreVanDocumentoResumoDesp = d.ZalreVanDocumentoResumoDesp;
             d2.ZalreVanRegistoRececaoBensServ = d.ZalreVanRegistoRececaoBensServ;
             d2.ZalreVanDocumentoRececaoBensServ = d.ZalreVanDocumentoRececaoBensServ;
+            d2.DataEstado = d.DataEstado;
             d2.EstadoACD = d.EstadoACD;
             d2.OrigemPDSP = d.OrigemPDSP;
             d2.BIGeradoEM = d.BIGeradoEM;
@@ -963,7 +967,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                     foreach (BEDespesaDocumentoUploads_Operacao itemFXD in lstFXD.Where(p => p.IDDespesaDocumento == itemDD_BD.ID))
                     {
                         //apaga na BD
-                        new DSDespesaDocumentoUploads().deleteDespesasDocumentosUploads(itemFXD.ID);
+                        new DSDespesaDocumentoUploads().deleteDespesasDocumentosUploads(itemFXD.ID, trans);
                     }
                     
                     //apaga o documento
@@ -1119,8 +1123,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // The validation PDF ids are stored in the reception columns through the dedicated
             // update, not in the summary columns.
             idRegisto = zalreVan.Despesa_CriaRegistoValidacaoRececaoBensServicos(desp, lstLin, docPDF, out idDocumento);
-            desp.ZalreVanRegistoResumoDesp = idRegisto;
-            desp.ZalreVanDocumentoResumoDesp = idDocumento;
+            desp.ZalreVanRegistoRececaoBensServ = idRegisto;
+            desp.ZalreVanDocumentoRececaoBensServ = idDocumento;
 
             updateDespesaZalreVan_RececaoBensServicos(Ano, IdDespesa, idRegisto, idDocumento);
         }

@@ -130,9 +130,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             DbCommand command = gestaoVerbasDB.GetStoredProcCommand("verbas.ISP_TB_DespesasDocumentos");
 
             // Named parameters, so their order does not matter here, but the names and DbTypes
-            // must match the procedure. Ano is sent as Int32 and IDDespesa as Int16 here.
+            // must match the procedure.
             gestaoVerbasDB.AddInParameter(command, "@Ano", DbType.Int32, d.Ano);
-            gestaoVerbasDB.AddInParameter(command, "@IDDespesa", DbType.Int16, d.IDDespesa);
+            gestaoVerbasDB.AddInParameter(command, "@IDDespesa", DbType.Int32, d.IDDespesa);
             gestaoVerbasDB.AddInParameter(command, "@Numero", DbType.String, d.Numero);
             gestaoVerbasDB.AddInParameter(command, "@DataEmissao", DbType.DateTime, d.DataEmissao);
             gestaoVerbasDB.AddInParameter(command, "@DataVencimento", DbType.DateTime, d.DataVencimento);

@@ -121,8 +121,6 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public int updateDespesaDocumentoLinha_ValidacaoEstadoDespesa_RetornaIfUpdateDespesa(BEDespesaDocumentoLinha d, Int32 IDDespesa, Int16 Ano, String EstadoControlo, String EstadoDespesa, Int32 Confirmar, string Local, string Edificio, string Piso, string Sala, string Marca, string Modelo, string Observacoes, string CodigoFornecedor, string NomeFornecedor, int Avaliacao, string AvaliadoPorLogin, string AvaliadoPorNome)
         {
-            // Stays -1 when the procedure or the rating insert fails and the transaction is rolled
-            // back, so -1 is the only failure signal the caller gets.
             int UpdateDespesa = -1;
 
             DbConnection conn = gestaoVerbasDB.CreateConnection();
@@ -179,9 +177,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             }
             catch (Exception)
             {
-                // The exception is swallowed after the rollback. The caller sees only the -1
-                // return and not the cause.
                 trans.Rollback();
+                throw;
             }
             finally
             {

@@ -149,8 +149,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
 
         /// <summary>
-        /// Unlike the methods above, failures are logged and reported as false instead of being
-        /// rethrown.
+        /// Failures are logged and rethrown; false means the file got no record in ZalreVan.
         /// </summary>
         public Boolean insertDespesasDocumentosUploads_ZalreVan(String Login, Int16 Ano, 
             Byte[] file, String nomeFicheiro, String tipoFicheiro, BEDespesa desp, 
@@ -217,6 +216,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             {
                 trans.Rollback();
                 new DSLogging().tryLogError(ex, Login);
+                throw;
             }
             finally
             {
@@ -272,6 +272,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             {
                 trans.Rollback();
                 new DSLogging().tryLogError(ex, Login);
+                throw;
             }
             finally
             {

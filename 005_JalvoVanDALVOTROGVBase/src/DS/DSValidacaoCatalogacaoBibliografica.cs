@@ -40,9 +40,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             DbTransaction trans = conn.BeginTransaction();
             try
             {
-                // This insert runs without the transaction, so it is not undone by the rollback
-                // below if the history insert fails.
-                gestaoVerbasDB.ExecuteNonQuery("ISP_TB_ValidacaoCatalogacaoBibliografica", vcb.IDDespesaDocumentoLinha, vcb.Observacoes, vcb.CatalogadoEm, vcb.CatalogadoPor, vcb.InclusaoAcervoUM, vcb.ClassificacaoCodigo);
+                gestaoVerbasDB.ExecuteNonQuery(trans, "ISP_TB_ValidacaoCatalogacaoBibliografica", vcb.IDDespesaDocumentoLinha, vcb.Observacoes, vcb.CatalogadoEm, vcb.CatalogadoPor, vcb.InclusaoAcervoUM, vcb.ClassificacaoCodigo);
 
                 //inserir histórico de pedidos
                 BEPedidosDespesaHistorico bephp = new BEPedidosDespesaHistorico();
