@@ -70,9 +70,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 }
                 trans.Commit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 trans.Rollback();
+                throw new Exception("Erro crítico na actualização da base de dados!\n" + ex.Message);
             }
             finally
             {

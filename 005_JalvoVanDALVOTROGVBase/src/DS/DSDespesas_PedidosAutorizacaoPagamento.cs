@@ -102,6 +102,11 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             gestaoVerbasDB.ExecuteNonQuery("verbas.USP_TB_Despesas_PedidosAutorizacaoPagamento_Autorizacao", ano, ID, IDAutorizacao);
         }
 
+        public void marcaDespesas_PedidosAutorizacaoPagamento(short ano, int ID, int IDAutorizacao, DbTransaction trans)
+        {
+            gestaoVerbasDB.ExecuteNonQuery(trans, "verbas.USP_TB_Despesas_PedidosAutorizacaoPagamento_Autorizacao", ano, ID, IDAutorizacao);
+        }
+
         public void naoAutorizaDespesas_PedidosAutorizacaoPagamento(short ano, int ID)
         {
             gestaoVerbasDB.ExecuteNonQuery("verbas.USP_TB_Despesas_PedidosAutorizacaoPagamento_NaoAutorizacao", ano, ID);

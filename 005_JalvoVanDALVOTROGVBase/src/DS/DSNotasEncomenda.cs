@@ -642,12 +642,13 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 }
                 #endregion
 
-                // When the ERP reports an error, the local delete is skipped, yet the transaction
-                // still commits and the removal is still logged.
+                // When the ERP reports an error, nothing is deleted or logged and the error is thrown.
                 if (string.IsNullOrEmpty(erro))
                 {
                     gestaoVerbasDB.ExecuteNonQuery(tran, "verbas.DSP_TB_NotasEncomendaComLinhas", NE.Ano, NE.ID);
                 }
+                else
+                    throw new Exception("Erro na anulação da Nota de Encomenda no ERP. " + erro);
 
                 tran.Commit();
             }

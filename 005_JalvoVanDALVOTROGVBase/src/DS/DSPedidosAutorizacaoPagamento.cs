@@ -76,9 +76,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 // An empty list still commits, leaving a request with no linked expenses.
                 foreach (var despesaMarcada in lstDespesas)
                 {
-                    // This call takes no transaction, so it runs on its own connection outside
-                    // trans and is not undone by the rollback below.
-                    ds.marcaDespesas_PedidosAutorizacaoPagamento(despesaMarcada.Ano, despesaMarcada.IDDESP, p.ID);
+                    // Runs on trans, so the rollback below undoes it.
+                    ds.marcaDespesas_PedidosAutorizacaoPagamento(despesaMarcada.Ano, despesaMarcada.IDDESP, p.ID, trans);
                 }
                 trans.Commit();
             }
@@ -110,8 +109,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             try
             {
                 // Parameters are matched by position, so the argument order must follow the
-                // procedure's parameter list.
-                gestaoVerbasDB.ExecuteNonQuery(trans, "verbas.USP_TB_PedidosAutorizacaoSuperiorPagamento_AutorizacaoTodos", idPedidoAutorizacao,estado);
+                // procedure's parameter list. The state goes by name, as it is stored.
+                gestaoVerbasDB.ExecuteNonQuery(trans, "verbas.USP_TB_PedidosAutorizacaoSuperiorPagamento_AutorizacaoTodos", idPedidoAutorizacao,estado.ToString());
                 trans.Commit();
             }
             catch (Exception ex)
