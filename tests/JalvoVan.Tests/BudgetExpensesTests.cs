@@ -134,6 +134,30 @@ namespace JalvoVan.Tests
         }
 
         [Fact]
+        public void AcdExpenseKeepsItsHeaderNumberAndAwaitsTheSuperiorPaymentAuthorisation()
+        {
+            BEDespesa d = Cabecalho("PROCESSADO");
+            d.OrigemPDSP = Globals.OrigemPDSP.ACD_PI.ToString();
+            int desde = Historico(1).Last().ID;
+            try
+            {
+                new DSDespesa().saveNewDespesa(d, new List<BEDespesaDocumento_ComListaLinhas> { Fatura("ACD 91/3", Linha(LinhaPedido(1), 50)) },
+                    new List<BEDespesaDocumentoUploads_Operacao>(), 3, Login, out string aviso, true);
+                BEDespesasCabecalhosACD cab = new DSDespesasCabecalhosACD().getOneDespesasCabecalhosACD(Ano, d.ID);
+                Assert.Equal(new[] { 1, 3 }, new[] { cab.IDPedidoDespesa, cab.NumeradorCabecalhoACD });
+                Assert.Equal("AUTORIZACAO_POR_SOLICITAR", new DSDespesas_PedidosAutorizacaoPagamento().getOneDespesas_PedidosAutorizacaoPagamento(Ano, d.ID).EstadoAutorizacaoSuperiorPagamento);
+                Remove(d);
+                Assert.Null(new DSDespesasCabecalhosACD().getOneDespesasCabecalhosACD(Ano, d.ID));
+                Assert.Null(new DSDespesas_PedidosAutorizacaoPagamento().getOneDespesas_PedidosAutorizacaoPagamento(Ano, d.ID));
+            }
+            finally
+            {
+                Remove(d);
+                LimpaHistorico(1, desde);
+            }
+        }
+
+        [Fact]
         public void ExpenseWithALineOfNoRequestIsRefusedAndLeavesNothingBehind()
         {
             var ds = new DSDespesa();
