@@ -203,9 +203,9 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// <param name="textSC">Descrição SECÇÃO da Dimensão</param>
         public void setData(string valueCR, string valueSC, string textCR, string textSC)
         {
-            // The dimension code is "CR.SC". SelectedValue is set even when a part is empty,
-            // giving a value like "." or "CR." while Text is left unchanged.
-            SelectedValue = valueCR + "." + valueSC;
+            // The dimension code is "CR.SC". SelectedValue is set even when one part is empty,
+            // giving a value like "CR.", and is empty when both are; Text is left unchanged.
+            SelectedValue = string.IsNullOrEmpty(valueCR) && string.IsNullOrEmpty(valueSC) ? "" : valueCR + "." + valueSC;
             if (!string.IsNullOrEmpty(valueCR) && !string.IsNullOrEmpty(valueSC))
             {
                 if (!string.IsNullOrEmpty(textCR) && !string.IsNullOrEmpty(textSC))

@@ -202,7 +202,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
                 string origem = this.Origem == null ? "" : this.Origem;
 
-                this.DataSource = new DSNotasEncomenda().getNotasEncomenda_AcessoDIM(this.Ano, this.Login, this.Perfil, this.idNE, "", this.Origem, integr);
+                this.DataSource = new DSNotasEncomenda().getNotasEncomenda_AcessoDIM(this.Ano, this.Login, this.Perfil, this.idNE, "", origem, integr);
                 this.DataValueField = "ID";
                 this.DataTextField = "DESCRICAO";
                 this.DataBind();

@@ -143,6 +143,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            Page.RegisterRequiresControlState(this);
             Controls.Add(new LiteralControl("<div class='form-horizontal'>"));
 
             List<Control> _listControls = new List<Control>();
@@ -528,13 +529,15 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 #region validação de dados
                 // These three conditions apply only when the country is "PT": the NIF is required
                 // and it must pass Utils.ValidaNIF. For other countries the NIF may be empty.
-                if (rcNewPaisNIF.SelectedValue == "")
+                // The NIF country, nationality and legal nature are required only when adding: the
+                // change-address mode disables them.
+                if (GetAddPanelMode() == "ADD" && rcNewPaisNIF.SelectedValue == "")
                 {
                     valido = false;
                     rcNewPaisNIF.Style.Add("border", "1px solid #ff0000");
                 }
 
-                if (rcNewPaisNacionalidade.SelectedValue == "")
+                if (GetAddPanelMode() == "ADD" && rcNewPaisNacionalidade.SelectedValue == "")
                 {
                     valido = false;
                     rcNewPaisNacionalidade.Style.Add("border", "1px solid #ff0000");
@@ -588,7 +591,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     this.rcNewPais.Style.Add("border", "1px solid #ff0000");
                 }
 
-                if (rcNewNatJur.SelectedValue == "")
+                if (GetAddPanelMode() == "ADD" && rcNewNatJur.SelectedValue == "")
                 {
                     valido = false;
                     this.rcNewNatJur.Style.Add("border", "1px solid #ff0000");
@@ -784,13 +787,16 @@ namespace JalvoVan.DALVOTRO.GV.Base
         }
 
         /// <summary>
-        /// Pop-up fields and the selector state are left as they are. The button visibility shown
-        /// is the no-customer set: add and clear shown, change address hidden.
+        /// Pop-up fields are left as they are. The selector, emptied when the pop-up opened, is
+        /// left with no customer, and the button visibility shown is the no-customer set: add and
+        /// clear shown, change address hidden.
         /// </summary>
         private void rbCancel_Click(object sender, EventArgs e)
         {
             pnAdd.Visible = false;
             setVisivelBtns(true, true, false);
+            this.Attributes["CodigoCliente"] = "";
+            this.Attributes["NIFCliente"] = "";
             if (this.EventCancel != null)
                 this.EventCancel(this, EventArgs.Empty);
         }
@@ -843,7 +849,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             Boolean estado)
         {
             rcClientes.Text = ClienteNome;
-            rcClientes.SelectedValue = ClienteNIF;
+            rcClientes.SelectedValue = ClienteCodigo;
 
             tbMorada.Text = ClienteMorada;
             tbLocalidade.Text = ClienteLocalidade;
@@ -871,7 +877,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             Boolean estado)
         {
             rcClientes.Text = ClienteNome;
-            rcClientes.SelectedValue = ClienteNIF;
+            rcClientes.SelectedValue = ClienteCodigo;
 
             tbMorada.Text = ClienteMorada;
             tbLocalidade.Text = ClienteLocalidade;
@@ -902,7 +908,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             else
             {
                 rcClientes.Text = cliente.NOME;
-                rcClientes.SelectedValue = cliente.NIF;
+                rcClientes.SelectedValue = cliente.CODIGO;
 
                 tbMorada.Text = cliente.MORADA;
                 tbLocalidade.Text = cliente.LOCALIDADE;
@@ -930,7 +936,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         public void setData(BECliente CLIENTE, Boolean estado)
         {
             rcClientes.Text = CLIENTE.NOME;
-            rcClientes.SelectedValue = CLIENTE.NIF;
+            rcClientes.SelectedValue = CLIENTE.CODIGO;
 
             tbMorada.Text = CLIENTE.MORADA;
             tbLocalidade.Text = CLIENTE.LOCALIDADE;
@@ -985,11 +991,12 @@ namespace JalvoVan.DALVOTRO.GV.Base
             tbNewWEB.Text = CLIENTE.URL;
             rcNewCodigoPostal.setData(CLIENTE.CODIGOPOSTAL, CLIENTE.CODIGOPOSTALDESCRICAO);
             rcNewPais.setData(CLIENTE.PAISMORADA, CLIENTE.PAISMORADADESCRICAO);
-            // Always true after the default above, so the postal code combo is enabled whenever
-            // the pop-up is filled.
+            // Always true after the default above, so the postal code combo is enabled, and
+            // narrowed to the address country, whenever the pop-up is filled.
             if (!String.IsNullOrEmpty(CLIENTE.PAISMORADA))
             {
                 rcNewCodigoPostal.Enabled = true;
+                rcNewCodigoPostal.CodigoPais = CLIENTE.PAISMORADA;
             }
             rcNewPaisNacionalidade.setData(CLIENTE.PAISNACIONALIDADE, CLIENTE.PAISNACIONALIDADEDESCRICAO);
             rcNewPaisNIF.setData(CLIENTE.PAISNIF, CLIENTE.PAISNIFDESCRICAO);

@@ -131,6 +131,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            Page.RegisterRequiresControlState(this);
             #region CSS do Control
             // The selector uses the tooltip's wrapper id, which only stays stable because the
             // tooltip's ClientIDMode is Static further down.
@@ -831,12 +832,14 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // Resets every border first, so only the fields failing this time stay red.
                 ClearRequiredFields();
 
-                if (this.rcNewPaisNIF.SelectedValue == "")
+                // The NIF country, nationality and legal nature are required only when adding: the
+                // change-address mode disables them.
+                if (this.GetAddPanelMode() == "ADD" && this.rcNewPaisNIF.SelectedValue == "")
                 {
                     erro = false;
                     this.rcNewPaisNIF.Style.Add("border", "1px solid #ff0000");
                 }
-                if (this.rcNewPaisNacionalidade.SelectedValue == "")
+                if (this.GetAddPanelMode() == "ADD" && this.rcNewPaisNacionalidade.SelectedValue == "")
                 {
                     erro = false;
                     this.rcNewPaisNacionalidade.Style.Add("border", "1px solid #ff0000");
@@ -896,7 +899,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 }
 
                 // NatJur
-                if (this.rcNewNatJur.SelectedValue == "")
+                if (this.GetAddPanelMode() == "ADD" && this.rcNewNatJur.SelectedValue == "")
                 {
                     erro = false;
                     this.rcNewNatJur.Style.Add("border", "1px solid #ff0000");
@@ -1139,13 +1142,15 @@ namespace JalvoVan.DALVOTRO.GV.Base
         }
 
         /// <summary>
-        /// Only hides the modal and resets the buttons. The selector stays unlocked and empty from
-        /// when the panel was opened.
+        /// Hides the modal and resets the buttons. The selector stays unlocked and empty from when
+        /// the panel was opened, with no supplier selected.
         /// </summary>
         private void rbCancel_Click(object sender, EventArgs e)
         {
             this.pnAdd.Visible = false;
             setVisivelBtns(true, true, false);//Adiciona, limpa visiveis, botao alterar morada não visivel
+            this.Attributes["FornecedorNIF"] = "";
+            this.Attributes["FornecedorCodigo"] = "";
 
             if (EventCancel != null) EventCancel(this, EventArgs.Empty);
         }
@@ -1196,12 +1201,12 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
         /// <summary>
         /// Fills the control from raw values without any database access. The combo's value is the
-        /// tax number, while the code goes only to the attribute.
+        /// code, as in its items.
         /// </summary>
         public void setData(String FornecedorCodigo, String FornecedorNome, String FornecedorNIF, String FornecedorMorada, String FornecedorLocalidade, String FornecedorCodigoPostal, String FornecedorPais, bool estado)
         {
             this.rcFornecedores.Text = FornecedorNome;
-            this.rcFornecedores.SelectedValue = FornecedorNIF;
+            this.rcFornecedores.SelectedValue = FornecedorCodigo;
             this.tbMorada.Text = FornecedorMorada;
             this.tbLocalidade.Text = FornecedorLocalidade;
             this.tbCodigoPostal.Text = FornecedorCodigoPostal;
@@ -1222,7 +1227,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         public void setData(String FornecedorCodigo, String FornecedorNome, String FornecedorNIF, String FornecedorMorada, String FornecedorLocalidade, String FornecedorCodigoPostal, String FornecedorCodigoPostalDesc, String FornecedorPais, bool estado)
         {
             this.rcFornecedores.Text = FornecedorNome;
-            this.rcFornecedores.SelectedValue = FornecedorNIF;
+            this.rcFornecedores.SelectedValue = FornecedorCodigo;
             this.tbMorada.Text = FornecedorMorada;
             this.tbLocalidade.Text = FornecedorLocalidade;
             this.tbCodigoPostal.Text = FornecedorCodigoPostal;
@@ -1248,7 +1253,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Sem código do fornecedor, pesquisa pelo NIF
             if (string.IsNullOrEmpty(FornecedorCodigo))
-                fornecedorBE = new DSFornecedor().getListFornecedoresBE(FornecedorNIF, 10).FirstOrDefault(p => p.CODIGO == FornecedorCodigo);
+                fornecedorBE = new DSFornecedor().getListFornecedoresBE(FornecedorNIF, 10).FirstOrDefault(p => p.NIF == FornecedorNIF);
             else
                 // Caso contrário pelo código do fornecedor
                 fornecedorBE = new DSFornecedor().getOneFornecedor(FornecedorCodigo);
@@ -1256,13 +1261,14 @@ namespace JalvoVan.DALVOTRO.GV.Base
             if (fornecedorBE != null)
             {
                 this.rcFornecedores.Text = fornecedorBE.NOME;
-                this.rcFornecedores.SelectedValue = FornecedorNIF;
+                this.rcFornecedores.SelectedValue = fornecedorBE.CODIGO;
                 this.tbMorada.Text = fornecedorBE.MORADA;
                 this.tbLocalidade.Text = fornecedorBE.LOCALIDADE;
                 this.tbCodigoPostal.Text = fornecedorBE.CODIGOPOSTAL;
                 this.tbPais.Text = fornecedorBE.PAISMORADADESCRICAO;
-                // Stores the arguments as given, not the looked-up entity's values.
-                this.Attributes["FornecedorCodigo"] = FornecedorCodigo;
+                // Stores the found supplier's code, as the code given is empty when searching by
+                // NIF, and the NIF as given.
+                this.Attributes["FornecedorCodigo"] = fornecedorBE.CODIGO;
                 this.Attributes["FornecedorNIF"] = FornecedorNIF;
                 this.tbMorada.ToolTip = this.tbMorada.Text;
                 this.tbLocalidade.ToolTip = this.tbLocalidade.Text;
@@ -1284,7 +1290,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         public void setData(BEFornecedor FORN, bool estado)
         {
             this.rcFornecedores.Text = FORN.NOME;
-            this.rcFornecedores.SelectedValue = FORN.NIF;
+            this.rcFornecedores.SelectedValue = FORN.CODIGO;
             this.tbMorada.Text = FORN.MORADA;
             this.tbLocalidade.Text = FORN.LOCALIDADE;
             this.tbCodigoPostal.Text = FORN.CODIGOPOSTAL;
@@ -1338,10 +1344,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
             this.rcNewPais.setData(FORN.PAISMORADA, FORN.PAISMORADADESCRICAO);
 
             // The country of address is never empty here after the default above, so the postal
-            // code combo is always enabled.
+            // code combo is always enabled, and narrowed to that country.
             if (!string.IsNullOrEmpty(FORN.PAISMORADA))
             {
                 this.rcNewCodigoPostal.Enabled = true;
+                this.rcNewCodigoPostal.CodigoPais = FORN.PAISMORADA;
             }
 
             this.tbNewTel2.Text = TELEFONE2;
