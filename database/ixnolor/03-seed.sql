@@ -1,11 +1,13 @@
 -- The plainest data the jobs need: application 1 with its features, views, help and menu; one
--- user, utilizador.teste, with two active profiles in one unit.
+-- user, utilizador.teste, with two active profiles in one unit. CONTROLOS_ORCAMENTO is the example
+-- view of the budget application's combos and client/supplier pickers.
 \set login 'utilizador.teste'
 
 INSERT INTO "Funcionalidades" ("AplicacaoID", "Codigo", "Nome", "ViewControl", "Params") VALUES
     (1, 'INICIO', 'Início', '~/Views/Inicio.ascx', NULL),
     (1, 'PERFIS', 'Perfis dos utilizadores', '~/Views/Perfis.ascx', NULL),
-    (1, 'RELATORIOS', 'Relatórios', '~/Views/Relatorios.ascx', NULL);
+    (1, 'RELATORIOS', 'Relatórios', '~/Views/Relatorios.ascx', NULL),
+    (1, 'CONTROLOS_ORCAMENTO', 'Controlos do orçamento', '~/Views/ControlosOrcamento.ascx', NULL);
 
 INSERT INTO "Vistas" ("AplicacaoID", "Codigo", "FuncionalidadeID", "Nome", "ViewControl", "Params") VALUES
     (1, 'PERFIL_EDITAR', 'PERFIS', 'Editar perfil', '~/Views/PerfilEditar.ascx', 'modo=editar');
@@ -17,6 +19,7 @@ INSERT INTO "AplicacaoPerfis" ("AplicacaoID", "Codigo", "Nome", "Ativo", "Funcio
 INSERT INTO "FuncionalidadePerfisPermissoes" ("AplicacaoID", "FuncionalidadeID", "PerfilID", "PermissaoID", "NegarAcesso") VALUES
     (1, 'INICIO', 'UTILIZADOR', 'CONSULTAR', false),
     (1, 'RELATORIOS', 'UTILIZADOR', 'CONSULTAR', false),
+    (1, 'CONTROLOS_ORCAMENTO', 'UTILIZADOR', 'CONSULTAR', false),
     (1, 'PERFIS', 'GESTOR', 'CONSULTAR', false),
     (1, 'PERFIS', 'GESTOR', 'EDITAR', false),
     (1, 'RELATORIOS', 'GESTOR', 'CONSULTAR', true);
@@ -42,4 +45,5 @@ INSERT INTO "MenuPaginas" ("AplicacaoID", "PageID", "Lang", "ParentPageID", "Pag
     (1, 1, 'pt', 0, 'Início', 1, 'INICIO'),
     (1, 2, 'pt', 0, 'Gestão', 2, NULL),
     (1, 3, 'pt', 2, 'Perfis', 1, 'PERFIS'),
-    (1, 4, 'pt', 2, 'Relatórios', 2, 'RELATORIOS');
+    (1, 4, 'pt', 2, 'Relatórios', 2, 'RELATORIOS'),
+    (1, 5, 'pt', 0, 'Controlos do orçamento', 3, 'CONTROLOS_ORCAMENTO');

@@ -34,7 +34,7 @@ namespace JalvoVan.Tests
         {
             Database.Request();
             var acl = new BLLPermissoes().GetAcessosUtilizador(Login, App);
-            Assert.Equal(new[] { "INICIO", "PERFIS" }, acl.Select(a => a.FuncionalidadeID).Distinct().OrderBy(f => f));
+            Assert.Equal(new[] { "CONTROLOS_ORCAMENTO", "INICIO", "PERFIS" }, acl.Select(a => a.FuncionalidadeID).Distinct().OrderBy(f => f));
 
             var perfis = new BLLPermissoes().CheckUserViewAccess(Login, App, "perfis", null);
             Assert.Equal(new[] { "CONSULTAR", "EDITAR" }, perfis.Select(a => a.PermissaoID).OrderBy(p => p));
@@ -49,9 +49,9 @@ namespace JalvoVan.Tests
         {
             Database.Request();
             var menu = new BLLPermissoes();
-            Assert.Equal(new[] { 1, 2 }, menu.TabsUserPermission(App, "pt", Login).Select(t => t.PageID));
+            Assert.Equal(new[] { 1, 2, 5 }, menu.TabsUserPermission(App, "pt", Login).Select(t => t.PageID));
             Assert.Equal(new[] { 3 }, menu.TabsUserPermission(App, "pt", Login, 2).Select(t => t.PageID));
-            Assert.Equal(new[] { 1, 2, 3 }, menu.PagesUserPermission(App, "pt", Login).Select(p => p.PageID));
+            Assert.Equal(new[] { 1, 2, 5, 3 }, menu.PagesUserPermission(App, "pt", Login).Select(p => p.PageID));
             var hier = menu.GetMenuGetTabPagesHier(App, "pt", 2);
             Assert.Equal(new[] { 3, 4 }, hier.Select(p => p.PageID));
             Assert.Equal(2, hier[0].Nivel);
@@ -116,7 +116,7 @@ namespace JalvoVan.Tests
             Database.Request();
             var menu = new BLLPermissoes();
             var first = menu.GetMenuGetTabPagesHier(App, "pt", 0);
-            Assert.Equal(new[] { 1, 2, 3, 4 }, first.Select(p => p.PageID));
+            Assert.Equal(new[] { 1, 2, 5, 3, 4 }, first.Select(p => p.PageID));
             Assert.Same(first, menu.GetMenuGetTabPagesHier(App, "pt", 0));
         }
 
