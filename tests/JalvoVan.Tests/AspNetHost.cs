@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -35,6 +36,9 @@ namespace JalvoVan.Tests
                 File.Copy(f, Path.Combine(root, Path.GetFileName(f)));
             foreach (string f in Directory.GetFiles(output, "*.dll"))
                 File.Copy(f, Path.Combine(root, "bin", Path.GetFileName(f)));
+            // The pages read the budget database that App.config names.
+            string config = Path.Combine(root, "web.config"), budget = ConfigurationManager.ConnectionStrings["SIFUMGVConnectionString"].ConnectionString;
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"SIFUMGVConnectionString\"[^>]*connectionString=\")[^\"]*", m => m.Groups[1].Value + budget));
             return (AspNetHost)ApplicationHost.CreateApplicationHost(typeof(AspNetHost), "/", root);
         }
 
