@@ -46,7 +46,8 @@ namespace JalvoVan.Tests
         [InlineData("rcFornecedores", "madrid", "10002", "10002")]
         [InlineData("rcCentrosResponsabilidade", "soci", "CR20 CR95", "CR95")]
         [InlineData("rcDimensoes", "cr95", "CR95.FUN95 CR95.PRJ95", "CR95.FUN95")]
-        [InlineData("rcCE", "0", "02.01.21 07.01.10", "07.01.10")]
+        [InlineData("rcCE", "0", "02.01.18 02.01.21 07.01.10", "07.01.10")]
+        [InlineData("rcRubricasFacturacao", "encad", "9302 9303", "9303")]
         public void TypingInAComboShowsTheMatchingRowsAndPickingOneSetsItsCode(string combo, string texto, string linhas, string escolha)
         {
             var vista = new Vista();
@@ -55,6 +56,25 @@ namespace JalvoVan.Tests
             Assert.Empty(vista.Escreve(combo, texto, linhas.Split(' ').Length));
             vista.Escolhe(combo, escolha);
             Assert.Equal(escolha, vista.Codigo(combo));
+        }
+
+        [Fact]
+        public void TypingInTheOrderNoteComboShowsTheNotesOfThePortalsYear()
+        {
+            string ano = DateTime.Today.Year.ToString();
+            try
+            {
+                Sql("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int, 9901, now(), 'Papelaria Central, Lda.', 'NE 9901')", ano);
+                Sql("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int - 1, 9902, now(), 'Papelaria Central, Lda.', 'NE 9902')", ano);
+                var vista = new Vista();
+                Assert.Equal(new[] { "9901" }, vista.Escreve("rcNotasEncomendas", "papel", 0));
+                vista.Escolhe("rcNotasEncomendas", "9901");
+                Assert.Equal("9901", vista.Codigo("rcNotasEncomendas"));
+            }
+            finally
+            {
+                Sql("DELETE FROM verbas.TB_NotasEncomenda WHERE ID IN (9901, 9902) AND Ano >= @v::int - 1", ano);
+            }
         }
 
         [Fact]

@@ -8,7 +8,7 @@
     // the dimension combos list what the user sees as budget administrator when spending; the
     // classifiers and the funder's headings follow the project of the chosen dimension, the headings
     // also the chosen classifier, the subcentres the chosen CR. The pickers audit under the user's
-    // login (no supplier rating here).
+    // login; the supplier picker shows the chosen supplier's rating.
     protected void Page_Load(object sender, EventArgs e)
     {
         if (IsPostBack)
@@ -18,7 +18,7 @@
         rcCentrosResponsabilidade.PagePerfil = rcSubCentro.PagePerfil = rcDimensoes.PagePerfil = rcNotasEncomendas.Perfil = perfil;
         rcCentrosResponsabilidade.Contexto = rcSubCentro.Contexto = rcDimensoes.Contexto = Globals.DimensoesTipoContexto.Despesa;
         rcNotasEncomendas.Ano = (short)CurrentPage.Ano;
-        rcRubricasFacturacao.Receita = 1;
+        rcRubricasFacturacao.Receita = 9301;
         selClientes.UserLogin = selFornecedores.UserLogin = login;
     }
 
@@ -67,6 +67,6 @@
     </table>
     <gv:DALVOTRO_selClientes ID="selClientes" runat="server" VerAdicionar="true" VerAlterarMorada="true" VerClear="true" />
     <p class="selecionado">Cliente: <%: selClientes.Cliente == null ? "" : selClientes.Cliente.CODIGO %></p>
-    <gv:DALVOTRO_selFornecedores ID="selFornecedores" runat="server" VerAdicionar="true" VerAlterarMorada="true" VerClear="true" VerAvaliacaoFornecedor="false" />
+    <gv:DALVOTRO_selFornecedores ID="selFornecedores" runat="server" VerAdicionar="true" VerAlterarMorada="true" VerClear="true" VerAvaliacaoFornecedor="true" />
     <p class="selecionado">Fornecedor: <%: selFornecedores.Fornecedor == null ? "" : selFornecedores.Fornecedor.CODIGO %></p>
 </div>
