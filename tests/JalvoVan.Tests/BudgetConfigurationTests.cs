@@ -6,21 +6,13 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
     /// <summary>Budget configuration and administration (005 DS classes) on the sifumgv database.</summary>
     public class BudgetConfigurationTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
-
-        private static long Count(string sql, string value)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, value);
-            return (long)db.ExecuteScalar(cmd);
-        }
-
         [Fact]
         public void BudgetYearIsAddedReadChangedAndRemoved()
         {
@@ -192,8 +184,8 @@ namespace JalvoVan.Tests
                 trans.Rollback();
             }
             ds.tryLogError(new InvalidOperationException("Falhou " + chave), "admin");
-            Assert.Equal(1L, Count("SELECT count(*) FROM [logging].[Logs] WHERE Chave = @v", chave));
-            Assert.Equal(1L, Count("SELECT count(*) FROM [logging].[AppErrosLog] WHERE Mensagem = @v", "Falhou " + chave));
+            Assert.Equal(1L, (long)Scalar("SELECT count(*) FROM [logging].[Logs] WHERE Chave = @v", chave));
+            Assert.Equal(1L, (long)Scalar("SELECT count(*) FROM [logging].[AppErrosLog] WHERE Mensagem = @v", "Falhou " + chave));
         }
     }
 }

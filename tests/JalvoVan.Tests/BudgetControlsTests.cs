@@ -9,6 +9,7 @@ using JalvoVan.DALVOTRO.GV.Base;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -19,15 +20,6 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetControlsTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
-
-        private static void Sql(string sql, string value)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, value);
-            db.ExecuteNonQuery(cmd);
-        }
-
         /// <summary>A valid Portuguese NIF no seed holds: 5, seven digits of the clock and the check digit.</summary>
         private static string NovoNif()
         {
@@ -64,8 +56,8 @@ namespace JalvoVan.Tests
             string ano = DateTime.Today.Year.ToString();
             try
             {
-                Sql("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int, 9901, now(), 'Papelaria Central, Lda.', 'NE 9901')", ano);
-                Sql("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int - 1, 9902, now(), 'Papelaria Central, Lda.', 'NE 9902')", ano);
+                Exec("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int, 9901, now(), 'Papelaria Central, Lda.', 'NE 9901')", ano);
+                Exec("INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorNome, NumeroNotaEncomenda) VALUES (@v::int - 1, 9902, now(), 'Papelaria Central, Lda.', 'NE 9902')", ano);
                 var vista = new Vista();
                 Assert.Equal(new[] { "9901" }, vista.Escreve("rcNotasEncomendas", "papel", 0));
                 vista.Escolhe("rcNotasEncomendas", "9901");
@@ -73,7 +65,7 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM verbas.TB_NotasEncomenda WHERE ID IN (9901, 9902) AND Ano >= @v::int - 1", ano);
+                Exec("DELETE FROM verbas.TB_NotasEncomenda WHERE ID IN (9901, 9902) AND Ano >= @v::int - 1", ano);
             }
         }
 
@@ -83,7 +75,7 @@ namespace JalvoVan.Tests
             try
             {
                 for (int i = 1; i <= 11; i++)
-                    Sql("INSERT INTO giaf.entidades (codigo, nome) VALUES (@v::varchar, 'Paginada ' || @v::varchar)", (990100 + i).ToString());
+                    Exec("INSERT INTO giaf.entidades (codigo, nome) VALUES (@v::varchar, 'Paginada ' || @v::varchar)", (990100 + i).ToString());
                 var vista = new Vista();
                 Assert.Equal(Enumerable.Range(990101, 10).Select(c => c.ToString()), vista.Escreve("rcFornecedores", "paginada", 0));
                 Assert.Equal("Número de registos visíveis: <b>10</b>", vista.Mensagem);
@@ -93,7 +85,7 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM giaf.entidades WHERE nome LIKE @v", "Paginada %");
+                Exec("DELETE FROM giaf.entidades WHERE nome LIKE @v", "Paginada %");
             }
         }
 
@@ -104,9 +96,9 @@ namespace JalvoVan.Tests
         {
             try
             {
-                Sql("INSERT INTO verbas.TB_RubricasEntidadesFinanciadoras (IDEntidadeFinanciadora, DescricaoEntidadeFinanciadora, IDRubricaEntidadeFinanciadora,"
+                Exec("INSERT INTO verbas.TB_RubricasEntidadesFinanciadoras (IDEntidadeFinanciadora, DescricaoEntidadeFinanciadora, IDRubricaEntidadeFinanciadora,"
                     + " DescricaoRubricaEntidadeFinanciadora, CodigoClassificadorEconomico) VALUES (501, 'FCT', 918, @v, '07.01.10')", "Equipamento de gravação");
-                Sql("INSERT INTO giaf.orcamento_projetos VALUES ('CR95', @v, 'P2095', 918, 2000, 0)", "PRJ95");
+                Exec("INSERT INTO giaf.orcamento_projetos VALUES ('CR95', @v, 'P2095', 918, 2000, 0)", "PRJ95");
                 var vista = new Vista();
                 Assert.Contains("Deverá selecionar um centro de responsabilidade", vista.Html);
                 vista.Escolhe("rcCentrosResponsabilidade", "CR95");
@@ -125,8 +117,8 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM giaf.orcamento_projetos WHERE rubrica = 918 AND subcentro = @v", "PRJ95");
-                Sql("DELETE FROM verbas.TB_RubricasEntidadesFinanciadoras WHERE DescricaoRubricaEntidadeFinanciadora = @v", "Equipamento de gravação");
+                Exec("DELETE FROM giaf.orcamento_projetos WHERE rubrica = 918 AND subcentro = @v", "PRJ95");
+                Exec("DELETE FROM verbas.TB_RubricasEntidadesFinanciadoras WHERE DescricaoRubricaEntidadeFinanciadora = @v", "Equipamento de gravação");
             }
         }
 
@@ -180,8 +172,8 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM logging.Logs WHERE Chave IN (SELECT 'CodigoGIAF=' || codigo FROM giaf.entidades WHERE nome = @v)", nome);
-                Sql("DELETE FROM giaf.entidades WHERE nome = @v", nome);
+                Exec("DELETE FROM logging.Logs WHERE Chave IN (SELECT 'CodigoGIAF=' || codigo FROM giaf.entidades WHERE nome = @v)", nome);
+                Exec("DELETE FROM giaf.entidades WHERE nome = @v", nome);
             }
         }
 
@@ -193,7 +185,7 @@ namespace JalvoVan.Tests
         {
             try
             {
-                Sql("INSERT INTO giaf.entidades (codigo, nome, morada, localidade, codigo_postal, pais_morada) VALUES (@v, 'Morada Antiga', 'Rua Velha, 2', 'Lisboa', '1000-001', 'PT')", "990201");
+                Exec("INSERT INTO giaf.entidades (codigo, nome, morada, localidade, codigo_postal, pais_morada) VALUES (@v, 'Morada Antiga', 'Rua Velha, 2', 'Lisboa', '1000-001', 'PT')", "990201");
                 var vista = new Vista();
                 string combo = vista.Campo(picker, rotulo);
                 vista.Escreve(combo, "990201", 0);
@@ -211,8 +203,8 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM logging.Logs WHERE Chave = 'CodigoGIAF=' || @v", "990201");
-                Sql("DELETE FROM giaf.entidades WHERE codigo = @v", "990201");
+                Exec("DELETE FROM logging.Logs WHERE Chave = 'CodigoGIAF=' || @v", "990201");
+                Exec("DELETE FROM giaf.entidades WHERE codigo = @v", "990201");
             }
         }
 
@@ -259,7 +251,7 @@ namespace JalvoVan.Tests
             }
             finally
             {
-                Sql("DELETE FROM giaf.entidades WHERE nome = @v", nome);
+                Exec("DELETE FROM giaf.entidades WHERE nome = @v", nome);
             }
         }
 

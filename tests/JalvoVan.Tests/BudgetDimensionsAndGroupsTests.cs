@@ -9,6 +9,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -19,15 +20,6 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetDimensionsAndGroupsTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
-
-        private static void Sql(string sql, string value)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, value);
-            db.ExecuteNonQuery(cmd);
-        }
-
         private static int GrupoSeed()
         {
             return new DSGruposEntidade().getListGruposEntidades(2095).Single().ID;
@@ -169,15 +161,15 @@ namespace JalvoVan.Tests
                 ds.insertDimensaoNaoCriadaGV("CR95.PRS96", "CR95", "Instituto de Ciências Sociais", "PRS96", "Prestação de serviços", "PRS", false, false);
                 Assert.Empty(ds.getListDimensoesNaoCriadasGV(2095));
                 Assert.Equal("PRS", ds.getOneSubcentros("PRS96").TipoSubcentro);
-                Sql("UPDATE giaf.subcentros SET descricao = @v WHERE subcentro = 'PRS96'", "Serviços ao exterior");
+                Exec("UPDATE giaf.subcentros SET descricao = @v WHERE subcentro = 'PRS96'", "Serviços ao exterior");
                 ds.updateTB_DimensoesDadosGIAF(2095);
                 Assert.Equal("Serviços ao exterior", ds.getList_GestaoDimensao("CR95", "").Single(d => d.Subcentro == "PRS96").SubcentroDescricao);
             }
             finally
             {
-                Sql("UPDATE giaf.subcentros SET descricao = 'Prestação de serviços' WHERE subcentro = @v", "PRS96");
-                Sql("DELETE FROM verbas.TB_Dimensoes WHERE Subcentro = @v", "PRS96");
-                Sql("DELETE FROM verbas.TB_Subcentros WHERE Subcentro = @v", "PRS96");
+                Exec("UPDATE giaf.subcentros SET descricao = 'Prestação de serviços' WHERE subcentro = @v", "PRS96");
+                Exec("DELETE FROM verbas.TB_Dimensoes WHERE Subcentro = @v", "PRS96");
+                Exec("DELETE FROM verbas.TB_Subcentros WHERE Subcentro = @v", "PRS96");
             }
         }
 

@@ -7,6 +7,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -14,20 +15,6 @@ namespace JalvoVan.Tests
     /// sifumgv database, as seeded in database/sifumgv/060_erp_utilizadores.sql.</summary>
     public class BudgetErpUsersTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
-
-        private static void Exec(string sql, string value)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, value);
-            db.ExecuteNonQuery(cmd);
-        }
-
-        private static string[] Col(DataTable t, string column)
-        {
-            return t.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
-        }
-
         [Fact]
         public void BanksAreListedAndFoundByCashDeskAndPaymentMode()
         {

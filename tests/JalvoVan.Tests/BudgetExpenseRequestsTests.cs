@@ -8,6 +8,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -18,7 +19,6 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetExpenseRequestsTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
         private static readonly short Ano = (short)DateTime.Today.Year;
         private const string Login = "pedidos.i14";
 

@@ -9,6 +9,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -20,7 +21,6 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetExpensesTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
         private const short Ano = 2091;
         private const int Seed = 40000;
         private const string Login = "despesas.i16";
@@ -92,13 +92,6 @@ namespace JalvoVan.Tests
         private static BEDespesaDocumento_ComListaLinhas FaturaSeed()
         {
             return new DSDespesaDocumento().getListDespesaDocumento_ComListaLinhas(Ano, Seed).Single();
-        }
-
-        private static object Valor(string sql, string id)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@id", DbType.String, id);
-            return db.ExecuteScalar(cmd);
         }
 
         [Fact]
@@ -353,11 +346,11 @@ namespace JalvoVan.Tests
             BEDespesaDocumento_ComListaLinhas doc = FaturaSeed();
             d.ZalreVanRegistoResumoDesp = p.Despesa_CriaRegistoResumoDespesa(d, doc.LinhasDocumento, Pdf, out string resumo, false);
             doc.ZalreVanRegisto = p.Despesa_CriaRegistoDocumentoFornecedor(d, doc, doc.LinhasDocumento, Pdf, "FT_91_40.pdf", out string fatura, false, null, "FATURA", "Fatura");
-            const string committed = "SELECT committed FROM gd.registos WHERE id = @id";
-            Assert.Equal(new object[] { false, false }, new[] { Valor(committed, d.ZalreVanRegistoResumoDesp), Valor(committed, doc.ZalreVanRegisto) });
+            const string committed = "SELECT committed FROM gd.registos WHERE id = @v";
+            Assert.Equal(new object[] { false, false }, new[] { Scalar(committed, d.ZalreVanRegistoResumoDesp), Scalar(committed, doc.ZalreVanRegisto) });
             var docs = new List<BEDespesaDocumento> { doc };
             p.Despesa_CommitRegistos(ref d, ref docs);
-            Assert.Equal(new object[] { true, true }, new[] { Valor(committed, d.ZalreVanRegistoResumoDesp), Valor(committed, doc.ZalreVanRegisto) });
+            Assert.Equal(new object[] { true, true }, new[] { Scalar(committed, d.ZalreVanRegistoResumoDesp), Scalar(committed, doc.ZalreVanRegisto) });
         }
 
         [Fact]

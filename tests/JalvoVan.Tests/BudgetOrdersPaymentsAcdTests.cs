@@ -11,6 +11,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -22,16 +23,13 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetOrdersPaymentsAcdTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
         private const short Ano = 2092;
         private const string Login = "encomendas.i15";
 
         /// <summary>The first column of the rows sql selects by @v, as text.</summary>
         private static string[] Valores(string sql, string v)
         {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, v);
-            return db.ExecuteDataSet(cmd).Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).ToArray();
+            return db.ExecuteDataSet(Command(sql, v)).Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).ToArray();
         }
 
         private static BENotasEncomenda Nota()

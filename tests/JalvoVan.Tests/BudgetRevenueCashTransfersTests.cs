@@ -9,6 +9,7 @@ using JalvoVan.DALVOTRO.GV.Base.BE;
 using JalvoVan.DALVOTRO.GV.Base.DS;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static JalvoVan.Tests.BudgetDatabase;
 
 namespace JalvoVan.Tests
 {
@@ -21,21 +22,8 @@ namespace JalvoVan.Tests
     /// </summary>
     public class BudgetRevenueCashTransfersTests
     {
-        private static readonly Microsoft.Practices.EnterpriseLibrary.Data.Database db = new DatabaseProviderFactory().Create("SIFUMGVConnectionString");
         private static readonly DateTime Dia = new DateTime(2093, 3, 1);
         private const string Resp = "responsavel.receita", Tesoureiro = "tesoureiro.caixa";
-
-        private static void Exec(string sql, string value)
-        {
-            DbCommand cmd = db.GetSqlStringCommand(sql);
-            db.AddInParameter(cmd, "@v", DbType.String, value);
-            db.ExecuteNonQuery(cmd);
-        }
-
-        private static string[] Col(DataTable t, string column)
-        {
-            return t.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
-        }
 
         private static BEPedidosFactura Pedido(string marca)
         {
