@@ -433,8 +433,9 @@ RETURNS void LANGUAGE sql AS $$
     INSERT INTO logging.AppErrosLog (Login, Operacao, Data, Mensagem, StackTrace, InnerException) VALUES ($1, $2, $3, $4, $5, $6)
 $$;
 
--- Seed rows: the current budget year, categories, templates, profile mappings, a classifier and a
--- virtual-supplier procedure; the current year's CRs come from the ERP.
+-- Seed rows: the current budget year, categories, templates, profile mappings, classifiers, the
+-- headings of funder 501 (FCT) that they are spent under, and a virtual-supplier procedure; the
+-- current year's CRs come from the ERP.
 INSERT INTO verbas.TB_Anos VALUES (extract(year FROM current_date)::int, true, true, true, true, true, 'NOR', 'Taxa normal', 'RECEITA',
     false, false, true, true, NULL, NULL, NULL, NULL, 'A despesa está encerrada.', 'A receita está encerrada.',
     'As transferências internas estão encerradas.');
@@ -455,6 +456,12 @@ INSERT INTO verbas.TB_MapeamentoPerfisOutrasAplicacoes VALUES
 INSERT INTO verbas.TB_ClassificadoresEconomicos VALUES
     ('02.01.21', 'Outros bens', NULL, false, false, false, false, true),
     ('07.01.10', 'Equipamento básico', NULL, false, false, true, false, true);
+
+INSERT INTO verbas.TB_RubricasEntidadesFinanciadoras (IDEntidadeFinanciadora, DescricaoEntidadeFinanciadora,
+    IDRubricaEntidadeFinanciadora, DescricaoRubricaEntidadeFinanciadora, CodigoClassificadorEconomico, DescricaoClassificadorEconomico) VALUES
+    (501, 'FCT', 2, 'Missões', '02.01.21', 'Outros bens'),
+    (501, 'FCT', 3, 'Aquisição de bens e serviços', '02.01.21', 'Outros bens'),
+    (501, 'FCT', 3, 'Aquisição de bens e serviços', '07.01.10', 'Equipamento básico');
 
 INSERT INTO verbas.TB_ProcedimentosFornecedorVirtual VALUES ('CP', 'Consulta prévia');
 

@@ -1199,8 +1199,8 @@ $$;
 
 -- Seed: the CRs of the requests in 040 and their subcentres; CR95 (ERP year 2095) with an
 -- operating subcentre and a project, their ERP balances (and a dimension the application does not
--- have yet, CR95.PRS96), the project's funder, term and extension, and its movements after the
--- term. Requests of 2095 on CR95 (ids 1..5) at each stage: being made (pending only), at the DFP,
+-- have yet, CR95.PRS96), the project's funder, term and extension, its budget on two of the funder's
+-- headings, and its movements after the term. Requests of 2095 on CR95 (ids 1..5) at each stage: being made (pending only), at the DFP,
 -- authorised by the DFP, with an order note, and waiting for the unit to authorise its ceiling;
 -- a pending and an executed transfer debiting CR95.FUN95. A group of 2095 holds CR95, with
 -- ceilings on FUN95 and on classifier 02.01.21 (in the group and in the CR). Kinds of ceiling change.
@@ -1233,6 +1233,8 @@ INSERT INTO giaf.saldos_dimensoes VALUES
 INSERT INTO giaf.entidades_financiadoras VALUES (501, 'FCT', 'Fundação para a Ciência e a Tecnologia');
 
 INSERT INTO giaf.projetos VALUES (9501, 'CR95', 'PRJ95', 501, current_date - 30, current_date + 30, 1000);
+
+INSERT INTO giaf.orcamento_projetos VALUES ('CR95', 'PRJ95', 'P2095', 2, 1500, 0), ('CR95', 'PRJ95', 'P2095', 3, 2500, 0);
 
 INSERT INTO giaf.movimentos_projetos (centro_responsabilidade, subcentro, conta_projeto, rubrica, data, valor, documento, descricao) VALUES
     ('CR95', 'PRJ95', 'P2095', 3, current_date - 60, 999, 'CMP 95/1', 'Gravadores'),

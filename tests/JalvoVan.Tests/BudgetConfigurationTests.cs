@@ -116,11 +116,9 @@ namespace JalvoVan.Tests
         public void FunderBudgetLineIsAddedFoundChangedAndRemoved()
         {
             var ds = new DSRubricaEntidadeFinanciadora();
-            foreach (var old in ds.getListRubricaEntidadeFinanciadora().Where(x => x.IDEntidadeFinanciadora == 501))
-                ds.deleteRubricaEntidadeFinanciadora(old.ID);
-            ds.insertRubricaEntidadeFinanciadora(new BERubricaEntidadeFinanciadora { IDEntidadeFinanciadora = 501, DescricaoEntidadeFinanciadora = "FCT", IDRubricaEntidadeFinanciadora = 3, DescricaoRubricaEntidadeFinanciadora = "Aquisição de bens e serviços", CodigoClassificadorEconomico = "02.01.21", DescricaoClassificadorEconomico = "Outros bens" });
-            BERubricaEntidadeFinanciadora r = ds.getOneRubricaEntidadeFinanciadora(501, 3, "02.01.21");
-            Assert.Equal(r.ID, ds.getListRubricaEntidadeFinanciadora(501, "02.01.21", "CR10", "PRJ01").Single().ID);
+            ds.insertRubricaEntidadeFinanciadora(new BERubricaEntidadeFinanciadora { IDEntidadeFinanciadora = 501, DescricaoEntidadeFinanciadora = "FCT", IDRubricaEntidadeFinanciadora = 3, DescricaoRubricaEntidadeFinanciadora = "Aquisição de bens e serviços", CodigoClassificadorEconomico = "02.01.18", DescricaoClassificadorEconomico = "Livros e documentação técnica" });
+            BERubricaEntidadeFinanciadora r = ds.getOneRubricaEntidadeFinanciadora(501, 3, "02.01.18");
+            Assert.Equal(r.ID, ds.getListRubricaEntidadeFinanciadora(501, "02.01.18", "CR10", "PRJ01").Single().ID);
             r.DescricaoEntidadeFinanciadora = "Fundação para a Ciência";
             ds.updateRubricaEntidadeFinanciadora(r);
             Assert.Equal("Fundação para a Ciência", ds.getOneRubricaEntidadeFinanciadora(r.ID).DescricaoEntidadeFinanciadora);

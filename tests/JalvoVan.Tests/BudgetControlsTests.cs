@@ -90,36 +90,26 @@ namespace JalvoVan.Tests
         }
 
         /// <summary>The CR limits the subcentres; the dimension's project names the funder whose headings' classifiers and
-        /// then headings the combos offer.</summary>
+        /// then headings the combos offer (the seed's FCT headings budgeted in CR95.PRJ95).</summary>
         [Fact]
         public void SubcentresFollowTheCentreAndClassifiersAndHeadingsTheProjectsFunder()
         {
-            try
-            {
-                Exec("INSERT INTO verbas.TB_RubricasEntidadesFinanciadoras (IDEntidadeFinanciadora, DescricaoEntidadeFinanciadora, IDRubricaEntidadeFinanciadora,"
-                    + " DescricaoRubricaEntidadeFinanciadora, CodigoClassificadorEconomico) VALUES (501, 'FCT', 918, @v, '07.01.10')", "Equipamento de gravação");
-                Exec("INSERT INTO giaf.orcamento_projetos VALUES ('CR95', @v, 'P2095', 918, 2000, 0)", "PRJ95");
-                var vista = new Vista();
-                Assert.Contains("Deverá selecionar um centro de responsabilidade", vista.Html);
-                vista.Escolhe("rcCentrosResponsabilidade", "CR95");
-                Assert.Equal(new[] { "FUN95", "PRJ95" }, vista.Escreve("rcSubCentro", "", 0));
-                vista.Escolhe("rcSubCentro", "PRJ95");
-                Assert.Equal("PRJ95", vista.Codigo("rcSubCentro"));
+            var vista = new Vista();
+            Assert.Contains("Deverá selecionar um centro de responsabilidade", vista.Html);
+            vista.Escolhe("rcCentrosResponsabilidade", "CR95");
+            Assert.Equal(new[] { "FUN95", "PRJ95" }, vista.Escreve("rcSubCentro", "", 0));
+            vista.Escolhe("rcSubCentro", "PRJ95");
+            Assert.Equal("PRJ95", vista.Codigo("rcSubCentro"));
 
-                Assert.Contains("Apenas para dimensões relativas a projetos!", vista.Html);
-                vista.Escolhe("rcDimensoes", "CR95.PRJ95");
-                Assert.Equal(new[] { "07.01.10" }, vista.Escreve("rcCE", "", 0));
-                Assert.Contains("Deverá selecionar um classificador económico!", vista.Html);
-                vista.Escolhe("rcCE", "07.01.10");
-                Assert.Equal(new[] { "918" }, vista.Escreve("rcREF", "grava", 0));
-                vista.Escolhe("rcREF", "918");
-                Assert.Equal("918", vista.Codigo("rcREF"));
-            }
-            finally
-            {
-                Exec("DELETE FROM giaf.orcamento_projetos WHERE rubrica = 918 AND subcentro = @v", "PRJ95");
-                Exec("DELETE FROM verbas.TB_RubricasEntidadesFinanciadoras WHERE DescricaoRubricaEntidadeFinanciadora = @v", "Equipamento de gravação");
-            }
+            Assert.Contains("Apenas para dimensões relativas a projetos!", vista.Html);
+            vista.Escolhe("rcDimensoes", "CR95.PRJ95");
+            Assert.Equal(new[] { "02.01.21", "07.01.10" }, vista.Escreve("rcCE", "", 0));
+            Assert.Contains("Deverá selecionar um classificador económico!", vista.Html);
+            vista.Escolhe("rcCE", "02.01.21");
+            Assert.Equal(new[] { "2", "3" }, vista.Escreve("rcREF", "", 0));
+            Assert.Equal(new[] { "2" }, vista.Escreve("rcREF", "miss", 0));
+            vista.Escolhe("rcREF", "2");
+            Assert.Equal("2", vista.Codigo("rcREF"));
         }
 
         [Fact]
