@@ -1200,7 +1200,8 @@ $$;
 -- Seed: the CRs of the requests in 040 and their subcentres; CR95 (ERP year 2095) with an
 -- operating subcentre and a project, their ERP balances (and a dimension the application does not
 -- have yet, CR95.PRS96), the project's funder, term and extension, its budget on two of the funder's
--- headings, and its movements after the term. Requests of 2095 on CR95 (ids 1..5) at each stage: being made (pending only), at the DFP,
+-- headings, and its movements after the term. Requests of 2095 on CR95 (ids 1..5) at each stage:
+-- being made (pending only), at the DFP,
 -- authorised by the DFP, with an order note, and waiting for the unit to authorise its ceiling;
 -- a pending and an executed transfer debiting CR95.FUN95. A group of 2095 holds CR95, with
 -- ceilings on FUN95 and on classifier 02.01.21 (in the group and in the CR). Kinds of ceiling change.
