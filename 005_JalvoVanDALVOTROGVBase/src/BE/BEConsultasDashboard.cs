@@ -41,6 +41,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         public string[] WorksheetNamesArray {
             get
             {
+                if (this.WorksheetNames == null)
+                    return new string[0];
                 return this.WorksheetNames.Split(new string[] {"@@"}, StringSplitOptions.RemoveEmptyEntries);
             }
         }
