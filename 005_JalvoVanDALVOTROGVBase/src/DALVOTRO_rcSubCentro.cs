@@ -171,7 +171,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
         public void Refresh()
         {
-            // Unlike the headings control, the selected value is not cleared here, only the text.
+            // Clears both the selected value and the text.
+            this.SelectedValue = "";
             this.Text = "";
             this.Enabled = true;
             EmptyMessage = "Insira o valor a selecionar";

@@ -100,6 +100,8 @@ namespace JalvoVan.Tests
             Assert.Equal(new[] { "FUN95", "PRJ95" }, vista.Escreve("rcSubCentro", "", 0));
             vista.Escolhe("rcSubCentro", "PRJ95");
             Assert.Equal("PRJ95", vista.Codigo("rcSubCentro"));
+            vista.Escolhe("rcCentrosResponsabilidade", "CR20");
+            Assert.Equal("", vista.Codigo("rcSubCentro"));
 
             Assert.Contains("Apenas para dimensões relativas a projetos!", vista.Html);
             vista.Escolhe("rcDimensoes", "CR95.PRJ95");
