@@ -222,6 +222,8 @@ namespace JalvoVan.Tests
             Assert.Equal(sc.ID, dsSC.getOneGruposEntidades_CRs_Dimensoes(2096, "CR95", "FUN95", out nosSubcentros, out noCR).ID);
             Assert.Null(dsSC.getOneGruposEntidades_CRs_Dimensoes(2096, "CR95", "PRJ95", out nosSubcentros, out noCR));
             Assert.Equal(new[] { 1200m, 4000m }, new[] { nosSubcentros, noCR });
+            Assert.Null(dsSC.getOneGruposEntidades_CRs_Dimensoes(2096, "CR20", "ACD01", out nosSubcentros, out noCR));
+            Assert.Equal(new[] { 0m, 0m }, new[] { nosSubcentros, noCR });
             Assert.Equal(new[] { "PRJ95" }, dsSC.getListGruposEntidades_CRs_SubCentros_SemDefinicao(2096, "CR95").Select(s => s.Subcentro));
 
             dsCE.insertGruposEntidades_CRs_RCE(new BEGruposEntidades_CRs_RCE { IDGruposEntidadesCRs = cr.ID, ClassificadorEconomico = "02.01.21", PlafondCabimentos = 300 });

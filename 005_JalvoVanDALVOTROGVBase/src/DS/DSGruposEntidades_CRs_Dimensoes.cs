@@ -95,9 +95,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             PlafondDefinidoNosSubcentrosDoCR = 0;
             if (getReturn == null)
             {
-                // A missing cost centre for that year makes b null and throws on the next line.
+                // A missing cost centre for that year leaves both out values at 0.
                 BEGruposEntidades_CentrosResponsabilidade b = 
                     new DSGruposEntidades_CentrosResponsabilidade().getOneGruposEntidades_CentrosResponsabilidade_ByCR(CR, Ano);
+                if (b == null) return getReturn;
                 PlafondDefinidoNoCR = b.PlafondCabimentos;
 
                 DbCommand cmd = gestaoVerbasDB.GetSqlStringCommand("SELECT verbas.FN_GruposEntidades_GetDIM_PlafondCabimentos(@IDCR)");
