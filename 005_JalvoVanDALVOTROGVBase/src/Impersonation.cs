@@ -48,6 +48,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         private const int LOGON32_PROVIDER_WINNT50 = 3;
 
         WindowsImpersonationContext _wc;
+        WindowsImpersonationContext _original;
 
        /// <summary>
        /// CONSTRUIR OBJETO PARA FAZER IMPERSONATE COM A IDENTIDADE DE UM UTILIZADOR DO DOMINIO
@@ -115,6 +116,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Drops any impersonation already on the thread so the logon runs as the process
             // identity.
+            WindowsImpersonationContext previous = WindowsIdentity.Impersonate(IntPtr.Zero);
             if (RevertToSelf())
             {
                 if (LogonUserA(userName, domain, password,
@@ -129,6 +131,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                         _wc = tempWindowsIdentity.Impersonate();
                         if (_wc != null)
                         {
+                            _original = previous;
                             // Both raw handles are closed once WindowsIdentity holds the token.
                             CloseHandle(token);
                             CloseHandle(tokenDuplicate);
@@ -149,6 +152,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             if (_wc != null)
                 _wc.Undo();
+            if (_original != null)
+                _original.Undo();
         }
 
         // use this function to dispose the managed and unmanaged resources
