@@ -5,10 +5,10 @@
 -- DSPedidosDespesaFornecedor, DSPedidosDespesaHistorico, DSPedidosDespesaCarimbo,
 -- DSProcessoDespesa, DSProcessoDespesaAnexos. The requests and their lines are the tables of 040.
 -- The order notes (NE), the PNE header and the expenses' header are defined here with the columns
--- of their BE classes, as far as these routines read them (issues of DSNotasEncomenda,
--- DSPedidosDespesa_PNE and DSDespesa extend them). Each SQL Server procedure is a function of the
--- same name and parameter order; its OUTPUT parameters are INOUT parameters, returned in the
--- function's row.
+-- of their BE classes, as far as these routines read them (the routines of DSNotasEncomenda,
+-- DSPedidosDespesa_PNE and DSDespesa, in 090 and 100, use them further). Each SQL Server procedure
+-- is a function of the same name and parameter order; its OUTPUT parameters are INOUT parameters,
+-- returned in the function's row.
 
 -- Suppliers of a request, in the order they were given
 CREATE TABLE verbas.TB_PedidosDespesaFornecedores (
