@@ -51,14 +51,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             try
             {
-                int itemOffset = 10;
+                int pageSize = 10;
                 int endOffset;
-                int offsetvalue;
-                int data_length = data.Rows.Count;
                 int countTodate = e.NumberOfItems;
 
-                endOffset = countTodate + itemOffset;
-                offsetvalue = countTodate;
+                endOffset = countTodate + pageSize;
                 // Clamps the end of the page to the table size, so the last page can be short and
                 // a request past the end adds nothing.
                 if (endOffset > data.Rows.Count)
@@ -66,7 +63,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     endOffset = data.Rows.Count;
                 }
 
-                for (int i = offsetvalue; i < endOffset; i++)
+                for (int i = countTodate; i < endOffset; i++)
                 {
 
                     RadComboBoxItem item = new RadComboBoxItem(data.Rows[i][KeyDescricao].ToString(), data.Rows[i][KeyCodigo].ToString());
@@ -240,8 +237,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Get data from cell
 
-            string item1 = ((RadComboBoxItem)(item)).Value;
-            string item2 = ((RadComboBoxItem)(item)).Text;
+            string item1 = item.Value;
+            string item2 = item.Text;
 
             ((Label)ph.FindControl("item1")).Text = item1;
             ((Label)ph.FindControl("item2")).Text = item2;

@@ -77,10 +77,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
         private void DALVOTRO_rcBensMoveis_ItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e)
         {
-            DSBensMoveis dsfornecedor = new DSBensMoveis();
+            DSBensMoveis dsBensMoveis = new DSBensMoveis();
             // Returns every match for the typed text. The shared helper takes the next ten from
             // the count the client already holds.
-            DataTable data = dsfornecedor.getListBensMoveis(e.Text);
+            DataTable data = dsBensMoveis.getListBensMoveis(e.Text);
             
             CommonUI ccss = new CommonUI();
             ccss.ItemsRequest_DataTable(this, e, data, "ID", "DESCRICAO", null);

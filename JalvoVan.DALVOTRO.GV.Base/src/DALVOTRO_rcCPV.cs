@@ -46,11 +46,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
             HeaderTemplate = new IT_Generic(ListItemType.Header);
             ItemTemplate = new IT_Generic(ListItemType.Item);
 
-            // The handler name does not match the class, but this is the handler for this combo.
-            ItemsRequested += DALVOTRO_rcBensMoveis_ItemsRequested;
+            ItemsRequested += DALVOTRO_rcCPV_ItemsRequested;
         }
         //   ItemRequested Event
-        private void DALVOTRO_rcBensMoveis_ItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e)
+        private void DALVOTRO_rcCPV_ItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e)
         {
             DSCPV ds = new DSCPV();
             // No page size is passed, so each request fetches every matching row.

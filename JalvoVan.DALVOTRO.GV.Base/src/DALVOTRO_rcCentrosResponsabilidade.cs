@@ -138,22 +138,22 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             //filtrar os resultados
             //o filtro faz uma pesquisa por código OU por descrição / nome
-            var data2 = data.Where(t => t.Key.ToUpper().Contains(e.Text.ToUpper()) || t.Value.ToUpper().Contains(e.Text.ToUpper())).ToDictionary(t => t.Key, t => t.Value);
+            var filtrados = data.Where(t => t.Key.ToUpper().Contains(e.Text.ToUpper()) || t.Value.ToUpper().Contains(e.Text.ToUpper())).ToDictionary(t => t.Key, t => t.Value);
 
             //converter dictionary para DataTable e actualizar controlo
-            var data3 = new System.Data.DataTable();
+            var table = new System.Data.DataTable();
             // The filter above ignores case and matches either the code or the description. Empty
             // text matches everything because Contains("") is true. These column names must match
             // the value and text fields passed to the helper below.
-            data3.Columns.Add("Codigo");
-            data3.Columns.Add("Descricao");
-            foreach (var i in data2)
-                data3.Rows.Add(i.Key, i.Value);
+            table.Columns.Add("Codigo");
+            table.Columns.Add("Descricao");
+            foreach (var i in filtrados)
+                table.Rows.Add(i.Key, i.Value);
 
             CommonUI ccss = new CommonUI();
             // Paging over the filtered table is left to the shared helper. Null means no extra
             // item attributes.
-            ccss.ItemsRequest_DataTable(this, e, data3, "Codigo", "Descricao", null);
+            ccss.ItemsRequest_DataTable(this, e, table, "Codigo", "Descricao", null);
         }
 
         /// <summary>

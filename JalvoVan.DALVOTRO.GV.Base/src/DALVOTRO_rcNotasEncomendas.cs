@@ -180,7 +180,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 }
                 rc.DataBind();
             }
-            catch (Exception based)
+            catch (Exception)
             {
                 // Any failure, such as a column name missing from the table, keeps the items
                 // already added and shows the not-found message.

@@ -218,24 +218,24 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // empty text keeps every row.
                 data = data.Where(p =>
                     p.IDRubricaEntidadeFinanciadora.ToString().ToUpper().Contains(e.Text.ToUpper()) ||
-                    p.DescricaoRubricaEntidadeFinanciadora.ToString().ToUpper().Contains(e.Text.ToUpper())).ToList();
+                    p.DescricaoRubricaEntidadeFinanciadora.ToUpper().Contains(e.Text.ToUpper())).ToList();
 
                 try
                 {
                     // Loads in pages of ten: each request starts at the number of items already
                     // shown. With 23 matches the requests show 10, then 20, then 23.
-                    const int itemOffset = 10;
-                    int endOffset = e.NumberOfItems;
-                    int itemCount = endOffset + itemOffset;
+                    const int pageSize = 10;
+                    int startOffset = e.NumberOfItems;
+                    int endOffset = startOffset + pageSize;
 
                     // Caps the page end at the row count so the last page does not read past the
                     // list.
-                    if (itemCount > data.Count)
+                    if (endOffset > data.Count)
                     {
-                        itemCount = data.Count;
+                        endOffset = data.Count;
                     }
 
-                    for (int i = endOffset; i < itemCount; i++)
+                    for (int i = startOffset; i < endOffset; i++)
                     {
                         Items.Add(new RadComboBoxItem(data[i].DescricaoRubricaEntidadeFinanciadora, data[i].IDRubricaEntidadeFinanciadora.ToString()));
                     }
@@ -243,7 +243,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     if (data.Count > 0)
                     {
                         // Reports the running total shown so far, not the size of this page.
-                        e.Message = String.Format("Número de registos visíveis: <b>{0}</b>", itemCount.ToString());
+                        e.Message = String.Format("Número de registos visíveis: <b>{0}</b>", endOffset.ToString());
                     }
                     else
                     {

@@ -209,7 +209,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             #endregion
 
             Base.CommonUI.AddControlToPanel(
-                        (System.Web.UI.WebControls.Panel)this,
+                        this,
                         "Fornecedor",
                         "120px",
                         toAdd,
@@ -226,7 +226,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Adiciona controlo ao painel
             Base.CommonUI.AddControlToPanel(
-                        (System.Web.UI.WebControls.Panel)this,
+                        this,
                         "Morada",
                         "120px",
                         toAdd,
@@ -259,7 +259,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Adiciona controlo ao painel
             Base.CommonUI.AddControlToPanel(
-                        (System.Web.UI.WebControls.Panel)this,
+                        this,
                         "Código Postal",
                         "120px",
                         toAdd,
@@ -394,10 +394,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             base.OnPreRender(e);
 
-            string mystring = "function DoThis() { alert('this'); }";
+            string startupScript = "function DoThis() { alert('this'); }";
 
-            // Add a startup script since mystring contains a script
-            System.Web.UI.ScriptManager.RegisterStartupScript(Page, typeof(System.Web.UI.Page), "script", mystring, true);
+            // Add a startup script
+            System.Web.UI.ScriptManager.RegisterStartupScript(Page, typeof(System.Web.UI.Page), "script", startupScript, true);
         }
 
 
@@ -412,11 +412,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
             // addModal() restyles the page's divSimulaAjax overlay to act as the modal backdrop.
             // The AJAX handlers re-run it after partial postbacks so the backdrop stays while the
             // panel is open.
-            string hack = "$('.divSimulaAjax').css({ 'background-image': 'none' }); " +
+            string scriptsBlockUi = "$('.divSimulaAjax').css({ 'background-image': 'none' }); " +
                           "$('.divSimulaAjaxInside').css({ 'background-color': '#c5c5c5' }); " +
                           "$('.divSimulaAjax').css({ 'display': 'block' });";
 
-            this.Controls.Add(new System.Web.UI.LiteralControl("<script type='text/javascript'>function addModal(){" + hack + "}</script>"));
+            this.Controls.Add(new System.Web.UI.LiteralControl("<script type='text/javascript'>function addModal(){" + scriptsBlockUi + "}</script>"));
 
             #endregion
             #region CSS do Modal
@@ -823,12 +823,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// </summary>
         private void rbSave_Click(object sender, EventArgs e)
         {
-            bool erro;
+            bool valido;
 
             try
             {
-                // The name is inverted: true means no error was found so far.
-                erro = true; // A variavel erro irá guardar um true se não existirem erros e false caso contrário!
+                valido = true; // A variavel valido irá guardar um true se não existirem erros e false caso contrário!
                 // Resets every border first, so only the fields failing this time stay red.
                 ClearRequiredFields();
 
@@ -836,12 +835,12 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // change-address mode disables them.
                 if (this.GetAddPanelMode() == "ADD" && this.rcNewPaisNIF.SelectedValue == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.rcNewPaisNIF.Style.Add("border", "1px solid #ff0000");
                 }
                 if (this.GetAddPanelMode() == "ADD" && this.rcNewPaisNacionalidade.SelectedValue == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.rcNewPaisNacionalidade.Style.Add("border", "1px solid #ff0000");
                 }
 
@@ -849,13 +848,13 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // leave it empty.
                 if ((this.rcNewPaisNIF.SelectedValue == "PT") && this.tbNewNIF.Text == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewNIF.Style.Add("border", "1px solid #ff0000");
                 }
 
                 if (this.tbNewNome.Text == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewNome.Style.Add("border", "1px solid #ff0000");
                 }
 
@@ -866,27 +865,27 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // save is still blocked.
                 if (this.tbNewMorada.Text.Length > maxLengthMorada)
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewMorada.Style.Add("border", "1px solid #ff0000");
                     this.tbNewMorada.ToolTip = "Foi ultrapassado o limite de " + maxLengthMorada.ToString() + " carateres para o campo";
                 }
 
                 if (this.tbNewMorada.Text == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewMorada.Style.Add("border", "1px solid #ff0000");
                 }
 
                 if (this.tbNewLocalidade.Text == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewLocalidade.Style.Add("border", "1px solid #ff0000");
                 }
 
                 // CodigoPostal
                 if (this.rcNewCodigoPostal.SelectedValue == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.rcNewCodigoPostal.Style.Add("border", "1px solid #ff0000");
                 }
 
@@ -894,21 +893,21 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // País da morada
                 if (this.rcNewPais.SelectedValue == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.rcNewPais.Style.Add("border", "1px solid #ff0000");
                 }
 
                 // NatJur
                 if (this.GetAddPanelMode() == "ADD" && this.rcNewNatJur.SelectedValue == "")
                 {
-                    erro = false;
+                    valido = false;
                     this.rcNewNatJur.Style.Add("border", "1px solid #ff0000");
                 }
 
                 // Validar o email!
                 if (!Utils.IsValidEmail(this.tbNewEmail.Text))
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewEmail.Focus();
                     return;
                 }
@@ -917,13 +916,13 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // early without restoring the backdrop.
                 if ((this.rcNewPaisNIF.SelectedValue == "PT") && !(Base.Utils.ValidaNIF(this.tbNewNIF.Text)))
                 {
-                    erro = false;
+                    valido = false;
                     this.tbNewNIF.Style.Add("border", "1px solid #ff0000");
                     this.tbNewNIF.Focus();
                     return;
                 }
 
-                if (erro)
+                if (valido)
                 {
                     // The mode comes from the hidden label set when the panel was opened. The two
                     // ifs are separate, and only one can match a given mode.
@@ -956,7 +955,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                         fornecedor.EMAIL = this.tbNewEmail.Text;
                         fornecedor.URL = this.tbNewWEB.Text;
 
-                        string erroCodigoFornecedor = "";
+                        string codigoFornecedor = "";
                         // An empty or null response means success. Anything else is the database's
                         // error text, shown in the alert. The out value holds the new supplier's
                         // code.
@@ -967,7 +966,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                              Globals.ModalidadePagamento,    // MOD. PAG.
                              " ", // SECÇÃO DE BASE
                              " ", // ENTIDADE
-                             out erroCodigoFornecedor        // Código do Fornecedor retornado pela FC($)
+                             out codigoFornecedor        // Código do Fornecedor retornado pela FC($)
                              );
 
                         if (string.IsNullOrEmpty(respDB))
@@ -983,7 +982,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                                 logInfo.Operacao = "ADDED";
                                 // The key is the code returned by the insert. At this point
                                 // fornecedor.CODIGO is still empty.
-                                logInfo.Chave = "CodigoGIAF=" + erroCodigoFornecedor;
+                                logInfo.Chave = "CodigoGIAF=" + codigoFornecedor;
                                 logInfo.Campo = "ADDED FORN - NIF:" + fornecedor.NIF;
                                 logInfo.ValorOriginal = "";
                                 // The whole entity is serialized as the new value. There is no
@@ -1002,7 +1001,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
                             // Gives the new code to the entity before setData, so the selector's
                             // attributes point at the saved supplier.
-                            fornecedor.CODIGO = erroCodigoFornecedor;
+                            fornecedor.CODIGO = codigoFornecedor;
 
                             this.pnAdd.Visible = false;
                             this.setData(fornecedor, false);

@@ -57,11 +57,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
             PlaceHolder ph = (PlaceHolder)sender;
             // The template's naming container is the combo item, so its Value and Text are read
             // from there.
-            RadComboBoxItem combo = (RadComboBoxItem)ph.NamingContainer;
-            string value = combo.Value;
+            RadComboBoxItem item = (RadComboBoxItem)ph.NamingContainer;
+            string value = item.Value;
             // Item texts are "code - description", so removing the prefix leaves the description
             // for the second column.
-            string text = combo.Text.Replace(value + " - ", "");
+            string text = item.Text.Replace(value + " - ", "");
             //
             ((Label)ph.FindControl("item1")).Text = value;
             ((Label)ph.FindControl("item2")).Text = text;

@@ -55,11 +55,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             PlaceHolder ph = (PlaceHolder)sender;
             // The naming container is the combo item; its Value fills the code column.
-            RadComboBoxItem combo = (RadComboBoxItem)ph.NamingContainer;
-            string value = combo.Value;
+            RadComboBoxItem item = (RadComboBoxItem)ph.NamingContainer;
+            string value = item.Value;
             // Removing "code - " from the item text leaves the description; a text without that
             // prefix is shown whole.
-            string text = combo.Text.Replace(value + " - ", "");
+            string text = item.Text.Replace(value + " - ", "");
             //
             ((Label)ph.FindControl("item1")).Text = value;
             ((Label)ph.FindControl("item2")).Text = text;

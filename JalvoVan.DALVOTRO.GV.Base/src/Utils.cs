@@ -363,12 +363,10 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             using (MailMessage msg = new MailMessage())
             {
-                var designacaodestino = From_Designacao;
-                var emaildestino = From_Email;
+                var remetente = "\"" + From_Designacao + "\"" + " " + "<" + From_Email + ">";
 
-                var x = "\"" + designacaodestino + "\"" + " " + "<" + emaildestino + ">";
+                msg.From = new MailAddress(remetente);
 
-                msg.From = new MailAddress(x);
                 // Every recipient goes on CC. No To address is set.
                 foreach (string Email in Emails)
                     msg.CC.Add(Email);
@@ -524,7 +522,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 {
                     WriteToFile(pathCompletoComExtensao, ficheiroPDF);
                 }
-                catch (Exception EX)
+                catch (Exception)
                 {
 
                 }
@@ -535,7 +533,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     Imp.UndoImpersonation();
                 }
             }
-            catch (Exception ex2f)
+            catch (Exception)
             {
                 throw;
             }
@@ -559,7 +557,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 {
                     fileByteArray = ReadFromFile(pathCompletoComExtensao);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }
@@ -570,7 +568,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
                 return fileByteArray;
             }
-            catch (Exception ex2)
+            catch (Exception)
             {
                 throw;
             }
@@ -614,7 +612,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     if (File.Exists(pathCompleto))
                         File.Delete(pathCompleto);
                 }
-                catch (Exception ex2f)
+                catch (Exception)
                 {
 
                 }
@@ -623,7 +621,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     Imp.UndoImpersonation();
                 }
             }
-            catch (Exception ex3f)
+            catch (Exception)
             {
                 // A failed impersonation reaches the caller.
                 throw;
@@ -648,7 +646,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     if (!Directory.Exists(pathAVerificar))
                         Directory.CreateDirectory(pathAVerificar);
                 }
-                catch (Exception ex2f)
+                catch (Exception)
                 {
 
                 }
@@ -657,7 +655,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     Imp.UndoImpersonation();
                 }
             }
-            catch (Exception ex3f)
+            catch (Exception)
             {
                 // A failed impersonation reaches the caller.
                 throw;

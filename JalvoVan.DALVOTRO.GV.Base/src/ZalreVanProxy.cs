@@ -559,16 +559,16 @@ namespace JalvoVan.DALVOTRO.GV.Base
             // imobilizado, in either order, yields COMRECBENS_IMO_BS. A request of either single
             // type never downgrades an action that is already IMO_BS. A request of type
             // BENS_SERVICOS_IMOBILIZADO always sets IMO_BS.
-            Acoes? enumTipoDocumento = null;
+            Acoes? acao = null;
             foreach (BEPedidosDespesa item in List_PedidosDespesa)
             {
                 List<string> List_Dimensoes = new List<string>();
-                Globals.TiposProcessoCompra RetTPC = new DSPedidosDespesa().GetTipoProcessoCompra(item.Ano, item.ID, out List_Dimensoes);
+                Globals.TiposProcessoCompra tipoProcessoCompra = new DSPedidosDespesa().GetTipoProcessoCompra(item.Ano, item.ID, out List_Dimensoes);
 
-                switch (RetTPC)
+                switch (tipoProcessoCompra)
                 {
                     case Globals.TiposProcessoCompra.BENS_SERVICOS:
-                        switch (enumTipoDocumento)
+                        switch (acao)
                         {
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS:
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_BS:
@@ -577,18 +577,18 @@ namespace JalvoVan.DALVOTRO.GV.Base
                                 }
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO:
                                 {
-                                    enumTipoDocumento = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
+                                    acao = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
                                     break;
                                 }
                             default:
                                 {
-                                    enumTipoDocumento = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_BS;
+                                    acao = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_BS;
                                     break;
                                 }
                         }
                         break;
                     case Globals.TiposProcessoCompra.IMOBILIZADO: // Tipo de processo de compra apenas Imobilizado
-                        switch (enumTipoDocumento)
+                        switch (acao)
                         {
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS:
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO:
@@ -597,18 +597,18 @@ namespace JalvoVan.DALVOTRO.GV.Base
                                 }
                             case Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_BS:
                                 {
-                                    enumTipoDocumento = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
+                                    acao = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
                                     break;
                                 }
                             default:
                                 {
-                                    enumTipoDocumento = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO;
+                                    acao = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO;
                                     break;
                                 }
                         }
                         break;
                     case Globals.TiposProcessoCompra.BENS_SERVICOS_IMOBILIZADO: // Tipo de processo de compra Bens e Serviços e Imobilizado
-                        enumTipoDocumento = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
+                        acao = Acoes.DESPESA_CRIA_REGISTO_COMRECBENS_IMO_BS;
                         break;
                     default:
                         break;
@@ -632,9 +632,9 @@ namespace JalvoVan.DALVOTRO.GV.Base
             string relPath = "";
 
             // If no request matched a known purchase-process type there is no action to archive under.
-            if (enumTipoDocumento == null)
+            if (acao == null)
                 throw new GestaoVerbasException("Não foi possível determinar o tipo de processo de compra da despesa");
-            relPath = proxy.Arquivar(enumTipoDocumento.ToString(), DimensoesMetadata, DimensoesValues, indicesTextoRegisto, indicesNumericosRegisto, DateTime.Now, "", ref documentos, out idDocs);
+            relPath = proxy.Arquivar(acao.ToString(), DimensoesMetadata, DimensoesValues, indicesTextoRegisto, indicesNumericosRegisto, DateTime.Now, "", ref documentos, out idDocs);
             if (idDocs.Length == 0)
                 throw new GestaoVerbasException("Não foi possível determinar o identificador do Documento no zalreVan");
             else
@@ -734,7 +734,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
         #endregion
 
-        #region #1800 Criação Processo Dimensões
+        #region Criação Processo Dimensões
 
         public string Dimensoes_CriaProcesso(string _codigoDimensoes, string _descricaoCompletaDimensoes)
         {

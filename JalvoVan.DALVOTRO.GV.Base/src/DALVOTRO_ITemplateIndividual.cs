@@ -65,11 +65,12 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
             // Every item must carry a "NIF" attribute. The value is used as it is, so a missing
             // attribute fails here.
-            string id = container.Attributes["NIF"].ToString();
-            string val = container.Text;
+            string nif = container.Attributes["NIF"].ToString();
+            string nome = container.Text;
 
-            ((Label)ph.FindControl("item1")).Text = id;
-            ((Label)ph.FindControl("item2")).Text = val;
+            ((Label)ph.FindControl("item1")).Text = nif;
+            ((Label)ph.FindControl("item2")).Text = nome;
+
         }
     }
 
