@@ -355,17 +355,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
                 // comparison is ordinal and case-sensitive, so any other spelling or casing is
                 // shown as the raw code. A null group returns null, not the empty string this
                 // variable starts with.
-                string a = "";
+                string descricao = "";
                 if (GrupoTipoSubCentro_Debito == "OrcamentoEstado")
                 {
-                    a = "Orçamento de Estado";
+                    descricao = "Orçamento de Estado";
                 }
                 else
                 {
-                    a = this.GrupoTipoSubCentro_Debito;
+                    descricao = this.GrupoTipoSubCentro_Debito;
                 }
 
-                return a;
+                return descricao;
             }
            
         }
@@ -377,17 +377,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
                 // Same mapping as the debit side; if the label or the code changes, change both
                 // sides and GrupoDescricao in BETransferenciasInternasGrupos, or the rule grid and
                 // the group grid will show different text for the same group.
-                string a = "";
+                string descricao = "";
                 if (GrupoTipoSubCentro_Credito == "OrcamentoEstado")
                 {
-                    a = "Orçamento de Estado";
+                    descricao = "Orçamento de Estado";
                 }
                 else
                 {
-                    a = this.GrupoTipoSubCentro_Credito;
+                    descricao = this.GrupoTipoSubCentro_Credito;
                 }
 
-                return a;
+                return descricao;
             }
         }
 
@@ -438,14 +438,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
                 // Same case-sensitive match on "OrcamentoEstado" as in
                 // BETransferenciasInternasRegras; any other value, including null, is passed
                 // through unchanged.
-                string a = "";
+                string descricao = "";
 
                 if (Grupo == "OrcamentoEstado")
-                { a = "Orçamento de Estado"; }
+                { descricao = "Orçamento de Estado"; }
                 else
-                { a = this.Grupo; }
+                { descricao = this.Grupo; }
 
-                return a;
+                return descricao;
             }
         }
 

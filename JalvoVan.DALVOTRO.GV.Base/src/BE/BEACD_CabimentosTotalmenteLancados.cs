@@ -10,13 +10,13 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
     public class BEACD_CabimentosTotalmenteLancados : IDisposable
     {
         #region " Definição "
-        private short of;
-        private int og;
-        private string oh;
+        private short _AnoCAB;
+        private int _IDCAB;
+        private string _Login;
         /// <summary>
         /// Defaults to DateTime.MinValue until DataLancamentoTotal is assigned.
         /// </summary>
-        private System.DateTime oi;
+        private System.DateTime _DataLancamentoTotal;
         #endregion
 
         #region " Class Constructor, Dispose "
@@ -25,10 +25,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         #endregion
 
         #region " Propriedades "
-        public short AnoCAB { get => of; set => of = value; }
-        public int IDCAB { get => og; set => og = value; }
-        public string Login { get => oh; set => oh = value; }
-        public DateTime DataLancamentoTotal { get => oi; set => oi = value; }
+        public short AnoCAB { get => _AnoCAB; set => _AnoCAB = value; }
+        public int IDCAB { get => _IDCAB; set => _IDCAB = value; }
+        public string Login { get => _Login; set => _Login = value; }
+        public DateTime DataLancamentoTotal { get => _DataLancamentoTotal; set => _DataLancamentoTotal = value; }
         #endregion
 
     }

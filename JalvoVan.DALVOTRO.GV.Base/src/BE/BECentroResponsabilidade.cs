@@ -84,8 +84,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         {
             get
             {
-                string cr = CentroResponsabilidade + " - " + Descricao;
-                return cr;
+                return CentroResponsabilidade + " - " + Descricao;
             }
         }
 

@@ -5,43 +5,43 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
     public class BEDadosACD_Detalhe
     {
         #region " Definição """"
-        private int nl;
-        private short nm;
-        private int nn;
-        private bool no;
-        private string np;
-        private string nq;
-        private DateTime nr;
-        private DateTime ns;
-        private TimeSpan nt;
-        private TimeSpan nu;
-        private string nv;
-        private string nw;
-        private bool nx;
-        private string ny;
-        private string nz;
-        private bool oa;
-        private bool ob;
+        private int _NumeradorCabecalho;
+        private short _AnoACD;
+        private int _NumeradorACD;
+        private bool _ExternoUM;
+        private string _NumeroMecanografico;
+        private string _Nome;
+        private DateTime _DataPartida;
+        private DateTime _DataRegresso;
+        private TimeSpan _HoraPartida;
+        private TimeSpan _HoraRegresso;
+        private string _DescricaoMissao;
+        private string _Observacoes;
+        private bool _IsAditamento;
+        private string _IDEstadoProcessoACD;
+        private string _DescricaoEstadoProcessoACD;
+        private bool _IsEncerrado;
+        private bool _IsMotorista;
         #endregion
 
         #region " Propriedades """"
-        public int NumeradorCabecalho { get => nl; set => nl = value; }
-        public short AnoACD { get => nm; set => nm = value; }
-        public int NumeradorACD { get => nn; set => nn = value; }
-        public bool ExternoUM { get => no; set => no = value; }
-        public string NumeroMecanografico { get => np; set => np = value; }
-        public string Nome { get => nq; set => nq = value; }
-        public DateTime DataPartida { get => nr; set => nr = value; }
-        public DateTime DataRegresso { get => ns; set => ns = value; }
-        public TimeSpan HoraPartida { get => nt; set => nt = value; }
-        public TimeSpan HoraRegresso { get => nu; set => nu = value; }
-        public string DescricaoMissao { get => nv; set => nv = value; }
-        public string Observacoes { get => nw; set => nw = value; }
-        public bool IsAditamento { get => nx; set => nx = value; }
-        public string IDEstadoProcessoACD { get => ny; set => ny = value; }
-        public string DescricaoEstadoProcessoACD { get => nz; set => nz = value; }
-        public bool IsEncerrado { get => oa; set => oa = value; }
-        public bool IsMotorista { get => ob; set => ob = value; }
+        public int NumeradorCabecalho { get => _NumeradorCabecalho; set => _NumeradorCabecalho = value; }
+        public short AnoACD { get => _AnoACD; set => _AnoACD = value; }
+        public int NumeradorACD { get => _NumeradorACD; set => _NumeradorACD = value; }
+        public bool ExternoUM { get => _ExternoUM; set => _ExternoUM = value; }
+        public string NumeroMecanografico { get => _NumeroMecanografico; set => _NumeroMecanografico = value; }
+        public string Nome { get => _Nome; set => _Nome = value; }
+        public DateTime DataPartida { get => _DataPartida; set => _DataPartida = value; }
+        public DateTime DataRegresso { get => _DataRegresso; set => _DataRegresso = value; }
+        public TimeSpan HoraPartida { get => _HoraPartida; set => _HoraPartida = value; }
+        public TimeSpan HoraRegresso { get => _HoraRegresso; set => _HoraRegresso = value; }
+        public string DescricaoMissao { get => _DescricaoMissao; set => _DescricaoMissao = value; }
+        public string Observacoes { get => _Observacoes; set => _Observacoes = value; }
+        public bool IsAditamento { get => _IsAditamento; set => _IsAditamento = value; }
+        public string IDEstadoProcessoACD { get => _IDEstadoProcessoACD; set => _IDEstadoProcessoACD = value; }
+        public string DescricaoEstadoProcessoACD { get => _DescricaoEstadoProcessoACD; set => _DescricaoEstadoProcessoACD = value; }
+        public bool IsEncerrado { get => _IsEncerrado; set => _IsEncerrado = value; }
+        public bool IsMotorista { get => _IsMotorista; set => _IsMotorista = value; }
         #endregion
     }
 }

@@ -6,36 +6,36 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
     public class BEDespesa : IDisposable
     {
         #region " Definição """"
-        private short oj;
-        private int ok;
-        private int ol;
-        private string om;
-        private System.DateTime oo;
-        private string op;
-        private string oq;
-        private string os;
-        private string ot;
-        private string ou;
-        private string ov;
-        private string ow;
-        private string ox;
-        private string oy;
-        private string oz;
-        private string pa;
-        private string pb;
-        private decimal pc;
-        private decimal pe;
-        private string pf;
-        private string pg;
-        private string ph;
-        private System.DateTime pi;
-        private string pj;
-        private string pk;
-        private string pl;
-        private string pm;
-        private string pn;
-        private string po;
-        private System.DateTime pp;
+        private short _Ano;
+        private int _ID;
+        private int _IDNotaEncomenda;
+        private string _NumeroRequisicao;
+        private System.DateTime _Data;
+        private string _CodigoFornecedor;
+        private string _FornecedorNIF;
+        private string _FornecedorMorada;
+        private string _FornecedorNome;
+        private string _FornecedorLocalidade;
+        private string _FornecedorCodigoPostal;
+        private string _FornecedorPais;
+        private string _FornecedorTelefone;
+        private string _FornecedorFax;
+        private string _FornecedorEMail;
+        private string _FornecedorHttp;
+        private string _Estado;
+        private decimal _ValorTotal;
+        private decimal _ValorIVA;
+        private string _NotaUtilizador;
+        private string _Entidade;
+        private string _DescricaoLegislacao;
+        private System.DateTime _DataEstado;
+        private string _ZalreVanRegistoResumoDesp;
+        private string _ZalreVanDocumentoResumoDesp;
+        private string _ZalreVanRegistoRececaoBensServ;
+        private string _ZalreVanDocumentoRececaoBensServ;
+        private string _EstadoACD;
+        private string _OrigemPDSP;
+        private System.DateTime _BIGeradoEM;
         #endregion
 
         #region " Class Constructor, Dispose """"
@@ -44,100 +44,100 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         #endregion
 
         #region " Propriedades """"
-        public short Ano { get => oj; set => oj = value; }
-        public int ID { get => ok; set => ok = value; }
-        public int IDNotaEncomenda { get => ol; set => ol = value; }
-        public string NumeroRequisicao { get => om; set => om = value; }
-        public DateTime Data { get => oo; set => oo = value; }
-        public string CodigoFornecedor { get => op; set => op = value; }
-        public string FornecedorNIF { get => oq; set => oq = value; }
-        public string FornecedorMorada { get => os; set => os = value; }
-        public string FornecedorNome { get => ot; set => ot = value; }
-        public string FornecedorLocalidade { get => ou; set => ou = value; }
-        public string FornecedorCodigoPostal { get => ov; set => ov = value; }
-        public string FornecedorPais { get => ow; set => ow = value; }
-        public string FornecedorTelefone { get => ox; set => ox = value; }
-        public string FornecedorFax { get => oy; set => oy = value; }
-        public string FornecedorEMail { get => oz; set => oz = value; }
-        public string FornecedorHttp { get => pa; set => pa = value; }
-        public string Estado { get => pb; set => pb = value; }
-        public decimal ValorTotal { get => pc; set => pc = value; }
-        public decimal ValorIVA { get => pe; set => pe = value; }
-        public string NotaUtilizador { get => pf; set => pf = value; }
-        public string Entidade { get => pg; set => pg = value; }
-        public string DescricaoLegislacao { get => ph; set => ph = value; }
-        public DateTime DataEstado { get => pi; set => pi = value; }
-        public string ZalreVanRegistoResumoDesp { get => pj; set => pj = value; }
-        public string ZalreVanDocumentoResumoDesp { get => pk; set => pk = value; }
-        public string ZalreVanRegistoRececaoBensServ { get => pl; set => pl = value; }
-        public string ZalreVanDocumentoRececaoBensServ { get => pm; set => pm = value; }
-        public string EstadoACD { get => pn; set => pn = value; }
-        public string OrigemPDSP { get => po; set => po = value; }
-        public DateTime BIGeradoEM { get => pp; set => pp = value; }
+        public short Ano { get => _Ano; set => _Ano = value; }
+        public int ID { get => _ID; set => _ID = value; }
+        public int IDNotaEncomenda { get => _IDNotaEncomenda; set => _IDNotaEncomenda = value; }
+        public string NumeroRequisicao { get => _NumeroRequisicao; set => _NumeroRequisicao = value; }
+        public DateTime Data { get => _Data; set => _Data = value; }
+        public string CodigoFornecedor { get => _CodigoFornecedor; set => _CodigoFornecedor = value; }
+        public string FornecedorNIF { get => _FornecedorNIF; set => _FornecedorNIF = value; }
+        public string FornecedorMorada { get => _FornecedorMorada; set => _FornecedorMorada = value; }
+        public string FornecedorNome { get => _FornecedorNome; set => _FornecedorNome = value; }
+        public string FornecedorLocalidade { get => _FornecedorLocalidade; set => _FornecedorLocalidade = value; }
+        public string FornecedorCodigoPostal { get => _FornecedorCodigoPostal; set => _FornecedorCodigoPostal = value; }
+        public string FornecedorPais { get => _FornecedorPais; set => _FornecedorPais = value; }
+        public string FornecedorTelefone { get => _FornecedorTelefone; set => _FornecedorTelefone = value; }
+        public string FornecedorFax { get => _FornecedorFax; set => _FornecedorFax = value; }
+        public string FornecedorEMail { get => _FornecedorEMail; set => _FornecedorEMail = value; }
+        public string FornecedorHttp { get => _FornecedorHttp; set => _FornecedorHttp = value; }
+        public string Estado { get => _Estado; set => _Estado = value; }
+        public decimal ValorTotal { get => _ValorTotal; set => _ValorTotal = value; }
+        public decimal ValorIVA { get => _ValorIVA; set => _ValorIVA = value; }
+        public string NotaUtilizador { get => _NotaUtilizador; set => _NotaUtilizador = value; }
+        public string Entidade { get => _Entidade; set => _Entidade = value; }
+        public string DescricaoLegislacao { get => _DescricaoLegislacao; set => _DescricaoLegislacao = value; }
+        public DateTime DataEstado { get => _DataEstado; set => _DataEstado = value; }
+        public string ZalreVanRegistoResumoDesp { get => _ZalreVanRegistoResumoDesp; set => _ZalreVanRegistoResumoDesp = value; }
+        public string ZalreVanDocumentoResumoDesp { get => _ZalreVanDocumentoResumoDesp; set => _ZalreVanDocumentoResumoDesp = value; }
+        public string ZalreVanRegistoRececaoBensServ { get => _ZalreVanRegistoRececaoBensServ; set => _ZalreVanRegistoRececaoBensServ = value; }
+        public string ZalreVanDocumentoRececaoBensServ { get => _ZalreVanDocumentoRececaoBensServ; set => _ZalreVanDocumentoRececaoBensServ = value; }
+        public string EstadoACD { get => _EstadoACD; set => _EstadoACD = value; }
+        public string OrigemPDSP { get => _OrigemPDSP; set => _OrigemPDSP = value; }
+        public DateTime BIGeradoEM { get => _BIGeradoEM; set => _BIGeradoEM = value; }
         #endregion
     }
 
     [Serializable]
     public class BEDespesa_ComNCompromisso : BEDespesa
     {
-        private string pq;
-        private bool pr;
-        private string ps;
-        private string pt;
+        private string _NCompromisso;
+        private bool _Centralizado;
+        private string _EstadoAutorizacaoPagamento;
+        private string _EstadoValidacaoRececao;
 
-        public string NCompromisso { get => pq; set => pq = value; }
-        public bool Centralizado { get => pr; set => pr = value; }
-        public string EstadoAutorizacaoPagamento { get => ps; set => ps = value; }
-        public string EstadoValidacaoRececao { get => pt; set => pt = value; }
+        public string NCompromisso { get => _NCompromisso; set => _NCompromisso = value; }
+        public bool Centralizado { get => _Centralizado; set => _Centralizado = value; }
+        public string EstadoAutorizacaoPagamento { get => _EstadoAutorizacaoPagamento; set => _EstadoAutorizacaoPagamento = value; }
+        public string EstadoValidacaoRececao { get => _EstadoValidacaoRececao; set => _EstadoValidacaoRececao = value; }
     }
     [Serializable]
     public class BEDespesa_ComListaDocs : BEDespesa
     {
-        private System.Collections.Generic.List<BEDespesaDocumento> pu;
+        private System.Collections.Generic.List<BEDespesaDocumento> _Documentos;
 
-        public System.Collections.Generic.List<BEDespesaDocumento> Documentos { get => pu; set => pu = value; }
+        public System.Collections.Generic.List<BEDespesaDocumento> Documentos { get => _Documentos; set => _Documentos = value; }
     }
     [Serializable]
     public class BEDespesa_ComListaDocs_Linhas : BEDespesa
     {
-        private System.Collections.Generic.List<BEDespesaDocumento_ComListaLinhas> pv;
+        private System.Collections.Generic.List<BEDespesaDocumento_ComListaLinhas> _Documentos;
 
-        public System.Collections.Generic.List<BEDespesaDocumento_ComListaLinhas> Documentos { get => pv; set => pv = value; }
+        public System.Collections.Generic.List<BEDespesaDocumento_ComListaLinhas> Documentos { get => _Documentos; set => _Documentos = value; }
     }
     [Serializable]
     public class ProcessosACDPedidosDespesa
     {
         #region "Definição"
 
-        private int pw;
-        private short px;
-        private string py;
+        private int _ID;
+        private short _Ano;
+        private string _IDProcesso;
 
         #endregion
 
         #region "Propriedades"
 
-        public int ID { get => pw; set => pw = value; }
-        public short Ano { get => px; set => px = value; }
-        public string IDProcesso { get => py; set => py = value; }
+        public int ID { get => _ID; set => _ID = value; }
+        public short Ano { get => _Ano; set => _Ano = value; }
+        public string IDProcesso { get => _IDProcesso; set => _IDProcesso = value; }
         #endregion
     }
 
     [Serializable]
     public class BEDespesa_ComProcessoDespesaZalreVan : BEDespesa
     {
-        private string pz;
+        private string _ProcessoDespesa_ZalreVan;
 
-        public string ProcessoDespesa_ZalreVan { get => pz; set => pz = value; }
+        public string ProcessoDespesa_ZalreVan { get => _ProcessoDespesa_ZalreVan; set => _ProcessoDespesa_ZalreVan = value; }
     }
     
     [Serializable]
     public class BEDespesaAnexos : IDisposable
     {
         #region " Definição """"
-        private string qa;
-        private string qb;
-        private string qc;
+        private string _TipoDocumento;
+        private string _IDRegistoZalreVan;
+        private string _IDDocumentoZalreVan;
 
         #endregion
 
@@ -147,88 +147,88 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         #endregion
 
         #region " Propriedades """"
-        public string TipoDocumento { get => qa; set => qa = value; }
-        public string IDRegistoZalreVan { get => qb; set => qb = value; }
-        public string IDDocumentoZalreVan { get => qc; set => qc = value; }
+        public string TipoDocumento { get => _TipoDocumento; set => _TipoDocumento = value; }
+        public string IDRegistoZalreVan { get => _IDRegistoZalreVan; set => _IDRegistoZalreVan = value; }
+        public string IDDocumentoZalreVan { get => _IDDocumentoZalreVan; set => _IDDocumentoZalreVan = value; }
         #endregion
     }
 
     [Serializable]
     public class BEDespesaAprovacao
     {
-        private string qd;
-        private int qe;
-        private int qf;
-        private string qg;
-        private string qh;
-        private string qi;
-        private string qj;
-        private string qk;
-        private string ql;
-        private string qm;
-        private decimal qn;
-        private string qo;
-        private string qp;
-        private string qq;
-        private string qr;
+        private string _DESP;
+        private int _IDDesp;
+        private int _IDNotaEncomenda;
+        private string _NCompromisso;
+        private string _NE;
+        private string _Documento;
+        private string _NumeroFatura;
+        private string _Fornecedor;
+        private string _Estado;
+        private string _EstadoAutorizacaoPagamento;
+        private decimal _Valor;
+        private string _ZalreVanDocumento;
+        private string _ZalreVanRegisto;
+        private string _EstadoDespesaGV;
+        private string _EstadoValidacaoBibliografica;
 
-        public string DESP { get => qd; set => qd = value; }
-        public int IDDesp { get => qe; set => qe = value; }
-        public int IDNotaEncomenda { get => qf; set => qf = value; }
-        public string NCompromisso { get => qg; set => qg = value; }
-        public string NE { get => qh; set => qh = value; }
-        public string Documento { get => qi; set => qi = value; }
-        public string NumeroFatura { get => qj; set => qj = value; }
-        public string Fornecedor { get => qk; set => qk = value; }
-        public string Estado { get => ql; set => ql = value; }
-        public string EstadoAutorizacaoPagamento { get => qm; set => qm = value; }
-        public decimal Valor { get => qn; set => qn = value; }
-        public string ZalreVanDocumento { get => qo; set => qo = value; }
-        public string ZalreVanRegisto { get => qp; set => qp = value; }
-        public string EstadoDespesaGV { get => qq; set => qq = value; }
-        public string EstadoValidacaoBibliografica { get => qr; set => qr = value; }
+        public string DESP { get => _DESP; set => _DESP = value; }
+        public int IDDesp { get => _IDDesp; set => _IDDesp = value; }
+        public int IDNotaEncomenda { get => _IDNotaEncomenda; set => _IDNotaEncomenda = value; }
+        public string NCompromisso { get => _NCompromisso; set => _NCompromisso = value; }
+        public string NE { get => _NE; set => _NE = value; }
+        public string Documento { get => _Documento; set => _Documento = value; }
+        public string NumeroFatura { get => _NumeroFatura; set => _NumeroFatura = value; }
+        public string Fornecedor { get => _Fornecedor; set => _Fornecedor = value; }
+        public string Estado { get => _Estado; set => _Estado = value; }
+        public string EstadoAutorizacaoPagamento { get => _EstadoAutorizacaoPagamento; set => _EstadoAutorizacaoPagamento = value; }
+        public decimal Valor { get => _Valor; set => _Valor = value; }
+        public string ZalreVanDocumento { get => _ZalreVanDocumento; set => _ZalreVanDocumento = value; }
+        public string ZalreVanRegisto { get => _ZalreVanRegisto; set => _ZalreVanRegisto = value; }
+        public string EstadoDespesaGV { get => _EstadoDespesaGV; set => _EstadoDespesaGV = value; }
+        public string EstadoValidacaoBibliografica { get => _EstadoValidacaoBibliografica; set => _EstadoValidacaoBibliografica = value; }
     }
 
     [Serializable]
     public class BEDespesaAprovacao_ParaValidacaoRececaoBensServicos
     {
-        private int qs;
-        private int qt;
-        private short qu;
-        private int qv;
-        private string qw;
-        private string qx;
-        private DateTime qy;
-        private string qz;
-        private decimal ra;
-        private string rb;
-        private string rd;
-        private string re;
-        private string rf;
-        private DateTime? rg;
-        private string rh;
-        private string ri;
-        private string rj;
-        private DateTime? rk;
+        private int _IDLinha;
+        private int _IDPedidoDespesaLinha;
+        private short _Ano;
+        private int _IDDespesa;
+        private string _EstadoDesp;
+        private string _NumeroFatura;
+        private DateTime _DataFatura;
+        private string _Descricao;
+        private decimal _Valor;
+        private string _NotaEstado;
+        private string _EstadoValidacaoRececao;
+        private string _RecececaoValidadaPorNome;
+        private string _RecececaoValidadaPor;
+        private DateTime? _RecececaoValidadaEm;
+        private string _EstadoAutorizacaoPagamento;
+        private string _AutorizacaoPagamentoPorNome;
+        private string _AutorizacaoPagamentoPor;
+        private DateTime? _AutorizacaoPagamentoEm;
 
-        public int IDLinha { get => qs; set => qs = value; }
-        public int IDPedidoDespesaLinha { get => qt; set => qt = value; }
-        public short Ano { get => qu; set => qu = value; }
-        public int IDDespesa { get => qv; set => qv = value; }
-        public string EstadoDesp { get => qw; set => qw = value; }
-        public string NumeroFatura { get => qx; set => qx = value; }
-        public DateTime DataFatura { get => qy; set => qy = value; }
-        public string Descricao { get => qz; set => qz = value; }
-        public decimal Valor { get => ra; set => ra = value; }
-        public string NotaEstado { get => rb; set => rb = value; }
-        public string EstadoValidacaoRececao { get => rd; set => rd = value; }
-        public string RecececaoValidadaPorNome { get => re; set => re = value; }
-        public string RecececaoValidadaPor { get => rf; set => rf = value; }
-        public DateTime? RecececaoValidadaEm { get => rg; set => rg = value; }
-        public string EstadoAutorizacaoPagamento { get => rh; set => rh = value; }
-        public string AutorizacaoPagamentoPorNome { get => ri; set => ri = value; }
-        public string AutorizacaoPagamentoPor { get => rj; set => rj = value; }
-        public DateTime? AutorizacaoPagamentoEm { get => rk; set => rk = value; }
+        public int IDLinha { get => _IDLinha; set => _IDLinha = value; }
+        public int IDPedidoDespesaLinha { get => _IDPedidoDespesaLinha; set => _IDPedidoDespesaLinha = value; }
+        public short Ano { get => _Ano; set => _Ano = value; }
+        public int IDDespesa { get => _IDDespesa; set => _IDDespesa = value; }
+        public string EstadoDesp { get => _EstadoDesp; set => _EstadoDesp = value; }
+        public string NumeroFatura { get => _NumeroFatura; set => _NumeroFatura = value; }
+        public DateTime DataFatura { get => _DataFatura; set => _DataFatura = value; }
+        public string Descricao { get => _Descricao; set => _Descricao = value; }
+        public decimal Valor { get => _Valor; set => _Valor = value; }
+        public string NotaEstado { get => _NotaEstado; set => _NotaEstado = value; }
+        public string EstadoValidacaoRececao { get => _EstadoValidacaoRececao; set => _EstadoValidacaoRececao = value; }
+        public string RecececaoValidadaPorNome { get => _RecececaoValidadaPorNome; set => _RecececaoValidadaPorNome = value; }
+        public string RecececaoValidadaPor { get => _RecececaoValidadaPor; set => _RecececaoValidadaPor = value; }
+        public DateTime? RecececaoValidadaEm { get => _RecececaoValidadaEm; set => _RecececaoValidadaEm = value; }
+        public string EstadoAutorizacaoPagamento { get => _EstadoAutorizacaoPagamento; set => _EstadoAutorizacaoPagamento = value; }
+        public string AutorizacaoPagamentoPorNome { get => _AutorizacaoPagamentoPorNome; set => _AutorizacaoPagamentoPorNome = value; }
+        public string AutorizacaoPagamentoPor { get => _AutorizacaoPagamentoPor; set => _AutorizacaoPagamentoPor = value; }
+        public DateTime? AutorizacaoPagamentoEm { get => _AutorizacaoPagamentoEm; set => _AutorizacaoPagamentoEm = value; }
 
     }
 }

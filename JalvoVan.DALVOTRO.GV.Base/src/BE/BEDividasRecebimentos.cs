@@ -104,14 +104,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
                 // NomeUtente and NIF.
                 get
                 {
-                    string Modelo = "";
-
                     // String concatenation turns a null part into an empty string, so a missing
                     // NIF still gives "Name ()" and no exception. For example, NomeUtente "Ana"
                     // with NIF "123" gives "Ana (123)".
-                    Modelo = NomeUtente + " (" + NIF + ")";
-
-                    return Modelo;
+                    return NomeUtente + " (" + NIF + ")";
                 }
             }
             public string Estado { get { return _estado; } set { _estado = value; } }

@@ -14,7 +14,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.BE
         /// </summary>
         public string ORDEM { get; set; }
         /// <summary>
-        /// Descrição síntetica presente no edital na HMTL
+        /// Descrição síntetica presente no edital na HTML
         /// </summary>
         public string DESCRICAO { get; set; }
         /// <summary>
