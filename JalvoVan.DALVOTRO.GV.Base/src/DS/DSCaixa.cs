@@ -69,34 +69,34 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BECliente_Small> getListClientesMovimentos(string CodigoCaixa, DateTime Dt, Boolean DevolveAnulados)
         {
-            List<BECaixaMovimento_And_Tipo> LS = this.getListMovimentos(CodigoCaixa, Dt, DevolveAnulados);
+            List<BECaixaMovimento_And_Tipo> movimentos = this.getListMovimentos(CodigoCaixa, Dt, DevolveAnulados);
             List<BECliente_Small> listClientes = new List<BECliente_Small>();
 
-            foreach (BECaixaMovimento_And_Tipo M in LS)
+            foreach (BECaixaMovimento_And_Tipo movimento in movimentos)
             {
                 // Stays true only when no client already in the list has this code, so true here
                 // means "add it".
-                Boolean exist = true;
+                Boolean clienteNovo = true;
                 // Linear scan, so the cost grows with clients times movements. Codes are compared
                 // with ordinal string equality.
                 foreach (BECliente_Small element in listClientes)
                 {
-                    if (M.ClienteCodigoGIAF == element.ClienteCodigoGIAF)
+                    if (movimento.ClienteCodigoGIAF == element.ClienteCodigoGIAF)
                     {
-                        exist = false;
+                        clienteNovo = false;
                         break;
                     }
                 }
-                if (exist)
+                if (clienteNovo)
                 {
-                    BECliente_Small BECliente = new BECliente_Small();
-                    BECliente.ClienteCodigoGIAF = M.ClienteCodigoGIAF;
-                    BECliente.ClienteNIF = M.ClienteNIF;
+                    BECliente_Small cliente = new BECliente_Small();
+                    cliente.ClienteCodigoGIAF = movimento.ClienteCodigoGIAF;
+                    cliente.ClienteNIF = movimento.ClienteNIF;
                     // Display name appends the NIF in brackets, for example name "X" and NIF "123"
                     // give "X (123)".
-                    BECliente.ClienteNome = M.ClienteNome + " (" + M.ClienteNIF + ")";
+                    cliente.ClienteNome = movimento.ClienteNome + " (" + movimento.ClienteNIF + ")";
 
-                    listClientes.Add(BECliente);
+                    listClientes.Add(cliente);
                 }
             }
 

@@ -58,19 +58,19 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BECentroResponsabilidadeUnidadesUp getCentroResponsabilidadeUnidade(string _centroResponsabilidade)
         {
-            BECentroResponsabilidadeUnidadesUp lstRetorno = new BECentroResponsabilidadeUnidadesUp();
-            BECentroResponsabilidade _unidade = null;
+            BECentroResponsabilidadeUnidadesUp retorno = new BECentroResponsabilidadeUnidadesUp();
+            BECentroResponsabilidade centro = null;
 
-            _unidade = getOneCentroResponsabilidade(_centroResponsabilidade);
+            centro = getOneCentroResponsabilidade(_centroResponsabilidade);
             //Se não encontrar o centro de responsabilidade getOneCentroResponsabilidade() não retorna nada.
-            if (_unidade == null || string.IsNullOrEmpty(_unidade.Descricao))
+            if (centro == null || string.IsNullOrEmpty(centro.Descricao))
                 return null;
             else
             {
-                lstRetorno.CentroResponsabilidade = _unidade;
+                retorno.CentroResponsabilidade = centro;
                 // The unit list may be empty; callers then see no school unit.
-                lstRetorno.UnidadesUp = gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidadeUnidade>("verbas.GetUnidadesUpFromCentroResponsabilidade", _centroResponsabilidade).ToList();
-                return lstRetorno;
+                retorno.UnidadesUp = gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidadeUnidade>("verbas.GetUnidadesUpFromCentroResponsabilidade", _centroResponsabilidade).ToList();
+                return retorno;
             }
         }
 

@@ -305,18 +305,18 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         
         public decimal DaTotalDocumentosDespesaPorIDNotaEncomenda(short Ano, int idNE, int idDesp_NaoConsiderar)
         {
-            decimal d = 0;
+            decimal total = 0;
 
             List<BEDespesa> lstDesp = getListDespesa(Ano, idNE);
             // Sums ValorTotal over the order note's expenses, leaving out one ID. For example,
             // totals 100, 250 and 40 with the 250 expense excluded give 140. An empty list gives
             // 0.
-            foreach (BEDespesa dd in lstDesp.Where(p => p.ID != idDesp_NaoConsiderar))
+            foreach (BEDespesa despesa in lstDesp.Where(p => p.ID != idDesp_NaoConsiderar))
             {
-                d += dd.ValorTotal;
+                total += despesa.ValorTotal;
             }
 
-            return d;
+            return total;
         }
 
         /// <summary>

@@ -306,7 +306,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 			gestaoVerbasDB.AddInParameter(cmd, "@IDRegistoZalreVan", DbType.String, d.IDRegistoZalreVan);
 			gestaoVerbasDB.AddInParameter(cmd, "@IDDocumentoZalreVan", DbType.String, d.IDDocumentoZalreVan);
 			gestaoVerbasDB.AddInParameter(cmd, "@NomeFicheiro", DbType.String, d.NomeFicheiro);
-			gestaoVerbasDB.AddOutParameter(cmd, "@ID", DbType.Int32, (Int32)d.ID);
+			gestaoVerbasDB.AddOutParameter(cmd, "@ID", DbType.Int32, d.ID);
 			gestaoVerbasDB.ExecuteNonQuery(cmd, trans);
 
             id = (Int32)gestaoVerbasDB.GetParameterValue(cmd, "@ID");

@@ -141,10 +141,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
             // The ERP balance arrives as text. It is rounded to 2 decimals before the pending
             // totals are subtracted.
-            decimal t = Utils.DALVOTRORound(decimal.Parse(dim.SALDO), 2);
-            decimal p = DaTotalPedidosDespesaPorProcessar(ano, cr, sc, cp);
-            decimal tin = DaTotalTransferenciasInternasPorProcessar(ano, cr, sc, cp);
-            Saldo = t - p - tin;
+            decimal saldoERP = Utils.DALVOTRORound(decimal.Parse(dim.SALDO), 2);
+            decimal pedidosPorProcessar = DaTotalPedidosDespesaPorProcessar(ano, cr, sc, cp);
+            decimal transferenciasPorProcessar = DaTotalTransferenciasInternasPorProcessar(ano, cr, sc, cp);
+            Saldo = saldoERP - pedidosPorProcessar - transferenciasPorProcessar;
 
             AutorizacaoANegativo = dim.AUT_NEG == "S";
             PlafondNegativoAutorizado = Utils.DALVOTRORound(decimal.Parse(dim.PLAF_AUT), 2);
@@ -168,10 +168,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // HTML message.
             mensagemErro = "";
 
-            bool a;
-            decimal b;
+            bool autorizacaoANegativo;
+            decimal plafondNegativoAutorizado;
             bool encerrada;
-            decimal Saldo = GetSaldoDimensoes(ano, cr, sc, cp, out a, out b, out encerrada);
+            decimal Saldo = GetSaldoDimensoes(ano, cr, sc, cp, out autorizacaoANegativo, out plafondNegativoAutorizado, out encerrada);
 
             // The closed check comes first, so a closed dimension is reported as closed even when
             // it still has balance.
@@ -186,7 +186,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // Without authorisation the balance after the posting must not go below zero. With
             // authorisation it may go down to minus the limit. For example, with a limit of 500, a
             // result of -500 passes and -500.01 fails.
-            if (!a && Saldo < 0 || a && Saldo < -b)
+            if (!autorizacaoANegativo && Saldo < 0 || autorizacaoANegativo && Saldo < -plafondNegativoAutorizado)
             {
                 mensagemErro = "<br/> - " + cr + "." + sc + "." + cp + " (saldo após lançamento: " + Saldo.ToString("C") + ")";
                 return false;
@@ -224,10 +224,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             BEDimensaoGIAF_DadosSaldo dim = getGIAFInfoDimensoes(ano, cr, sc, cp);
             if (dim == null) return LancamentoValidoParaDimensao(ano, cr, sc, cp, valor, out mensagemErro);
 
-            decimal t = Utils.DALVOTRORound(decimal.Parse(dim.SALDO), 2);
-            decimal p = DaTotalPedidosDespesaPorProcessar(ano, cr, sc, cp, trans);
-            decimal tin = DaTotalTransferenciasInternasPorProcessar(ano, cr, sc, cp, trans);
-            decimal Saldo = t - p - tin;
+            decimal saldoERP = Utils.DALVOTRORound(decimal.Parse(dim.SALDO), 2);
+            decimal pedidosPorProcessar = DaTotalPedidosDespesaPorProcessar(ano, cr, sc, cp, trans);
+            decimal transferenciasPorProcessar = DaTotalTransferenciasInternasPorProcessar(ano, cr, sc, cp, trans);
+            decimal Saldo = saldoERP - pedidosPorProcessar - transferenciasPorProcessar;
             Saldo -= valor;
 
 

@@ -76,14 +76,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns>return the object or null</returns>
         public BE.BEGruposEntidade getOneGruposEntidades(string nome, Int16 Ano)
         {
-            List<BE.BEGruposEntidade> tab1;
+            List<BE.BEGruposEntidade> gruposDoAno;
 
-            tab1 = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidade>("SSP_TB_GruposEntidades", Ano).ToList();
+            gruposDoAno = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidade>("SSP_TB_GruposEntidades", Ano).ToList();
 
             // Uses exact, case-sensitive string equality on the name within the year. If several
             // groups match, the first row the procedure returns wins. Returns null when none
             // match.
-            return tab1.FirstOrDefault(p => p.NomeGrupo == nome);
+            return gruposDoAno.FirstOrDefault(p => p.NomeGrupo == nome);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                                     ref String _mensagemErro)  
         {
 
-            String out_mensagemIntegralidadePlafonds;
+            String mensagemIntegralidadePlafonds;
 
             decimal plafondDefinidoGrupo_Cabimentos;
             decimal plafondDefinidoGrupo_DRH;
@@ -118,7 +118,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             decimal totalPlafondsRestantesCRs_Despesa;
 
 
-            out_mensagemIntegralidadePlafonds = "";
+            mensagemIntegralidadePlafonds = "";
 
             plafondDefinidoGrupo_Cabimentos = 0;
             plafondDefinidoGrupo_DRH = 0;
@@ -180,23 +180,23 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // to 1000.00, which is not below 1000.00, so it is accepted.
             if (Utils.DALVOTRORound(plafondDefinidoGrupo_Cabimentos, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_Cabimentos + _valorCabimentoALancar, 2))
             {
-                out_mensagemIntegralidadePlafonds = "<br/>Plafond Cabimentos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Cabimentos) + ";<br/>Total Plafond Cabimentos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Cabimentos) + ";<br/>Plafond Cabimento a definir: " + String.Format("{0:N2}", _valorCabimentoALancar) + "; ";
+                mensagemIntegralidadePlafonds = "<br/>Plafond Cabimentos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Cabimentos) + ";<br/>Total Plafond Cabimentos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Cabimentos) + ";<br/>Plafond Cabimento a definir: " + String.Format("{0:N2}", _valorCabimentoALancar) + "; ";
             }
             // The other three ceilings are checked in the same way.
             if (Utils.DALVOTRORound(plafondDefinidoGrupo_DRH, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_DRH + _valorDRHALancar, 2))
-                out_mensagemIntegralidadePlafonds += "<br/>Plafond DRH: " + String.Format("{0:N2}", plafondDefinidoGrupo_DRH) + ";<br/>Total Plafond DRH dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_DRH) + ";<br/>Plafond DRH a definir: " + String.Format("{0:N2}", _valorDRHALancar) + "; ";
+                mensagemIntegralidadePlafonds += "<br/>Plafond DRH: " + String.Format("{0:N2}", plafondDefinidoGrupo_DRH) + ";<br/>Total Plafond DRH dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_DRH) + ";<br/>Plafond DRH a definir: " + String.Format("{0:N2}", _valorDRHALancar) + "; ";
             if (Utils.DALVOTRORound(plafondDefinidoGrupo_Compromissos, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_Compromissos + _valorCompromissoALancar, 2))
-                out_mensagemIntegralidadePlafonds += "<br/>Plafond Compromissos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Compromissos) + ";<br/>Total Plafond Compromissos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Compromissos) + ";<br/>Plafond Compromissos a definir: " + String.Format("{0:N2}", _valorCompromissoALancar) + "; ";
+                mensagemIntegralidadePlafonds += "<br/>Plafond Compromissos: " + String.Format("{0:N2}", plafondDefinidoGrupo_Compromissos) + ";<br/>Total Plafond Compromissos dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Compromissos) + ";<br/>Plafond Compromissos a definir: " + String.Format("{0:N2}", _valorCompromissoALancar) + "; ";
             if (Utils.DALVOTRORound(plafondDefinidoGrupo_Despesa, 2) < Utils.DALVOTRORound(totalPlafondsRestantesCRs_Despesa + _valorDespesaALancar, 2))
-                out_mensagemIntegralidadePlafonds += "<br/>Plafond Despesa: " + String.Format("{0:N2}", plafondDefinidoGrupo_Despesa) + ";<br/>Total Plafond Despesa dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Despesa) + ";<br/>Plafond Despesa a definir: " + String.Format("{0:N2}", _valorDespesaALancar) + "; ";
+                mensagemIntegralidadePlafonds += "<br/>Plafond Despesa: " + String.Format("{0:N2}", plafondDefinidoGrupo_Despesa) + ";<br/>Total Plafond Despesa dos restantes C.Resp.:" + String.Format("{0:N2}", totalPlafondsRestantesCRs_Despesa) + ";<br/>Plafond Despesa a definir: " + String.Format("{0:N2}", _valorDespesaALancar) + "; ";
 
 
             // A non-empty message means at least one limit was exceeded. _mensagemErro is only
             // written on failure, so on success the caller's value stays as it was.
-            if (out_mensagemIntegralidadePlafonds != "")
+            if (mensagemIntegralidadePlafonds != "")
             {
-                out_mensagemIntegralidadePlafonds = "Os plafonds a atribuir ao Centro de Responsabilidade ultrapassam o plafond definido ao nível do grupo. " + out_mensagemIntegralidadePlafonds;             
-                _mensagemErro = out_mensagemIntegralidadePlafonds;
+                mensagemIntegralidadePlafonds = "Os plafonds a atribuir ao Centro de Responsabilidade ultrapassam o plafond definido ao nível do grupo. " + mensagemIntegralidadePlafonds;             
+                _mensagemErro = mensagemIntegralidadePlafonds;
                 return false;
             }
             else

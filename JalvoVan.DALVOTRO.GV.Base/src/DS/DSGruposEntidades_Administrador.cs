@@ -12,8 +12,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSGruposEntidades_Administrador()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
-            gestaoVerbasDB = factoryPersFin.Create(Globals.DALVOTROConnectionStringID);
+            var factory = new DatabaseProviderFactory();
+            gestaoVerbasDB = factory.Create(Globals.DALVOTROConnectionStringID);
         }
 
         public List<BE.BEGruposEntidades_Administrador> getListGruposEntidades_Administradores(int idGrupo)

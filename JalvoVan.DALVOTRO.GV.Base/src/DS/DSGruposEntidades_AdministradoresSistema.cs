@@ -14,8 +14,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSGruposEntidades_AdministradoresSistema()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
-            gestaoVerbasDB = factoryPersFin.Create(Globals.DALVOTROConnectionStringID);
+            var factory = new DatabaseProviderFactory();
+            gestaoVerbasDB = factory.Create(Globals.DALVOTROConnectionStringID);
         }
 
         public List<BE.BEGruposEntidades_AdministradoresSistema> getListGruposEntidades_AdministradoresSistema()

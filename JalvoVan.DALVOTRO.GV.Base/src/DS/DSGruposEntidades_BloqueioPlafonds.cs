@@ -52,7 +52,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                     break;
                 default:
                     // actualizar o registo
-                    updateGruposEntidades_BloqueioPlafondss(g);
+                    updateGruposEntidades_BloqueioPlafonds(g);
                     break;
             }
 
@@ -80,7 +80,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             gestaoVerbasDB.ExecuteNonQuery("ISP_TB_GruposEntidades_BloqueioPlafonds", g.CentroResponsabilidade, g.CentroResponsabilidadeDescricao, g.SubCentro, g.SubCentroDescricao, g.Observacoes, g.BloqueioDimensaoAdministrador);
         }
 
-        private void updateGruposEntidades_BloqueioPlafondss(BEGruposEntidades_BloqueioPlafonds g)
+        private void updateGruposEntidades_BloqueioPlafonds(BEGruposEntidades_BloqueioPlafonds g)
         {
             // Only the notes and the lock flag can change; the centre and sub-centre stay fixed
             // once inserted.

@@ -14,8 +14,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSGruposEntidades_CentrosResponsabilidade()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
-            gestaoVerbasDB = factoryPersFin.Create(Globals.DALVOTROConnectionStringID);
+            var factory = new DatabaseProviderFactory();
+            gestaoVerbasDB = factory.Create(Globals.DALVOTROConnectionStringID);
         }
 
         public List<BE.BEGruposEntidades_CentrosResponsabilidade> getListGruposEntidades_CentrosResponsabilidade()

@@ -15,8 +15,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSGruposEntidades_CentrosResponsabilidade_Gestor()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
-            gestaoVerbasDB = factoryPersFin.Create(Globals.DALVOTROConnectionStringID);
+            var factory = new DatabaseProviderFactory();
+            gestaoVerbasDB = factory.Create(Globals.DALVOTROConnectionStringID);
         }
 
         public List<BE.BEGruposEntidades_CentrosResponsabilidade_Gestor> getListGruposEntidades_CentrosResponsabilidade_Gestores()

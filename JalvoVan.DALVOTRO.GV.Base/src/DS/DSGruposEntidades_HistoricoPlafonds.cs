@@ -372,10 +372,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
 
             //AQUI ELE COMBINA O PATH TODO
-            string PathCompletoPlafondCRHistorico = Globals.UploadFolderPlafondsDimensoes + @"\" + anoTrabalho + @"\";
-            Utils.VerificaECriaPathCompletoUpload(PathCompletoPlafondCRHistorico);
+            string PathCompletoPlafondDimensoesHistorico = Globals.UploadFolderPlafondsDimensoes + @"\" + anoTrabalho + @"\";
+            Utils.VerificaECriaPathCompletoUpload(PathCompletoPlafondDimensoesHistorico);
             string fileName = "AnexoAlteracaoPlafondDimensoes_" + idHistorico.ToString() + ".pdf";
-            string p = PathCompletoPlafondCRHistorico + fileName;
+            string p = PathCompletoPlafondDimensoesHistorico + fileName;
             return p;
         }
 

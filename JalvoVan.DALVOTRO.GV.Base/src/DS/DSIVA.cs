@@ -15,8 +15,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSIVA()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
-            gestaoVerbasDB = factoryPersFin.Create(Globals.DALVOTROConnectionStringID);
+            var factory = new DatabaseProviderFactory();
+            gestaoVerbasDB = factory.Create(Globals.DALVOTROConnectionStringID);
         }
 
         public DataTable getListIVA()

@@ -174,7 +174,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
             int id = 0;
 
-            bool insergirGIAF = false;
+            bool inserirGIAF = false;
 
             try
             {
@@ -193,7 +193,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 tran.Commit();
                 // Set only after the commit succeeds, so the ERP is never called for an order that
                 // was rolled back.
-                insergirGIAF = true;
+                inserirGIAF = true;
             }
             catch (Exception e)
             {
@@ -207,7 +207,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 // this finally block, and IDNE has already been assigned.
                 cn.Close();
 
-                if (insergirGIAF == true)
+                if (inserirGIAF == true)
                 {
                     string erro;
                     // The ERP key is "Ano.ID", for example Ano 24 and ID 7 give "24.7". The same
@@ -436,8 +436,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 dhistorico.Data = DateTime.Now;
                 dhistorico.Login = login;
 
-                DSPedidosDespesaHistorico dispDespesaHistorico = new DSPedidosDespesaHistorico();
-                dispDespesaHistorico.insertPedidosDespesaHistorico_NEVariasPDSP(dhistorico, tran);
+                DSPedidosDespesaHistorico dsPedidosDespesaHistorico = new DSPedidosDespesaHistorico();
+                dsPedidosDespesaHistorico.insertPedidosDespesaHistorico_NEVariasPDSP(dhistorico, tran);
 
                 gravado = true;
                 tran.Commit();                    

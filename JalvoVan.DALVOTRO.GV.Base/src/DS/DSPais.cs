@@ -18,10 +18,10 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         private Database gestaoVerbasDB;
         public DSPais()
         {
-            var factoryPersFin = new DatabaseProviderFactory();
+            var factory = new DatabaseProviderFactory();
             // This class uses its own named connection string, not
             // Globals.DALVOTROConnectionStringID like the other data classes.
-            gestaoVerbasDB = factoryPersFin.Create("SIFUMGVConnectionString");
+            gestaoVerbasDB = factory.Create("SIFUMGVConnectionString");
         }
 
         public DataTable getListPais(string Filtro, int nReg)

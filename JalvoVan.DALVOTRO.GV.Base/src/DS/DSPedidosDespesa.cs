@@ -509,9 +509,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             string msg = "";
             // This state is always passed as the next state. A check that fails throws, and so
             // aborts the caller's transaction.
-            bool planosValidos = new DSPedidosDespesa().ValidaPlafondCabimentoParaPDSP(ano, idCAB, out novoEstado, out msg, false, trans);
+            bool plafondsValidos = new DSPedidosDespesa().ValidaPlafondCabimentoParaPDSP(ano, idCAB, out novoEstado, out msg, false, trans);
             // The message from the ceiling check becomes the exception text.
-            if(!planosValidos)
+            if(!plafondsValidos)
             {
                 throw new GestaoVerbasException(msg);
             }
@@ -530,9 +530,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             BEAno ano = dsAno.getOneAno(pd.Ano);
             if (ano.DespesaCentralizada)
             {
-                foreach (BEPedidosDespesaLinha linhasPD_X in lstLinhasPD)
+                foreach (BEPedidosDespesaLinha linhaPD in lstLinhasPD)
                 {
-                    BECentroResponsabilidade cr = dsCR.getOneCentroResponsabilidade(linhasPD_X.CentroResponsabilidade);
+                    BECentroResponsabilidade cr = dsCR.getOneCentroResponsabilidade(linhaPD.CentroResponsabilidade);
                     if (cr.DespesaCentralizada)
                     {
                         ret = true;
@@ -579,7 +579,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             mensagemErro = "";
             BEAno ano_BE = new DSAno().getOneAno(ano);
-            //ALTERAÇÃO DALVOTRO 2015 (Validação de Plafonds nos acessos não-GV)
+            //Validação de Plafonds nos acessos não-GV, quando ativa no ano
             if (!ano_BE.ValidacaoPlafondsAtiva)
             {
                 estadoDestinoPDSP = Globals.EstadosPedidosDespesa.SUBMETIDO_DFP;
@@ -1619,12 +1619,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // Lines flagged MapaCIBE count as fixed assets. Mixed flags give
             // BENS_SERVICOS_IMOBILIZADO, and an empty list gives BENS_SERVICOS.
             bool existeImobilizado = linhas.Exists(p => p.MapaCIBE == true);
-            bool existeNimobilizado = linhas.Exists(p => p.MapaCIBE == false);
+            bool existeNaoImobilizado = linhas.Exists(p => p.MapaCIBE == false);
 
             // The dimension list holds each distinct "CR.Subcentro" once.
             ListaDimensoes = linhas.GroupBy(p => p.CentroResponsabilidade + "." + p.Subcentro).Select(p => p.Key.ToString()).ToList();
-            if (existeImobilizado==true && existeNimobilizado==true) return Globals.TiposProcessoCompra.BENS_SERVICOS_IMOBILIZADO;
-            else if (existeImobilizado == true && existeNimobilizado == false) return Globals.TiposProcessoCompra.IMOBILIZADO;
+            if (existeImobilizado==true && existeNaoImobilizado==true) return Globals.TiposProcessoCompra.BENS_SERVICOS_IMOBILIZADO;
+            else if (existeImobilizado == true && existeNaoImobilizado == false) return Globals.TiposProcessoCompra.IMOBILIZADO;
             else return Globals.TiposProcessoCompra.BENS_SERVICOS;
 
         }

@@ -98,7 +98,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 {
                     while (reader.Read())
                     {
-                        results.Add((BEPedidosDespesaLinha)mapper.MapRow(reader));
+                        results.Add(mapper.MapRow(reader));
                     }
                 }
             }

@@ -98,8 +98,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // This check runs before the transaction opens, so two calls at the same moment can
             // both pass it.
-            Boolean result = existePedidoDespesa_PNE(anoCAB, idCAB);
-            if (result)
+            Boolean existePNE = existePedidoDespesa_PNE(anoCAB, idCAB);
+            if (existePNE)
             {
                 throw (new GestaoVerbasException("Não foi possível criar o PNE para o CAB." + anoCAB.ToString() + "." + idCAB.ToString() +
                     ". Motivo: PNE já existe na Base de Dados."));

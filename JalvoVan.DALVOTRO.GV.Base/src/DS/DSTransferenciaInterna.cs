@@ -264,8 +264,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BETransferenciasInternasGrupos getOneTransferenciaInternaGrupo(short Ano, string TipoSubCentro)
         {
-            BETransferenciasInternasGrupos regra = gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciasInternasGrupos>("SSSP_TB_TransferenciasInternasGrupos", Ano, TipoSubCentro).FirstOrDefault();
-            return regra;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciasInternasGrupos>("SSSP_TB_TransferenciasInternasGrupos", Ano, TipoSubCentro).FirstOrDefault();
         }
         /// <summary>
         /// Creates an overhead correction transfer inside the caller's transaction and returns its
