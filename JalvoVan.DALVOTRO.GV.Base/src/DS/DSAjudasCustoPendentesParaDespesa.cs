@@ -23,38 +23,32 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEAjudasCustoPendentesParaDespesa> getListAjudasCustoPendentesParaDespesa(short ano, string filtro, string estado, string filtroAnexos)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa", ano, filtro, estado, filtroAnexos) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa", ano, filtro, estado, filtroAnexos) select c).ToList();
         }
 
         public List<BEAjudasCustoPendentesParaDespesa_Detalhe> getListAjudasCustoPendentesParaDespesa_Detalhe(short anoPDSP, int idPDSP, int numeradorCabecalhoACD)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes", anoPDSP, idPDSP, numeradorCabecalhoACD) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes", anoPDSP, idPDSP, numeradorCabecalhoACD) select c).ToList();
         }
 
         public List<BEAjudasCustoPendentesParaDespesa_Detalhe> getListAjudasCustoPendentesParaDespesa_Detalhe_IDNE(short anoNE, int idNE)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes_IDNE", anoNE, idNE) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes_IDNE", anoNE, idNE) select c).ToList();
         }
 
         public List<BEAjudasCustoPendentesParaDespesa_Detalhe_Comprovativo> getListAjudasCustoPendentesParaDespesa_Detalhe_Comprovativos(int IDEncargo)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe_Comprovativo>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes_Comprovativos", IDEncargo) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa_Detalhe_Comprovativo>("verbas.SSP_AjudasCustoPendentesParaDespesaDetalhes_Comprovativos", IDEncargo) select c).ToList();
         }
 
         public List<BEAjudasCustoPendentesParaDespesa> getListAjudasCustoPendentesParaDespesa_IDDESP(short ano, int idDesp)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa_IDDESP", ano, idDesp) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa_IDDESP", ano, idDesp) select c).ToList();
         }
 
         public List<BEAjudasCustoPendentesParaDespesa> getListAjudasCustoPendentesParaDespesa_IDNE(short ano, int idNE)
         {
-            var cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa_IDNE", ano, idNE) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEAjudasCustoPendentesParaDespesa>("verbas.SSP_AjudasCustoPendentesParaDespesa_IDNE", ano, idNE) select c).ToList();
         }
 
         /// <summary>

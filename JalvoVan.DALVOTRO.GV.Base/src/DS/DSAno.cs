@@ -34,8 +34,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEAno> getListAno()
         {
             IEnumerable<BEAno> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSP_TB_Anos");
-            List<BEAno> result = ienum.ToList<BEAno>();
-            return result;
+            return ienum.ToList<BEAno>();
         }
         /// <summary>
         /// Returns null when the year does not exist.
@@ -43,8 +42,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEAno getOneAno(int Ano)
         {
             IEnumerable<BEAno> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSSP_TB_Anos", Ano);
-            BEAno result = ienum.FirstOrDefault();
-            return result;
+            return ienum.FirstOrDefault();
         }
         public void insertAno(BEAno a)
         {

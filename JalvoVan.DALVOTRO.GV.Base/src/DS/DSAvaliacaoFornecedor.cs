@@ -26,8 +26,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // FirstOrDefault returns null when the supplier has no rating row, and ignores any
             // extra rows.
-            BEAvaliacaoFornecedor b = gestaoVerbasDB.ExecuteSprocAccessor<BEAvaliacaoFornecedor>("verbas.SSSP_TB_AvaliacaoFornecedores", CodigoFornecedor).FirstOrDefault();
-            return b;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEAvaliacaoFornecedor>("verbas.SSSP_TB_AvaliacaoFornecedores", CodigoFornecedor).FirstOrDefault();
 
         }
 

@@ -38,8 +38,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The cast yields null when no row matches, and throws if the procedure returns a
             // non-string value.
-            string banco = (string)gestaoVerbasDB.ExecuteScalar("verbas.GIAF_SSSP_BancoByCaixaAndModoPagamento",Globals.CodigoTesouraria, Caixa, ModoPagamento);
-            return banco;
+            return (string)gestaoVerbasDB.ExecuteScalar("verbas.GIAF_SSSP_BancoByCaixaAndModoPagamento",Globals.CodigoTesouraria, Caixa, ModoPagamento);
         }
     }
 }

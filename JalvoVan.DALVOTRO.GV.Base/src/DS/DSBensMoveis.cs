@@ -36,8 +36,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEBensMoveis> getListBensMoveisBE(string Filtro)
         {
             IEnumerable<BEBensMoveis> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEBensMoveis>("GIAF_SSP_BensMoveis", Filtro);
-            List<BEBensMoveis> result = ienum.ToList<BEBensMoveis>();
-            return result;
+            return ienum.ToList<BEBensMoveis>();
         }
     }
 }

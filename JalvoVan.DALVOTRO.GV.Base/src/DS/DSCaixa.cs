@@ -303,8 +303,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The procedure takes login first and box second, which is the reverse of this
             // method's parameter order.
-            bool IsResponsavel = (bool)this.gestaoVerbasDB.ExecuteScalar("[verbas].[SSSP_CaixaResponsavel]", login, Caixa);
-            return IsResponsavel;
+            return (bool)this.gestaoVerbasDB.ExecuteScalar("[verbas].[SSSP_CaixaResponsavel]", login, Caixa);
         }
 
         public void AbrirCaixa(Int16 Ano, int Caixa, DateTime DataCaixa, string login)

@@ -75,9 +75,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEResponsaveisAutorizacaoUO_PFA> getLoginsResponsaveisUO_PFA(string _centroResponsabilidade)
         {
             // The empty list created here is replaced by the procedure result straight away.
-            List<BEResponsaveisAutorizacaoUO_PFA> _fa = new List<BEResponsaveisAutorizacaoUO_PFA>();
-            _fa = this.gestaoVerbasDB.ExecuteSprocAccessor<BEResponsaveisAutorizacaoUO_PFA>("verbas.SSP_TB_ResponsaveisUO_PFA_PorCR", _centroResponsabilidade).ToList<BEResponsaveisAutorizacaoUO_PFA>();
-            return _fa;
+            return this.gestaoVerbasDB.ExecuteSprocAccessor<BEResponsaveisAutorizacaoUO_PFA>("verbas.SSP_TB_ResponsaveisUO_PFA_PorCR", _centroResponsabilidade).ToList<BEResponsaveisAutorizacaoUO_PFA>();
         }
 
         public DataTable getResponsaveis_CargosAutorizacaoUO(string CentroResponsabilidade, string CodigoCargo)

@@ -34,8 +34,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BECentroResponsabilidade getOneCentroResponsabilidade(string CentroResponsabilidade)
         {
             // Returns null when the procedure yields no rows; callers must check for it.
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidade>("SSSP_TB_CentrosResponsabilidade", CentroResponsabilidade).FirstOrDefault();
-            return returnValue;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidade>("SSSP_TB_CentrosResponsabilidade", CentroResponsabilidade).FirstOrDefault();
         }
         public void updateCentroResponsabilidade(BECentroResponsabilidade c)
         {

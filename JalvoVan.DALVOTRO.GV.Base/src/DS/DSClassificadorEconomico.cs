@@ -31,8 +31,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEClassificadorEconomico> getListClassificadorEconomico(String ContaProjeto, Boolean? Ativas)
         {
             IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicos", ContaProjeto, Ativas);
-            List<BEClassificadorEconomico> result = ienum.ToList<BEClassificadorEconomico>();
-            return result;
+            return ienum.ToList<BEClassificadorEconomico>();
         }
 
         /// <summary>
@@ -41,8 +40,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEClassificadorEconomico getOneClassificadorEconomico(String ClassificacaoEconomica)
         {
             IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSSP_TB_ClassificadoresEconomicos", ClassificacaoEconomica);
-            BEClassificadorEconomico result = ienum.FirstOrDefault<BEClassificadorEconomico>();
-            return result;
+            return ienum.FirstOrDefault<BEClassificadorEconomico>();
         }
         
         
@@ -73,8 +71,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEClassificadorEconomico> getListClassificadorEconomicoByIDEntidadeFinanciadora(int idEntidadeFinanciadora, string ContaProjeto, String Filtro)
         {
             IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicosPorIDEntidadeFinanciadora", idEntidadeFinanciadora, ContaProjeto, Filtro);
-            List<BEClassificadorEconomico> result = ienum.ToList<BEClassificadorEconomico>();
-            return result;
+            return ienum.ToList<BEClassificadorEconomico>();
         }
     }
 }

@@ -42,8 +42,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BECliente> getListClientesBE(string Filtro)
         {
             IEnumerable<BECliente> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("GIAF_SSP_GetClientes", Filtro);
-            List<BECliente> result = ienum.ToList<BECliente>();
-            return result;
+            return ienum.ToList<BECliente>();
         }
 
         /// <summary>
@@ -52,8 +51,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BECliente getOneClientesBE(string CodigoGIAF)
         {
             IEnumerable<BECliente> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("verbas.GIAF_SSSP_GetCliente", CodigoGIAF);
-            BECliente result = ienum.FirstOrDefault();
-            return result;
+            return ienum.FirstOrDefault();
         }
 
 

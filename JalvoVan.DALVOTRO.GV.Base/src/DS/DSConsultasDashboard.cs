@@ -70,9 +70,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // FirstOrDefault returns null when no row matches the ID, so callers must check for
             // null before running the query.
-            BEConsultasDashboard be = gestaoVerbasDB.ExecuteSprocAccessor<BEConsultasDashboard>("verbas.SSSP_TB_ConsultasDasboard"
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEConsultasDashboard>("verbas.SSSP_TB_ConsultasDasboard"
           , ID).FirstOrDefault();
-            return be;
         }
 
         /// <summary>
@@ -136,8 +135,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 }
             }
             
-            DataSet MeuDataSet = gestaoVerbasDB.ExecuteDataSet(dbCommand);
-            return MeuDataSet;
+            return gestaoVerbasDB.ExecuteDataSet(dbCommand);
         }
 
         #endregion

@@ -56,22 +56,19 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
              // The direct cast throws if the procedure returns null or DBNull or a non-boolean
              // value, so the procedure must always return one bit.
-             bool returnValue = (bool)gestaoVerbasDB.ExecuteScalar("acd.GV_ESP_ExistAditamentoByCAB", Ano, IdCab);
-            return returnValue;
+             return (bool)gestaoVerbasDB.ExecuteScalar("acd.GV_ESP_ExistAditamentoByCAB", Ano, IdCab);
         }
         public bool DesistenciaACD(int idDesp, Int16 ano)
         {
             // Same cast rule: the procedure must return exactly one boolean. Note the argument
             // order here is id first, then year.
-            bool returnValue = (bool)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_ACD_GetIfDesistencia", idDesp, ano);
-            return returnValue;
+            return (bool)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_ACD_GetIfDesistencia", idDesp, ano);
         }
 
         public BEACD_CabimentosTotalmenteLancados getOneACD_CabimentosTotalmenteLancados(Int16 AnoCAB, int IDCAB)
         {
             // Returns null when the commitment has not been recorded as fully posted.
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEACD_CabimentosTotalmenteLancados>("verbas.SSSP_TB_ACD_CabimentosTotalmenteLancados", AnoCAB, IDCAB).FirstOrDefault();
-            return returnValue;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEACD_CabimentosTotalmenteLancados>("verbas.SSSP_TB_ACD_CabimentosTotalmenteLancados", AnoCAB, IDCAB).FirstOrDefault();
         }
         /// <summary>
         /// Whether insert or update is used is the caller's choice, usually after checking

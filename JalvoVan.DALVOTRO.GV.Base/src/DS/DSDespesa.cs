@@ -74,8 +74,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEDespesa getOneDespesa(short Ano, int Id)
         {
-            BEDespesa d = this.gestaoVerbasDB.ExecuteSprocAccessor<BEDespesa>("SSSP_TB_Despesas", Ano, Id).FirstOrDefault();
-            return d;
+            return this.gestaoVerbasDB.ExecuteSprocAccessor<BEDespesa>("SSSP_TB_Despesas", Ano, Id).FirstOrDefault();
         }
 
         public BEDespesa_ComListaDocs getOneDespesa_ComListaDocs(short Ano, int Id)
@@ -1038,8 +1037,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DateTime getDataPagamento(short Ano, int ID)
         {
             // The cast throws if the procedure returns no row or a database null.
-            DateTime d = (DateTime)this.gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_Despesas_GetDataPagamento", Ano, ID);
-            return d;
+            return (DateTime)this.gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_Despesas_GetDataPagamento", Ano, ID);
         }
 
         public void updateDespesaZalreVan_RececaoBensServicos(BEDespesa d, DbTransaction trans)
@@ -1133,8 +1131,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // A database null is not a string, so this cast throws when the value is null. When no
             // row is returned, the result is null.
-            string d = (string)this.gestaoVerbasDB.ExecuteScalar("[verbas].[SSSP_GetProcessoDocUMACD]", Ano, IdPDSP);
-            return d;
+            return (string)this.gestaoVerbasDB.ExecuteScalar("[verbas].[SSSP_GetProcessoDocUMACD]", Ano, IdPDSP);
         }
         
         public List<ProcessosACDPedidosDespesa> getListProcessosACDPedidosDespesa_ByIDDesp(short Ano, int IDDesp)
@@ -1144,8 +1141,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         
         public ProcessosACDPedidosDespesa getOneProcessoACDPedidosDespesa_ByIDPDSP(short Ano, int IdPDSP)
         {
-            ProcessosACDPedidosDespesa d = this.gestaoVerbasDB.ExecuteSprocAccessor<ProcessosACDPedidosDespesa>("SSSP_GetProcessoACDPedidosDespesa_ByIDPDSP", Ano, IdPDSP).FirstOrDefault();
-            return d;
+            return this.gestaoVerbasDB.ExecuteSprocAccessor<ProcessosACDPedidosDespesa>("SSSP_GetProcessoACDPedidosDespesa_ByIDPDSP", Ano, IdPDSP).FirstOrDefault();
         }
         
         public List<ProcessosACDPedidosDespesa> getListProcessosACDPedidosDespesa_ByIDNE(short Ano, int IDNE)
@@ -1175,8 +1171,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public DataSet getExtratoProjetoParaExcel(string CentroResponsabilidade, string Subcentro)
         {
-            DataSet d = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Dashboard_ExtratoProjeto", CentroResponsabilidade, Subcentro);
-            return d;
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Dashboard_ExtratoProjeto", CentroResponsabilidade, Subcentro);
         }
         
         public DataTable getCabimentosSubmetidosNaoAutorizados(short Ano)
@@ -1194,8 +1189,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public decimal getValorComprovadoMotoristas(short ano, int idCab, int numeradorCabecalho)
         {
             // The same cast rule applies: no value or a database null throws.
-            decimal d = (decimal)this.gestaoVerbasDB.ExecuteScalar("verbas.ACD_GetValoresComprovadoMotoristas", ano, idCab, numeradorCabecalho);
-            return d;
+            return (decimal)this.gestaoVerbasDB.ExecuteScalar("verbas.ACD_GetValoresComprovadoMotoristas", ano, idCab, numeradorCabecalho);
         }
     }
 }

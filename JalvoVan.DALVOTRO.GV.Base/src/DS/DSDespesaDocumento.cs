@@ -29,8 +29,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Positional overload: the values are matched to the procedure's parameters in their
             // declared order, so Ano must stay first and IdDespesa second.
-            List<BEDespesaDocumento> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("SSP_TB_DespesasDocumentos", Ano, IdDespesa).ToList<BEDespesaDocumento>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("SSP_TB_DespesasDocumentos", Ano, IdDespesa).ToList<BEDespesaDocumento>();
         }
 
         /// <summary>
@@ -81,8 +80,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BEDespesaDocumento getOneDespesaDocumento(int ID)
         {
-            BEDespesaDocumento oneDespesaDocumento = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("SSSP_TB_DespesasDocumentos", ID).FirstOrDefault<BEDespesaDocumento>();
-            return oneDespesaDocumento;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("SSSP_TB_DespesasDocumentos", ID).FirstOrDefault<BEDespesaDocumento>();
         }
 
         /// <summary>
@@ -179,22 +177,19 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Eleven positional arguments in the procedure's order. idNE is Int64 here but a
             // string in the two queries below, so callers must convert it differently for each.
-            List<BEDespesaAprovacao> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_AcessoDIM", Ano, Login, Perfil, idNE, idDespesa, idCabimento, EstadosVR, EstadosAR, Fonecedor, CR, SC).ToList<BEDespesaAprovacao>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_AcessoDIM", Ano, Login, Perfil, idNE, idDespesa, idCabimento, EstadosVR, EstadosAR, Fonecedor, CR, SC).ToList<BEDespesaAprovacao>();
         }
 
         public List<BEDespesaAprovacao> getListDespesaAprovacao_ValidacaoRececao(Int16 Ano, string Login, string Perfil, string idNE, Int32 idDespesa, Int32 idCabimento, string Estados, string Fonecedor, string CR, string SC, string refACD, string numDocFornecedor, string emitidoPor)
         {
-            List<BEDespesaAprovacao> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_ValidacaoRececao", Ano, Login, Perfil, idNE, idDespesa, idCabimento, Estados, Fonecedor, CR, SC, refACD, numDocFornecedor, emitidoPor).ToList<BEDespesaAprovacao>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_ValidacaoRececao", Ano, Login, Perfil, idNE, idDespesa, idCabimento, Estados, Fonecedor, CR, SC, refACD, numDocFornecedor, emitidoPor).ToList<BEDespesaAprovacao>();
         }
 
         public List<BEDespesaAprovacao> getListDespesaAprovacao_AutorizacaoPagamento(Int16 Ano, string Login, string idNE, Int32 idDespesa, Int32 idCabimento, string Estados, string Fonecedor, string CR, string SC, string refACD, string numDocFornecedor, string emitidoPor)
         {
             // Unlike the approval and receipt queries, no Perfil is passed, so the filter uses the
             // login alone.
-            List<BEDespesaAprovacao> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_AutorizacaoPagamento", Ano, Login, idNE, idDespesa, idCabimento, Estados, Fonecedor, CR, SC, refACD, numDocFornecedor, emitidoPor).ToList<BEDespesaAprovacao>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao>("verbas.SSP_Get_DespesasDocumentos_AutorizacaoPagamento", Ano, Login, idNE, idDespesa, idCabimento, Estados, Fonecedor, CR, SC, refACD, numDocFornecedor, emitidoPor).ToList<BEDespesaAprovacao>();
         }
         
         /// <summary>
@@ -203,28 +198,24 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos> getListDespesaAprovacao_ParaValidacaoRececaoBensServicos(Int16 Ano, Int32 idDespesa, string numFatura)
         {
-            List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicos", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicos", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicos>();
         }
 
         public List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO> getListDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO(Int16 Ano, Int32 idDespesa, string numFatura)
         {
-            List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicosComInfoIMO", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicosComInfoIMO", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO>();
         }
 
         public List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao> getListDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao(Int16 Ano, Int32 idDespesa, string numFatura)
         {
-            List<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicosComDimensao", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao>("verbas.SSP_TB_DespesasDocumentos_ParaValidacaoRececaoBensServicosComDimensao", Ano, idDespesa, numFatura).ToList<BEDespesaAprovacao_ParaValidacaoRececaoBensServicosComDimensao>();
         }
 
         public List<BEDespesaDocumento> getListDespesasDocumentos_ByFornecedorNDoc(Int16 Ano, string FornecedorNIF, string NumeroDoc)
         {
             // Looks up documents by supplier tax number and document number within a year. An
             // empty list means there is no match.
-            List<BEDespesaDocumento> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("verbas.SSP_TB_DespesasDocumentos_ByFornecedorNDoc", Ano, FornecedorNIF, NumeroDoc).ToList<BEDespesaDocumento>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumento>("verbas.SSP_TB_DespesasDocumentos_ByFornecedorNDoc", Ano, FornecedorNIF, NumeroDoc).ToList<BEDespesaDocumento>();
         }
     }
 }

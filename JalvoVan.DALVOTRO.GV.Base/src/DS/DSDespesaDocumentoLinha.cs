@@ -25,20 +25,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEDespesaDocumentoLinha> getListDespesaDocumentoLinha(int IdDespDoc)
         {
-            List<BEDespesaDocumentoLinha> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSP_TB_DespesasDocumentosLinhas", IdDespDoc).ToList<BEDespesaDocumentoLinha>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSP_TB_DespesasDocumentosLinhas", IdDespDoc).ToList<BEDespesaDocumentoLinha>();
         }
 
         public List<BEDespesaDocumentoLinha> getListDespesaDocumentoLinha_ByIDPedidoDespLinha(int IDPedidoDespLinha)
         {
-            List<BEDespesaDocumentoLinha> list = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSP_TB_DespesasDocumentosLinhas_ByIDPedidoDespLinha", IDPedidoDespLinha).ToList<BEDespesaDocumentoLinha>();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSP_TB_DespesasDocumentosLinhas_ByIDPedidoDespLinha", IDPedidoDespLinha).ToList<BEDespesaDocumentoLinha>();
         }
 
         public BEDespesaDocumentoLinha getOneDespesaDocumentoLinha(int ID)
         {
-            BEDespesaDocumentoLinha oneDespesaDocumentoLinha = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSSP_TB_DespesasDocumentosLinhas", ID).FirstOrDefault<BEDespesaDocumentoLinha>();
-            return oneDespesaDocumentoLinha;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoLinha>("SSSP_TB_DespesasDocumentosLinhas", ID).FirstOrDefault<BEDespesaDocumentoLinha>();
         }
 
         public void insertDespesaDocumentoLinha(BEDespesaDocumentoLinha d)

@@ -30,9 +30,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEDespesaDocumentoUploads> getListDespesasDocumentosUploads_By_DDL
             (string Tipo, Int16 Ano, Int32 IdDDL)
         {
-            List<BEDespesaDocumentoUploads> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoUploads>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoUploads>
                     ("verbas.SSP_TB_DespesasDocumentosUploads_By_DDL", Tipo, Ano, IdDDL).ToList();
-            return lstReturn;
         }
 
         /// <summary>
@@ -336,9 +335,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEDespesaDocumentoUploads_Operacao> getListDespesasDocumentosUploadsIOperacao_By_IdDesp
             (Int16 Ano, Int32 IdDesp)
         {
-            List<BEDespesaDocumentoUploads_Operacao> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoUploads_Operacao>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesaDocumentoUploads_Operacao>
                     ("verbas.SSP_TB_DespesasDocumentosUploadsAndOp_ByIDDespesa", Ano, IdDesp).ToList();
-            return lstReturn;
         }
     }
 }

@@ -24,8 +24,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BEDespesasCabecalhosACD getOneDespesasCabecalhosACD(short Ano, int idDespesa)
         {
-            BEDespesasCabecalhosACD b = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasCabecalhosACD>("verbas.SSSP_TB_DespesasCabecalhosACD", Ano, idDespesa).FirstOrDefault();
-            return b;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasCabecalhosACD>("verbas.SSSP_TB_DespesasCabecalhosACD", Ano, idDespesa).FirstOrDefault();
 
         }
 

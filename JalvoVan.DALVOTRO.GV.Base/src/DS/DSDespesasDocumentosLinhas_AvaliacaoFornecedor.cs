@@ -25,8 +25,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEDespesasDocumentosLinhas_AvaliacaoFornecedor getOneDespesasDocumentosLinhas_AvaliacaoFornecedor(int IDDespesaDocumentoLinha)
         {
             // Null when the line has no rating.
-            BEDespesasDocumentosLinhas_AvaliacaoFornecedor b = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasDocumentosLinhas_AvaliacaoFornecedor>("verbas.SSSP_TB_DespesasDocumentosLinhas_AvaliacaoFornecedor", IDDespesaDocumentoLinha).FirstOrDefault();
-            return b;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasDocumentosLinhas_AvaliacaoFornecedor>("verbas.SSSP_TB_DespesasDocumentosLinhas_AvaliacaoFornecedor", IDDespesaDocumentoLinha).FirstOrDefault();
 
         }
      

@@ -61,9 +61,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEDespesasDocumentosLinhas_Imobilizado getOneDespesasDocumentosLinhas_Imobilizado(int ID)
         {
             // Returns null when no record has this ID.
-            BEDespesasDocumentosLinhas_Imobilizado be = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasDocumentosLinhas_Imobilizado>("verbas.SSSP_TB_DespesasDocumentosLinhas_Imobilizado"
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesasDocumentosLinhas_Imobilizado>("verbas.SSSP_TB_DespesasDocumentosLinhas_Imobilizado"
           , ID).FirstOrDefault();
-            return be;
         }
 		
         /// <summary>

@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEDespesas_PedidosAutorizacaoPagamento getOneDespesas_PedidosAutorizacaoPagamento(short Ano, int ID)
         {
             // Null when no request exists for that year and ID.
-            var d = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento>("verbas.SSSP_TB_Despesas_PedidosAutorizacaoPagamento", Ano, ID).FirstOrDefault();
-            return d;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento>("verbas.SSSP_TB_Despesas_PedidosAutorizacaoPagamento", Ano, ID).FirstOrDefault();
         }
         
          public List<BEDespesas_PedidosAutorizacaoPagamento> getListDespesas_PedidosAutorizacaoPagamento(string estado)

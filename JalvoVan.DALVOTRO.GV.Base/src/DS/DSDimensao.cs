@@ -91,9 +91,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Returns null when the ERP has no row for this year and CR.SC.CP, and callers are
             // expected to handle that case.
-            BEDimensaoGIAF_DadosSaldo dim = gestaoVerbasDB.ExecuteSprocAccessor<BEDimensaoGIAF_DadosSaldo>("GIAF_SSSP_Dimensoes", ano, cr, sc, cp)
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDimensaoGIAF_DadosSaldo>("GIAF_SSSP_Dimensoes", ano, cr, sc, cp)
                 .FirstOrDefault<BEDimensaoGIAF_DadosSaldo>();
-            return dim;
         }
 
         public void getGIAFDimensoesSaldoNegativo(int ano, string cr, string sc, string cp, out bool AutorizacaoANegativo, out decimal PlafondNegativoAutorizado)
@@ -277,8 +276,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The cast assumes the procedure always returns a decimal. A null or DBNull result
             // makes the cast throw.
-            decimal TotalDotacoes = (decimal)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_PedidosDespesa_DaTotalPendente", ano, cr, sc, cp);
-            return TotalDotacoes;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_PedidosDespesa_DaTotalPendente", ano, cr, sc, cp);
         }
 
         /// <summary>
@@ -293,8 +291,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Runs inside the given transaction, so requests the caller has not yet committed are
             // part of the total.
-            decimal TotalDotacoes = (decimal)gestaoVerbasDB.ExecuteScalar(trans, "verbas.SSSP_TB_PedidosDespesa_DaTotalPendente", ano, cr, sc, cp);
-            return TotalDotacoes;
+            return (decimal)gestaoVerbasDB.ExecuteScalar(trans, "verbas.SSSP_TB_PedidosDespesa_DaTotalPendente", ano, cr, sc, cp);
         }
 
 
@@ -309,8 +306,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public decimal DaTotalTransferenciasInternasPorProcessar(short ano, string cr, string sc, string cp)
         {
             // The same cast rule applies: a result that is not a decimal throws here.
-            decimal TotalDotacoes = (decimal)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_TransferenciasInternas_DaTotalPendente", ano, cr, sc, cp);
-            return TotalDotacoes;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_TB_TransferenciasInternas_DaTotalPendente", ano, cr, sc, cp);
         }
 
         /// <summary>
@@ -323,8 +319,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public decimal DaTotalTransferenciasInternasPorProcessar(short ano, string cr, string sc, string cp, DbTransaction trans)
         {
-            decimal TotalDotacoes = (decimal)gestaoVerbasDB.ExecuteScalar(trans, "verbas.SSSP_TB_TransferenciasInternas_DaTotalPendente", ano, cr, sc, cp);
-            return TotalDotacoes;
+            return (decimal)gestaoVerbasDB.ExecuteScalar(trans, "verbas.SSSP_TB_TransferenciasInternas_DaTotalPendente", ano, cr, sc, cp);
         }
 
 
@@ -365,8 +360,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Uses SSSP_GetGestaoDimensao and takes the first row; it returns null when there is
             // none.
-            BEGestaoDimensao dim = gestaoVerbasDB.ExecuteSprocAccessor<BEGestaoDimensao>("SSSP_GetGestaoDimensao", idCR, idSC).FirstOrDefault<BEGestaoDimensao>();
-            return dim;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGestaoDimensao>("SSSP_GetGestaoDimensao", idCR, idSC).FirstOrDefault<BEGestaoDimensao>();
         }
 
         /// <summary>
@@ -483,8 +477,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public BEDimensaoResponsavel getOneDimensaoResponsavel(string idCR, string idSC, string Login)
         {
-            BEDimensaoResponsavel dim = gestaoVerbasDB.ExecuteSprocAccessor<BEDimensaoResponsavel>("SSSP_TB_Dimensoes_Responsaveis", idCR, idSC, Login).FirstOrDefault<BEDimensaoResponsavel>();
-            return dim;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDimensaoResponsavel>("SSSP_TB_Dimensoes_Responsaveis", idCR, idSC, Login).FirstOrDefault<BEDimensaoResponsavel>();
         }
 
         /// <summary>
@@ -566,8 +559,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BESubcentro getOneSubcentros(string sc)
         {
-            BESubcentro subc = gestaoVerbasDB.ExecuteSprocAccessor<BESubcentro>("SSSP_TB_Subcentros", sc).FirstOrDefault<BESubcentro>();
-            return subc;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BESubcentro>("SSSP_TB_Subcentros", sc).FirstOrDefault<BESubcentro>();
         }
 
         /// <summary>

@@ -32,18 +32,16 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                                 Int32 Receita, Int32? Rubrica, DateTime? DataDividaInicial, DateTime? DataDividaFinal, string descricao,
                                 string estado, string referenciaMB, string origemID)
         {
-            List<BEDividasRecebimentos> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos>
                 ("verbas.SSP_PesquisaDividasRecebimentos", Login, CentroResponsabilidade, SubCentro, Cliente, Receita, 
                  Rubrica, DataDividaInicial, DataDividaFinal, descricao, estado, referenciaMB, origemID).ToList();
-            return lstReturn;
         }
 
         public List<BEDividasRecebimentos_Detalhe>
             getListDividasRecebimentos_Detalhe(Int32 idPrestacao)
         {
-            List<BEDividasRecebimentos_Detalhe> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_Detalhe>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_Detalhe>
                 ("[verbas].[SSP_PesquisaDividasRecebimentos_Detalhe]", idPrestacao).ToList();
-            return lstReturn;
         }
 
         /// <summary>
@@ -53,17 +51,15 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEDividasRecebimentos_Receita>
          getListReceitaFromDividasRecebimentos(string CentroResponsabilidade, string SubCentro)
         {
-            List<BEDividasRecebimentos_Receita> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_Receita>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_Receita>
                 ("[verbas].[SSP_PesquisaDividasRecebimentos_Receita]", CentroResponsabilidade, SubCentro).ToList();
-            return lstReturn;
         }
 
         public List<BEDividasRecebimentos_ReceitaRubrica>
          getListReceitaRubricaFromDividasRecebimentos(string CentroResponsabilidade, string SubCentro, Int32 IDReceita)
         {
-            List<BEDividasRecebimentos_ReceitaRubrica> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_ReceitaRubrica>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDividasRecebimentos_ReceitaRubrica>
                 ("[verbas].[SSP_PesquisaDividasRecebimentos_ReceitaRubrica]", CentroResponsabilidade, SubCentro, IDReceita).ToList();
-            return lstReturn;
         }
     }
 }

@@ -166,8 +166,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEFornecedor getOneFornecedor(string CodigoGIAF)
         {
             // Returns null when no supplier has this ERP code.
-            BEFornecedor forn = gestaoVerbasDB.ExecuteSprocAccessor<BEFornecedor>("verbas.GIAF_SSSP_GetFornecedor", CodigoGIAF).FirstOrDefault<BEFornecedor>();
-            return forn;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEFornecedor>("verbas.GIAF_SSSP_GetFornecedor", CodigoGIAF).FirstOrDefault<BEFornecedor>();
         }
     }
 }

@@ -29,9 +29,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // The amount is rounded to two decimals with halves going away from zero, so 10.005
             // becomes 10.01 and -10.005 becomes -10.01. Null dimensions are sent as "" rather than
             // NULL.
-            List<BEReceitaDiretaOverheads> lstBERcreOverheadsDimensao = gestaoVerbasDB.CreateSqlStringAccessor<BEReceitaDiretaOverheads>("SELECT CentroResponsabilidade as CentroResponsabilidadeDestino, Subcentro as SubcentroDestino, ContaProjeto as ContaProjetoDestino, ValorOverheadCalculado as Valor FROM [gr].[FN_GetDistribuicaoOverheadsEReceitaByDimensao] (@idReceita, @centroResponsabilidade, @subcentro, @contaProjeto, @valor)", new OverheadsParameterMapper())
+            return gestaoVerbasDB.CreateSqlStringAccessor<BEReceitaDiretaOverheads>("SELECT CentroResponsabilidade as CentroResponsabilidadeDestino, Subcentro as SubcentroDestino, ContaProjeto as ContaProjetoDestino, ValorOverheadCalculado as Valor FROM [gr].[FN_GetDistribuicaoOverheadsEReceitaByDimensao] (@idReceita, @centroResponsabilidade, @subcentro, @contaProjeto, @valor)", new OverheadsParameterMapper())
                 .Execute(idReceita, centroResponsabilidade ?? "", subcentro ?? "", contaProjeto ?? "", decimal.Round(valor, 2, MidpointRounding.AwayFromZero)).ToList();
-            return lstBERcreOverheadsDimensao;
         }
 
         public string updateReceitaDireta_ModoPagamento(string Documento, string ModoPagamento, string Login, out string Erro)

@@ -298,8 +298,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
             // The direct cast needs the procedure to return a decimal value. Any other type, or a
             // null result, throws InvalidCastException or NullReferenceException.
-            decimal output = (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosUO_Grupo]", ano, idGrupo);
-            return output;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosUO_Grupo]", ano, idGrupo);
 
         }
 
@@ -313,8 +312,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public decimal Plafonds_GetAutorizadosDFP_Grupo(int ano, int idGrupo)
         {
 
-            decimal output = (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_Grupo]", ano, idGrupo);
-            return output;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_Grupo]", ano, idGrupo);
 
         }
 
@@ -328,8 +326,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public decimal Plafonds_GetCompromissos_Grupo(int ano, int idGrupo)
         {
 
-            decimal output = (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_Grupo]", ano, idGrupo);
-            return output;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_Grupo]", ano, idGrupo);
 
         }
 

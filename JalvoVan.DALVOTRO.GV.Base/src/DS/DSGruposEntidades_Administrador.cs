@@ -24,8 +24,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BE.BEGruposEntidades_Administrador getOneGruposEntidades_Administradores(int ID)
         {
             // Returns null when no row has this ID.
-            BE.BEGruposEntidades_Administrador g = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_Administrador>("SSSP_TB_GruposEntidades_Administradores", ID).FirstOrDefault();
-            return g;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_Administrador>("SSSP_TB_GruposEntidades_Administradores", ID).FirstOrDefault();
         }
 
         public void insertGruposEntidades_Administradores(BE.BEGruposEntidades_Administrador g)

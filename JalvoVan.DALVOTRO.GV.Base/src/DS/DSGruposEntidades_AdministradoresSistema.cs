@@ -26,8 +26,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BE.BEGruposEntidades_AdministradoresSistema getOneGruposEntidades_AdministradoresSistema(int ID)
         {
             // Returns null when no system administrator has this ID.
-            BE.BEGruposEntidades_AdministradoresSistema g = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_AdministradoresSistema>("SSSP_TB_GruposEntidades_AdministradoresSistema", ID).FirstOrDefault();
-            return g;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_AdministradoresSistema>("SSSP_TB_GruposEntidades_AdministradoresSistema", ID).FirstOrDefault();
         }
 
         public void insertGruposEntidades_AdministradoresSistema(BE.BEGruposEntidades_AdministradoresSistema g)

@@ -33,9 +33,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEGruposEntidades_BloqueioPlafonds getOneGruposEntidades_BloqueioPlafonds(int ID)
         {
-            BEGruposEntidades_BloqueioPlafonds g = new BEGruposEntidades_BloqueioPlafonds();
-            g = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_BloqueioPlafonds>("SSP_TB_GruposEntidades_BloqueioPlafonds", ID) select c).FirstOrDefault();
-            return g;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_BloqueioPlafonds>("SSP_TB_GruposEntidades_BloqueioPlafonds", ID) select c).FirstOrDefault();
         }
 
         /// <summary>

@@ -30,9 +30,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEGruposEntidades_CRs_Dimensoes> getListGruposEntidades_CRs_Dimensoes ()
         {
-            List<BEGruposEntidades_CRs_Dimensoes> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
                     ("SSP_TB_GruposEntidades_CRs_Dimensoes").ToList();
-            return lstReturn;
         }
 
         /// <summary>
@@ -40,9 +39,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BEGruposEntidades_CRs_Dimensoes getOneGruposEntidades_CRs_Dimensoes (Int32 ID)
         {
-		    BEGruposEntidades_CRs_Dimensoes getReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>("SSSP_TB_GruposEntidades_CRs_Dimensoes", 
+		    return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>("SSSP_TB_GruposEntidades_CRs_Dimensoes", 
 					ID ).FirstOrDefault();
-		    return getReturn;
 		}
 
         public void insertGruposEntidades_CRs_Dimensoes (BEGruposEntidades_CRs_Dimensoes g)
@@ -67,18 +65,16 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEGruposEntidades_CRs_Dimensoes>
             getListGruposEntidades_CRs_Dimensoes (Int32 IDGruposEntidadesCRs)
         {
-            List<BEGruposEntidades_CRs_Dimensoes> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
                     ("SSP_TB_GruposEntidades_CRs_Dimensoes_ByIDGE_CR", IDGruposEntidadesCRs).ToList();
-            return lstReturn;
         }
 
         //devolve plafond de um SC em concreto;
         public BEGruposEntidades_CRs_Dimensoes getOneGruposEntidades_CRs_Dimensoes(Int32 IDGrupoEntCR, String SC)
         {
-		    BEGruposEntidades_CRs_Dimensoes getReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
+		    return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_Dimensoes>
                         ("SSSP_TB_GruposEntidades_CRs_Dimensoes_ByGrupoEntCR_SC", 
 					IDGrupoEntCR, SC ).FirstOrDefault();
-		    return getReturn;
 		}
 
         /// <summary>
@@ -114,26 +110,23 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BESubcentroPlafounds>
             getListGruposEntidades_SubcentrosGeridos(Int16 Ano, int IDGrupo, String CR, String Login)
         {
-            List<BESubcentroPlafounds> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BESubcentroPlafounds>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BESubcentroPlafounds>
                     ("SSP_TB_GruposEntidades_SubcentrosGeridos", Ano, IDGrupo, CR, Login).ToList();
-            return lstReturn;
         }
 
         public BESubcentroPlafounds
             getOneGruposEntidades_SubcentrosGeridos(Int16 Ano, int IDGrupo, String CR, String SC, String Login)
         {
-            BESubcentroPlafounds getReturn = gestaoVerbasDB.ExecuteSprocAccessor<BESubcentroPlafounds>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BESubcentroPlafounds>
                     ("SSSP_TB_GruposEntidades_SubcentrosGeridos", 
                      Ano, IDGrupo, CR, SC, Login).FirstOrDefault();
-            return getReturn;
         }
 
         public List<BESubcentro>
             getListGruposEntidades_CRs_SubCentros_SemDefinicao(Int16 Ano, String CentroResponsabilidade)
         {
-            List<BESubcentro> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BESubcentro>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BESubcentro>
                     ("verbas.SSP_TB_GruposEntidades_CRs_SubCentros_SemDefinicao", Ano, CentroResponsabilidade).ToList();
-            return lstReturn;
         }
 
         /// <summary>
@@ -141,20 +134,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public Decimal Plafonds_GetAutorizadosUO_SC(int ano, string cr, string sc)
         {
-            Decimal value = (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosUO_SC]", ano, cr, sc);
-            return value;
+            return (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosUO_SC]", ano, cr, sc);
         }
 
         public Decimal Plafonds_GetAutorizadosDFP_SC(int ano, string cr, string sc)
         {
-            Decimal value = (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_SC]", ano, cr, sc);
-            return value;
+            return (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_SC]", ano, cr, sc);
         }
 
         public Decimal Plafonds_GetCompromissos_SC(int ano, string cr, string sc)
         {
-            Decimal value = (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_SC]", ano, cr, sc);
-            return value;
+            return (Decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_SC]", ano, cr, sc);
         }
     }
 }

@@ -24,16 +24,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEGruposEntidades_CRs_RCE> getListGruposEntidades_CRs_RCE ()
         {
-            List<BEGruposEntidades_CRs_RCE> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
                     ("SSP_TB_GruposEntidades_CRs_RCE").ToList();
-            return lstReturn;
         }
 
         public BEGruposEntidades_CRs_RCE getOneGruposEntidades_CRs_RCE (Int32 ID)
         {
-		    BEGruposEntidades_CRs_RCE getReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>("SSSP_TB_GruposEntidades_CRs_RCE", 
+		    return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>("SSSP_TB_GruposEntidades_CRs_RCE", 
 					ID ).FirstOrDefault();
-		    return getReturn;
 		}
 
         public void insertGruposEntidades_CRs_RCE (BEGruposEntidades_CRs_RCE g)
@@ -57,17 +55,15 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEGruposEntidades_CRs_RCE>
             getListGruposEntidades_CRs_RCE (Int32 idCentroResponsabilidade)
         {
-            List<BEGruposEntidades_CRs_RCE> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
                     ("SSP_TB_GruposEntidades_CRs_RCE_ByIDGE_CR", idCentroResponsabilidade).ToList();
-            return lstReturn;
         }
 
         public BEGruposEntidades_CRs_RCE getOneGruposEntidades_CRs_RCE(Int32 IDGrupoEntCR, String CE)
         {
-		    BEGruposEntidades_CRs_RCE getReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
+		    return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
                         ("SSSP_TB_GruposEntidades_CRs_RCE_ByGrupoEntCR_CE", 
 					IDGrupoEntCR, CE ).FirstOrDefault();
-		    return getReturn;
 		}
 
         /// <summary>
@@ -77,9 +73,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEGruposEntidades_CRs_RCE>
             getListGruposEntidades_CRs_RCE_ByGrupo_CE(Int32 IDGrupo, String CE, Int32 IDExluir_GruposEntidades_CRs_RCE)
         {
-            List<BEGruposEntidades_CRs_RCE> lstReturn = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_CRs_RCE>
                     ("SSP_TB_GruposEntidades_CRs_RCE_ByGrupo_CE",IDGrupo, CE, IDExluir_GruposEntidades_CRs_RCE).ToList();
-            return lstReturn;
         }
     }
 }

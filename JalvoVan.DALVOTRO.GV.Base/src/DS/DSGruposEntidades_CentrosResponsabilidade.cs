@@ -25,8 +25,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BE.BEGruposEntidades_CentrosResponsabilidade getOneGruposEntidades_CentrosResponsabilidade(int ID)
         {
-            BE.BEGruposEntidades_CentrosResponsabilidade g = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade>("SSSP_TB_GruposEntidades_CentrosResponsabilidade", ID).FirstOrDefault();
-            return g;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade>("SSSP_TB_GruposEntidades_CentrosResponsabilidade", ID).FirstOrDefault();
         }
 
         public void insertGruposEntidades_CentrosResponsabilidade(BE.BEGruposEntidades_CentrosResponsabilidade g)
@@ -55,8 +54,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BE.BEGruposEntidades_CentrosResponsabilidade getOneGruposEntidades_CentrosResponsabilidade_ByCR(string CR, short Ano)
         {
             // Returns null when no centre matches the code for that year.
-            BE.BEGruposEntidades_CentrosResponsabilidade g = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade>("SSSP_TB_GruposEntidades_CentrosResponsabilidadeByCR", CR, Ano).FirstOrDefault();
-            return g;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade>("SSSP_TB_GruposEntidades_CentrosResponsabilidadeByCR", CR, Ano).FirstOrDefault();
         }
 
         public DataTable getListGruposEntidades_CentrosResponsabilidadePorAtribuir(int ano)
@@ -113,14 +111,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public decimal Plafonds_GetAutorizadosDFP_CR(int ano, string cr)
         {
-            decimal retValue = (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_CR]", ano, cr);
-            return retValue;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetAutorizadosDFP_CR]", ano, cr);
         }
 
         public decimal Plafonds_GetCompromissos_CR(int ano, string cr)
         {
-            decimal retValue = (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_CR]", ano, cr);
-            return retValue;
+            return (decimal)gestaoVerbasDB.ExecuteScalar("[verbas].[SSP_Plafonds_GetCompromissos_CR]", ano, cr);
         }
         //===================================================================================================================
         //===================================================================================================================

@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BE.BEGruposEntidades_CentrosResponsabilidade_Gestor getOneGruposEntidades_CentrosResponsabilidade_Gestores(int ID)
         {
             // Returns null when no manager has this ID.
-            BE.BEGruposEntidades_CentrosResponsabilidade_Gestor g = gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade_Gestor>("SSSP_TB_GruposEntidades_CRs_Gestores", ID).FirstOrDefault();
-            return g;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BE.BEGruposEntidades_CentrosResponsabilidade_Gestor>("SSSP_TB_GruposEntidades_CRs_Gestores", ID).FirstOrDefault();
         }
 
         public void insertGruposEntidades_CentrosResponsabilidade_Gestores(BE.BEGruposEntidades_CentrosResponsabilidade_Gestor g)

@@ -47,16 +47,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEGruposEntidades_HistoricoPlafonds> getListGruposEntidades_HistoricoPlafonds_DIM(int dimensaoID)
         {
-            List<BEGruposEntidades_HistoricoPlafonds> cl = new List<BEGruposEntidades_HistoricoPlafonds>();
-            cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSP_TB_GruposEntidades_HistoricoPlafonds_DIM", dimensaoID) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSP_TB_GruposEntidades_HistoricoPlafonds_DIM", dimensaoID) select c).ToList();
         }
 
         public List<BEGruposEntidades_HistoricoPlafonds> getListGruposEntidades_HistoricoPlafonds_CR(int centroResponsabilidadeID)
         {
-            List<BEGruposEntidades_HistoricoPlafonds> cl = new List<BEGruposEntidades_HistoricoPlafonds>();
-            cl = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSP_TB_GruposEntidades_HistoricoPlafonds_CR", centroResponsabilidadeID) select c).ToList();
-            return cl;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSP_TB_GruposEntidades_HistoricoPlafonds_CR", centroResponsabilidadeID) select c).ToList();
         }
 
         public BEGruposEntidades_HistoricoPlafonds getOneGruposEntidades_HistoricoPlafonds_GR(int ID)
@@ -70,16 +66,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEGruposEntidades_HistoricoPlafonds getOneGruposEntidades_HistoricoPlafonds_DIM(int ID)
         {
-            BEGruposEntidades_HistoricoPlafonds g = new BEGruposEntidades_HistoricoPlafonds();
-            g = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSSP_TB_GruposEntidades_HistoricoPlafonds_DIM", ID) select c).FirstOrDefault();
-            return g;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSSP_TB_GruposEntidades_HistoricoPlafonds_DIM", ID) select c).FirstOrDefault();
         }
 
         public BEGruposEntidades_HistoricoPlafonds getOneGruposEntidades_HistoricoPlafonds_CR(int ID)
         {
-            BEGruposEntidades_HistoricoPlafonds g = new BEGruposEntidades_HistoricoPlafonds();
-            g = (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSSP_TB_GruposEntidades_HistoricoPlafonds_CR", ID) select c).FirstOrDefault();
-            return g;
+            return (from c in gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_HistoricoPlafonds>("SSSP_TB_GruposEntidades_HistoricoPlafonds_CR", ID) select c).FirstOrDefault();
         }
 
         /// <summary>
@@ -229,8 +221,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // below throws after the row may already be written.
             gestaoVerbasDB.AddOutParameter(dbCommand, "@ID", DbType.Int32, 0);
             gestaoVerbasDB.ExecuteNonQuery(dbCommand);
-            int id = (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
-            return id;
+            return (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
         }
 
         private int insertGruposEntidades_HistoricoPlafonds_DIM(BEGruposEntidades_HistoricoPlafonds g, int dimensaoID, string natureza)
@@ -247,8 +238,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             gestaoVerbasDB.AddInParameter(dbCommand, "@AlteradoPor", DbType.String, g.AlteradoPor);
             gestaoVerbasDB.AddOutParameter(dbCommand, "@ID", DbType.Int32, 0);
             gestaoVerbasDB.ExecuteNonQuery(dbCommand);
-            int id = (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
-            return id;
+            return (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
         }
 
         private int insertGruposEntidades_HistoricoPlafonds_CR(BEGruposEntidades_HistoricoPlafonds g, int centroResponsabilidadeID, string natureza)
@@ -265,8 +255,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             gestaoVerbasDB.AddInParameter(dbCommand, "@AlteradoPor", DbType.String, g.AlteradoPor);
             gestaoVerbasDB.AddOutParameter(dbCommand, "@ID", DbType.Int32, 0);
             gestaoVerbasDB.ExecuteNonQuery(dbCommand);
-            int id = (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
-            return id;
+            return (int)gestaoVerbasDB.GetParameterValue(dbCommand, "@ID");
         }
 
         private void updateGruposEntidades_HistoricoPlafonds_GR(BEGruposEntidades_HistoricoPlafonds g)
@@ -299,8 +288,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             // so a lookup can leave an empty folder behind.
             Utils.VerificaECriaPathCompletoUpload(PathCompletoPlafondsGrupos);
             string fileName = "AnexoAlteracaoPlafondGrupo_" + idGrupoHistorico.ToString() + ".pdf";
-            string p = PathCompletoPlafondsGrupos + fileName;
-            return p;
+            return PathCompletoPlafondsGrupos + fileName;
         }
 
         /// <summary>
@@ -326,8 +314,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public byte[] LerAnexoDaStorage_GR(int idHistorico, short anoTrabalho)
         {
             string p = DaPathCompletoFicheiroNaStorage_GR(idHistorico, anoTrabalho);
-            byte[] anexo = Utils.LeFicheiro(p);
-            return anexo;
+            return Utils.LeFicheiro(p);
         }
 
         /// <summary>
@@ -341,8 +328,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             string PathCompletoPlafondCRHistorico = Globals.UploadFolderPlafondsCRs + @"\" + anoTrabalho + @"\";
             Utils.VerificaECriaPathCompletoUpload(PathCompletoPlafondCRHistorico);
             string fileName = "AnexoAlteracaoPlafondCR_" + idHistorico.ToString() + ".pdf";
-            string p = PathCompletoPlafondCRHistorico + fileName;
-            return p;
+            return PathCompletoPlafondCRHistorico + fileName;
         }
 
         public void GravarAnexoNaStorage_CR(int idHistorico, byte[] anexo, short anoTrabalho)
@@ -360,8 +346,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public byte[] LerAnexoDaStorage_CR(int idHistorico, short anoTrabalho)
         {
             string p = DaPathCompletoFicheiroNaStorage_CR(idHistorico, anoTrabalho);
-            byte[] anexo = Utils.LeFicheiro(p);
-            return anexo;
+            return Utils.LeFicheiro(p);
         }
 
         /// <summary>
@@ -375,8 +360,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             string PathCompletoPlafondDimensoesHistorico = Globals.UploadFolderPlafondsDimensoes + @"\" + anoTrabalho + @"\";
             Utils.VerificaECriaPathCompletoUpload(PathCompletoPlafondDimensoesHistorico);
             string fileName = "AnexoAlteracaoPlafondDimensoes_" + idHistorico.ToString() + ".pdf";
-            string p = PathCompletoPlafondDimensoesHistorico + fileName;
-            return p;
+            return PathCompletoPlafondDimensoesHistorico + fileName;
         }
 
         public void GravarAnexoNaStorage_DIM(int idHistorico, byte[] anexo, short anoTrabalho)
@@ -394,8 +378,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public byte[] LerAnexoDaStorage_DIM(int idHistorico, short anoTrabalho)
         {
             string p = DaPathCompletoFicheiroNaStorage_DIM(idHistorico, anoTrabalho);
-            byte[] anexo = Utils.LeFicheiro(p);
-            return anexo;
+            return Utils.LeFicheiro(p);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEGruposEntidades_RCE> getListGruposEntidades_RCE()
         {
-            List<BEGruposEntidades_RCE> l = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSP_TB_GruposEntidades_RCE").ToList<BEGruposEntidades_RCE>();
-            return l;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSP_TB_GruposEntidades_RCE").ToList<BEGruposEntidades_RCE>();
 
         }
 
@@ -37,9 +36,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // FirstOrDefault returns null when no row matches ID, so callers must check before
             // use.
-            BEGruposEntidades_RCE l = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSSP_TB_GruposEntidades_RCE",
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSSP_TB_GruposEntidades_RCE",
                                                                                                                       ID).FirstOrDefault();
-            return l;
 
         }
 
@@ -84,18 +82,16 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEGruposEntidades_RCE> getListGruposEntidades_RCE(int IdGrupo)
         {
-            List<BEGruposEntidades_RCE> l = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSP_TB_GruposEntidades_RCE_ByIDGrupo", IdGrupo)
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSP_TB_GruposEntidades_RCE_ByIDGrupo", IdGrupo)
                                                                                                                   .ToList<BEGruposEntidades_RCE>();
-            return l;
         }
 
         public BEGruposEntidades_RCE getOneGruposEntidades_RCE(int IDGrupo, string CE)
         {
             // Looks up by the pair of group and classifier code; null when the pair has no row.
-            BEGruposEntidades_RCE l = gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSSP_TB_GruposEntidades_RCE_ByGrupo_CE",
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEGruposEntidades_RCE>("SSSP_TB_GruposEntidades_RCE_ByGrupo_CE",
                                                                                                                       IDGrupo,
                                                                                                                       CE).FirstOrDefault();
-            return l;
 
         }
 

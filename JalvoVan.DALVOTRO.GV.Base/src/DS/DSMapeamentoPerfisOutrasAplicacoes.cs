@@ -32,9 +32,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEMapeamentoPerfisOutrasAplicacoes getOneMapeamentoPerfisOutrasAplicacoes(string PerfilGestaoVerbas, int AplicacaoID)
         {
             // A single mapping for a local profile in one application; null when absent.
-            BEMapeamentoPerfisOutrasAplicacoes l = gestaoVerbasDB.ExecuteSprocAccessor<BEMapeamentoPerfisOutrasAplicacoes>("SSSP_TB_MapeamentoPerfisOutrasAplicacoes", 
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEMapeamentoPerfisOutrasAplicacoes>("SSSP_TB_MapeamentoPerfisOutrasAplicacoes", 
                                                                                                                       PerfilGestaoVerbas, AplicacaoID).FirstOrDefault();
-            return l;
         }
 
 
@@ -44,9 +43,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEMapeamentoPerfisOutrasAplicacoes> getListMapeamentoPerfisGestaoVerbas(int  AplicacaoID, string PerfilRemoto)
         {
-            List<BEMapeamentoPerfisOutrasAplicacoes> l = gestaoVerbasDB.ExecuteSprocAccessor<BEMapeamentoPerfisOutrasAplicacoes>("verbas.SSP_TB_MapeamentoPerfisOutrasAplicacoesPorPerfilRemoto", 
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEMapeamentoPerfisOutrasAplicacoes>("verbas.SSP_TB_MapeamentoPerfisOutrasAplicacoesPorPerfilRemoto", 
                                                                                                                                  AplicacaoID, PerfilRemoto).ToList<BEMapeamentoPerfisOutrasAplicacoes>();
-            return l;
         }
     }
 }

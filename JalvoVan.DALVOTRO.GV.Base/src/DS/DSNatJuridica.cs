@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.GIAF_SSP_NAT_JUR");
             // Only the first result set is returned; any further sets from the procedure are
             // dropped.
-            DataTable dt = ds.Tables[0];
-            return dt;
+            return ds.Tables[0];
         }
 
     }

@@ -38,8 +38,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BENotasEncomenda getOneNotasEncomenda(int id, Int16 Ano)
         {
-            BENotasEncomenda oNotasEncomenda = gestaoVerbasDB.ExecuteSprocAccessor<BENotasEncomenda>("SSSP_TB_NotasEncomenda", Ano, id).FirstOrDefault();
-            return oNotasEncomenda;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BENotasEncomenda>("SSSP_TB_NotasEncomenda", Ano, id).FirstOrDefault();
         }
 
         /// <summary>
@@ -277,8 +276,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Looks up the ERP order by the "Ano.ID" string key and returns null when it does not
             // exist.
-            GIAFNotaEncomenda oNotaEncomendaGIAF = gestaoVerbasDB.ExecuteSprocAccessor<GIAFNotaEncomenda>("GIAF_SSSP_NotaEncomendaPorIDEncomenda", Ano, idNE).FirstOrDefault();
-            return oNotaEncomendaGIAF;
+            return gestaoVerbasDB.ExecuteSprocAccessor<GIAFNotaEncomenda>("GIAF_SSSP_NotaEncomendaPorIDEncomenda", Ano, idNE).FirstOrDefault();
         }
 
 
@@ -590,8 +588,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BENotasEncomenda_Com_CodigoConsultaOnline getOneNotasEncomenda_Com_CodigoConsultaOnline(int id, Int16 Ano)
         {
-            BENotasEncomenda_Com_CodigoConsultaOnline oNotasEncomenda = gestaoVerbasDB.ExecuteSprocAccessor<BENotasEncomenda_Com_CodigoConsultaOnline>("SSSP_TB_NotasEncomenda_Com_CodigoConsultaOnline", Ano, id).FirstOrDefault();
-            return oNotasEncomenda;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BENotasEncomenda_Com_CodigoConsultaOnline>("SSSP_TB_NotasEncomenda_Com_CodigoConsultaOnline", Ano, id).FirstOrDefault();
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosAutorizacaoPagamento getOnePedidosAutorizacaoPagamento(int ID)
         {
-            BEPedidosAutorizacaoPagamento onePedidosAutorizacaoPagamento = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosAutorizacaoPagamento>("verbas.SSSP_TB_PedidosAutorizacaoSuperiorPagamento", ID).FirstOrDefault();
-            return onePedidosAutorizacaoPagamento;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosAutorizacaoPagamento>("verbas.SSSP_TB_PedidosAutorizacaoSuperiorPagamento", ID).FirstOrDefault();
         }
 
         public void insertPedidosAutorizacaoPagamento(BEPedidosAutorizacaoPagamento p, DbTransaction trans)

@@ -1334,8 +1334,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEPedidosDespesa> getListPedidosDespesa_ByEstadoPedidoCompromisso_Fornecedor(short ano, string EstadoPedidoCompromisso, string CodFornecedor)
         {
             // The returned list is materialised, so the reader is closed on return.
-            List<BEPedidosDespesa> list = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_ByEstadoPedidoCompromisso_Fornecedor", ano, EstadoPedidoCompromisso, CodFornecedor).ToList();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_ByEstadoPedidoCompromisso_Fornecedor", ano, EstadoPedidoCompromisso, CodFornecedor).ToList();
         }
 
 
@@ -1383,8 +1382,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesa> getListPedidosDespesa_LinhasNE(short ano, int idNE)
         {
-            List<BEPedidosDespesa> list = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_LinhasNE", ano, idNE).ToList();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_LinhasNE", ano, idNE).ToList();
         }
 
         /// <summary>
@@ -1608,8 +1606,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEMoradaEContatoEntregaBensEServicos getSugestaoLocalEContatoEntregaBensServicos(string Login)
         {
             // First throws if the procedure returns no rows.
-            BEMoradaEContatoEntregaBensEServicos be = gestaoVerbasDB.ExecuteSprocAccessor<BEMoradaEContatoEntregaBensEServicos>("SSSP_TB_PedidosDespesa_SugereDadosEntrega", Login).First();
-            return be;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEMoradaEContatoEntregaBensEServicos>("SSSP_TB_PedidosDespesa_SugereDadosEntrega", Login).First();
         }
 
 
@@ -1660,8 +1657,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesa> getListPedidosDespesa_ByIDDespesa(short ano, int idDesp)
         {
-            List<BEPedidosDespesa> list = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_ByIDDesp", ano, idDesp).ToList();
-            return list;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa>("verbas.SSP_TB_PedidosDespesa_ByIDDesp", ano, idDesp).ToList();
         }
 
         public void updatePedidosDespesa_ValidaEstadoDespesas(int idPD, short ano, string login, DbTransaction trans)

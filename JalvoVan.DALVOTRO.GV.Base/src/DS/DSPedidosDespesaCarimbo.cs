@@ -42,8 +42,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosDespesaCarimbo getOnePedidosDespesaCarimbo(int ID)
         {
-            BEPedidosDespesaCarimbo onePedidosDespesaCarimbo = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaCarimbo>("verbas.SSSP_TB_PedidosDespesaCarimbos", ID).FirstOrDefault();
-            return onePedidosDespesaCarimbo;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaCarimbo>("verbas.SSSP_TB_PedidosDespesaCarimbos", ID).FirstOrDefault();
         }
 
         public void insertPedidosDespesaCarimbo(short AnoPedidoDespesa, int IDPedidoDespesa, int IDTemplateCarimbo, string InformacaoCarimboXML, string login)

@@ -33,8 +33,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor(Int16 ano, Int32 idPD)
         {
             IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores", ano, idPD);
-            List<BEPedidosDespesaFornecedor> result = ienum.ToList<BEPedidosDespesaFornecedor>();
-            return result;
+            return ienum.ToList<BEPedidosDespesaFornecedor>();
         }
 
         /// <summary>
@@ -43,8 +42,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEPedidosDespesaFornecedor getOnePedidosDespesaFornecedor(Int16 ano, Int32 idPD, String codForn)
         {
             IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSSP_TB_PedidosDespesaFornecedores", ano, idPD, codForn);
-            BEPedidosDespesaFornecedor result = ienum.FirstOrDefault();
-            return result;
+            return ienum.FirstOrDefault();
         }
 
 
@@ -167,8 +165,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor_ByEstadoPedidoCompromisso(Int16 ano, string EstadoPedidoCompromisso)
         {
             IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_ByEstadoPedidoCompromisso", ano, EstadoPedidoCompromisso);
-            List<BEPedidosDespesaFornecedor> result = ienum.ToList<BEPedidosDespesaFornecedor>();
-            return result;
+            return ienum.ToList<BEPedidosDespesaFornecedor>();
         }
 
         /// <summary>
@@ -177,8 +174,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor_ByEstadoPedidoCompromisso_PNE(Int16 ano, string origem, string trabalhador,  DateTime? dataAnteriorA)
         {
             IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_PNE", ano, origem,trabalhador,dataAnteriorA);
-            List<BEPedidosDespesaFornecedor> result = ienum.ToList<BEPedidosDespesaFornecedor>();
-            return result;
+            return ienum.ToList<BEPedidosDespesaFornecedor>();
         }
 
        

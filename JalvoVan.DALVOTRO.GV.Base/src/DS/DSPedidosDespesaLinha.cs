@@ -22,16 +22,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesaLinha> getListPedidosDespesaLinha()
         {
-            List<BEPedidosDespesaLinha> results = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>("verbas.SSP_TB_PedidosDespesaLinhas").ToList();
-            return results;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>("verbas.SSP_TB_PedidosDespesaLinhas").ToList();
         }
 
         public BEPedidosDespesaLinha getOnePedidosDespesaLinha(int ID)
         {
             // This returns null when no line has the given ID.
-            BEPedidosDespesaLinha pedidosDespesaLinha = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>("verbas.SSSP_TB_PedidosDespesaLinhas",
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>("verbas.SSSP_TB_PedidosDespesaLinhas",
                 ID).FirstOrDefault();
-            return pedidosDespesaLinha;
         }
 
         public void insertPedidosDespesaLinha(BEPedidosDespesaLinha p)
@@ -76,9 +74,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesaLinha> getListPedidoDespesaLinha(int idPedidoDespesa, short ano)
         {
-            List<BEPedidosDespesaLinha> results = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>
                 ("verbas.SSP_TB_PedidosDespesaLinhasPorIDPedidoDespesa", ano, idPedidoDespesa).ToList();
-            return results;
         }
 
         public List<BEPedidosDespesaLinha> getListPedidoDespesaLinha(int idPedidoDespesa, short ano, DbTransaction trans)
@@ -107,9 +104,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesaLinha> getListPedidoDespesaLinhaPorIDNotaEncomenda(int idNE, short ano)
         {
-            List<BEPedidosDespesaLinha> results = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha>
                 ("verbas.SSP_TB_PedidosDespesaLinhasPorIDNotaEncomenda", ano, idNE).ToList();
-            return results;
         }
 
         public int insertPedidosDespesaLinha(BEPedidosDespesaLinha p, DbTransaction trans)
@@ -582,9 +578,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEPedidosDespesaLinha_DadosIMO getOnePedidosDespesaLinha_DadosIMO(int ID)
         {
             // This returns null when no line has the given ID.
-            BEPedidosDespesaLinha_DadosIMO dadosIMO = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha_DadosIMO>("verbas.SSSP_TB_PedidosDespesaLinhas_DadosIMO",
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinha_DadosIMO>("verbas.SSSP_TB_PedidosDespesaLinhas_DadosIMO",
                 ID).FirstOrDefault();
-            return dadosIMO;
         }
 
     }

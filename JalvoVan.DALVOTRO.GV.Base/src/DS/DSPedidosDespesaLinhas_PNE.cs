@@ -43,8 +43,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEPedidosDespesaLinhas_PNE getOnePedidosDespesaLinhas_PNE(int ID)
         {
             // Returns null when no line has this ID.
-            BEPedidosDespesaLinhas_PNE result = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinhas_PNE>("verbas.SSSP_TB_PedidosDespesaLinhas_PNE", ID).FirstOrDefault();
-            return result;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinhas_PNE>("verbas.SSSP_TB_PedidosDespesaLinhas_PNE", ID).FirstOrDefault();
         }
 
 
@@ -52,8 +51,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Looks up the note line copied from one request line; null when that request line has
             // no note line yet.
-            BEPedidosDespesaLinhas_PNE result = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinhas_PNE>("verbas.SSSP_TB_PedidosDespesaLinhas_PNE_IDPedidoDespesaLinha", IDLinhaPedidoDespesa).FirstOrDefault();
-            return result;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaLinhas_PNE>("verbas.SSSP_TB_PedidosDespesaLinhas_PNE_IDPedidoDespesaLinha", IDLinhaPedidoDespesa).FirstOrDefault();
         }
 
 

@@ -45,20 +45,17 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosDespesa_PNE getOnePedidosDespesa_PNE(int ID)
         {
-            BEPedidosDespesa_PNE result = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("SSSP_TB_PedidosDespesa_PNE", ID).FirstOrDefault();
-            return result;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("SSSP_TB_PedidosDespesa_PNE", ID).FirstOrDefault();
         }
 
         public BEPedidosDespesa_PNE getOnePedidosDespesa_PNE(Int16 anoCAB, int idCAB)
         {
-            BEPedidosDespesa_PNE result = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("verbas.SSSP_TB_PedidosDespesa_PNE_ByIDCAB", anoCAB, idCAB).FirstOrDefault();
-            return result;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("verbas.SSSP_TB_PedidosDespesa_PNE_ByIDCAB", anoCAB, idCAB).FirstOrDefault();
         }
 
         public BEPedidosDespesa_PNE getOnePedidosDespesa_PNE_FallbackPD(Int16 anoCAB, int idCAB)
         {
-            BEPedidosDespesa_PNE result = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("verbas.SSSP_TB_PedidosDespesa_PNE_ByIDCAB_FallbackPD", anoCAB, idCAB).FirstOrDefault();
-            return result;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesa_PNE>("verbas.SSSP_TB_PedidosDespesa_PNE_ByIDCAB_FallbackPD", anoCAB, idCAB).FirstOrDefault();
         }
 
 

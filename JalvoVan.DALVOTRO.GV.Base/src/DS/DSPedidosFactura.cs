@@ -35,13 +35,11 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosFactura getOnePedidosFactura(int ID, short Ano)
         {
-            var ds = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFactura>("SSSP_TB_PedidosFacturas", ID, Ano).FirstOrDefault();
-            return ds;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFactura>("SSSP_TB_PedidosFacturas", ID, Ano).FirstOrDefault();
         }
         public List<BEPedidosFactura_Recibos> getPedidosFactura_Recibos(short Ano, int ID)
         {
-            var ds = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFactura_Recibos>("verbas.SSP_GetPedidosFacturas_Recibos", Ano, ID).ToList();
-            return ds;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFactura_Recibos>("verbas.SSP_GetPedidosFacturas_Recibos", Ano, ID).ToList();
         }
         public void insertPedidosFactura(BEPedidosFactura p)
         {

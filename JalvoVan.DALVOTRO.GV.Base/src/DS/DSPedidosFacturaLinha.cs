@@ -31,8 +31,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosFacturaLinha getOnePedidosFacturaLinha(int ID)
         {
-            var ds = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFacturaLinha>("verbas.SSSP_TB_PedidosFacturaLinhas", ID).FirstOrDefault();
-            return ds;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosFacturaLinha>("verbas.SSSP_TB_PedidosFacturaLinhas", ID).FirstOrDefault();
         }
 
         public void insertPedidosFacturaLinha(BEPedidosFacturaLinha p)

@@ -41,8 +41,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEPedidosRecibo getOnePedidosRecibo(short Ano, int Id)
         {
-            var ds = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosRecibo>("SSSP_TB_PedidosRecibos", Ano, Id).FirstOrDefault();
-            return ds;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosRecibo>("SSSP_TB_PedidosRecibos", Ano, Id).FirstOrDefault();
         }
 
         /// <summary>

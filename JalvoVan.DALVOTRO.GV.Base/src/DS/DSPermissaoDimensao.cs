@@ -32,8 +32,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Returns null when the login has no permission row. If several rows come back, only
             // the first is kept.
-            BEPermissaoDimensao p = gestaoVerbasDB.ExecuteSprocAccessor<BEPermissaoDimensao>("SSSP_TB_PermissoesDimensoes", Login).FirstOrDefault();
-            return p;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPermissaoDimensao>("SSSP_TB_PermissoesDimensoes", Login).FirstOrDefault();
         }
 
 

@@ -32,8 +32,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The whole list is loaded into memory so that callers can use List methods such as
             // Exists.
-            List<BEProcedimentoCompraFornecedorVirtual> lProcedimento = gestaoVerbasDB.ExecuteSprocAccessor<BEProcedimentoCompraFornecedorVirtual>("verbas.SSP_TB_ProcedimentosFornecedorVirtual").ToList();
-            return lProcedimento;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEProcedimentoCompraFornecedorVirtual>("verbas.SSP_TB_ProcedimentosFornecedorVirtual").ToList();
         }
 
         /// <summary>
@@ -58,8 +57,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public BEProcedimentoCompraFornecedorVirtual getOneProcedimentoCompraFornecedorVirtual(string ProcedimentoCodigo)
         {
             // Returns null when no procedure has the given code.
-            BEProcedimentoCompraFornecedorVirtual p = gestaoVerbasDB.ExecuteSprocAccessor<BEProcedimentoCompraFornecedorVirtual>("verbas.SSSP_TB_ProcedimentosFornecedorVirtual", ProcedimentoCodigo).FirstOrDefault();
-            return p;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEProcedimentoCompraFornecedorVirtual>("verbas.SSSP_TB_ProcedimentosFornecedorVirtual", ProcedimentoCodigo).FirstOrDefault();
         }
 
 

@@ -62,14 +62,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public static bool podeRemover(BEProcessoDespesa be)
         {
             // se o cabimento ainda não tiver NE e nem lacamentos associados
-            bool ret = podeEditar(be) && (be.EstadoPedidoCompromisso == null || be.EstadoPedidoCompromisso == Globals.EstadosPedidoCompromisso.NAO_LANCADO.ToString());
-            return ret;
+            return podeEditar(be) && (be.EstadoPedidoCompromisso == null || be.EstadoPedidoCompromisso == Globals.EstadosPedidoCompromisso.NAO_LANCADO.ToString());
         }
 
         public static bool podeLancarDespesa(BEProcessoDespesa be)
         {
-            bool ret = (be.EstadoPDSP == Globals.EstadosPedidosDespesa.NOTA_ENCOMENDA_EMITIDA.ToString());
-            return ret;
+            return (be.EstadoPDSP == Globals.EstadosPedidosDespesa.NOTA_ENCOMENDA_EMITIDA.ToString());
         }
 
         public static bool podeEfetuarPedidoNE(BEProcessoDespesa be)

@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Year and idNEcomAno are passed positionally and unchanged. An empty result gives an
             // empty list, not null.
-            List<BEProcessoDespesaAnexos> lPDSPAnexos = gestaoVerbasDB.ExecuteSprocAccessor<BEProcessoDespesaAnexos>("verbas.SSP_ProcessoDespesaAnexos", Ano, idNEcomAno).ToList();
-            return lPDSPAnexos;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEProcessoDespesaAnexos>("verbas.SSP_ProcessoDespesaAnexos", Ano, idNEcomAno).ToList();
         }
 
     }

@@ -26,9 +26,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BERubricaEntidadeFinanciadora> getListRubricaEntidadeFinanciadora()
         {
-            var result = gestaoVerbasDB.ExecuteSprocAccessor<BERubricaEntidadeFinanciadora>(
+            return gestaoVerbasDB.ExecuteSprocAccessor<BERubricaEntidadeFinanciadora>(
                 "SSP_TB_RubricasEntidadesFinanciadoras").ToList();
-            return result;
         }
 
         /// <summary>
@@ -38,10 +37,9 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public List<BERubricaEntidadeFinanciadora> getListRubricaEntidadeFinanciadora(int IDEntFin, string ClassEcon,
             string CR, string SC)
         {
-            var result = gestaoVerbasDB.ExecuteSprocAccessor<BERubricaEntidadeFinanciadora>(
+            return gestaoVerbasDB.ExecuteSprocAccessor<BERubricaEntidadeFinanciadora>(
                 "SSSP_TB_RubricasEntidadesFinanciadoras_ByIDEntFin_ClassEcon_CR_SC", IDEntFin, ClassEcon, CR, SC).
                 ToList();
-            return result;
         }
 
         public BERubricaEntidadeFinanciadora getOneRubricaEntidadeFinanciadora(int ID)

@@ -35,8 +35,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // ExecuteSprocAccessor passes Ano and Id positionally, in the procedure's parameter
             // order; returns null when no row matches.
-            BETransferenciaInterna transferencia = gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciaInterna>("verbas.SSSP_TB_TransferenciasInternas", Ano, Id).FirstOrDefault();
-            return transferencia;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciaInterna>("verbas.SSSP_TB_TransferenciasInternas", Ano, Id).FirstOrDefault();
         }
 
         public void insertTransferenciaInterna(BETransferenciaInterna t)
@@ -220,16 +219,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // A rule is keyed by year plus debit and credit group and project account; returns
             // null when no rule exists for that combination.
-            BETransferenciasInternasRegras regra = gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciasInternasRegras>("SSSP_TB_TransferenciasInternasRegras", Ano, Grupo_Debito, CP_Debito, Grupo_Credito, CP_Credito).FirstOrDefault();
-            return regra;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BETransferenciasInternasRegras>("SSSP_TB_TransferenciasInternasRegras", Ano, Grupo_Debito, CP_Debito, Grupo_Credito, CP_Credito).FirstOrDefault();
         }
 
         public string DaGrupoDoTipoSubcentro(short ano, string tipoSC, string dimensoes)
         {
             // The cast yields null when the procedure returns no row or DBNull, so callers must
             // handle a missing group.
-            string grupo = (string)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_GetTransferenciasInternasGrupo", ano, tipoSC, dimensoes);
-            return grupo;
+            return (string)gestaoVerbasDB.ExecuteScalar("verbas.SSSP_GetTransferenciasInternasGrupo", ano, tipoSC, dimensoes);
         }
 
         public List<BETransferenciasInternasRegras> getListRegrasTransferenciaInterna(short Ano)

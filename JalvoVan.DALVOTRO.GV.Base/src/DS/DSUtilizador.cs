@@ -31,8 +31,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public BEUtilizador getOneUtilizador(string Login)
         {
-            BEUtilizador Utilizador = gestaoVerbasDB.ExecuteSprocAccessor<BEUtilizador>("SSSP_TB_Utilizadores", Login).FirstOrDefault();
-            return Utilizador;
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEUtilizador>("SSSP_TB_Utilizadores", Login).FirstOrDefault();
         }
 
         public void insertUtilizador(BEUtilizador u)
