@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 DSBensMoveis dx = new DSBensMoveis();
                 // Each read queries by the code and keeps only the exact ID match. Returns null
                 // when nothing matches or nothing is selected.
-                var obj = dx.getListBensMoveisBE(this.Codigo).FirstOrDefault(p => p.ID == this.Codigo);
-                return obj;
+                return dx.getListBensMoveisBE(this.Codigo).FirstOrDefault(p => p.ID == this.Codigo);
             }
         }
 

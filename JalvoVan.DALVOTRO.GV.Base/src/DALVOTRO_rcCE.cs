@@ -29,8 +29,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             get
             {
                 DSClassificadorEconomico ds = new DSClassificadorEconomico();
-                BEClassificadorEconomico be = ds.getOneClassificadorEconomico(Codigo);
-                return be;
+                return ds.getOneClassificadorEconomico(Codigo);
             }
         }
 

@@ -25,8 +25,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 DSCliente ds = new DSCliente();
                 // Looks up the client on every read; with nothing selected the result depends on
                 // the data call.
-                BECliente beCliente = ds.getOneClientesBE(Codigo);
-                return beCliente;
+                return ds.getOneClientesBE(Codigo);
             }
         }
 

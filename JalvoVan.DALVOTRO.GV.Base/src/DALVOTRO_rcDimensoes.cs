@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 DSDimensao ds = new DSDimensao();
                 // The data call filters by code as text, so FirstOrDefault keeps only the exact
                 // code match, or null.
-                BEDimensao be = ds.getListDimensoesBE(PageLogin, PagePerfil, Codigo, Contexto, SoAtivas).FirstOrDefault(p => p.Dimensoes == Codigo);
-                return be;
+                return ds.getListDimensoesBE(PageLogin, PagePerfil, Codigo, Contexto, SoAtivas).FirstOrDefault(p => p.Dimensoes == Codigo);
             }
         }
         //   Item -> BEProjeto
@@ -40,8 +39,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 DSProjeto dsProjeto = new DSProjeto();
                 // Reads the project linked to the selected dimension code, querying on every
                 // access.
-                BEProjeto beProjeto = dsProjeto.getProjeto(SelectedValue);
-                return beProjeto;
+                return dsProjeto.getProjeto(SelectedValue);
             }
         }
 

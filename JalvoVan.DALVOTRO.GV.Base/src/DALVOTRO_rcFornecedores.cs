@@ -30,8 +30,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             get
             {
                 DSFornecedor fornecedor = new DSFornecedor();
-                BEFornecedor ret = fornecedor.getOneFornecedor(this.Codigo);
-                return ret;
+                return fornecedor.getOneFornecedor(this.Codigo);
             }
         }
 

@@ -114,8 +114,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 // empty code.
                 string FornecedorCodigo = this.Attributes["FornecedorCodigo"];
                 DSFornecedor ds = new DSFornecedor();
-                BEFornecedor tmpFornecedorBE = ds.getOneFornecedor(FornecedorCodigo);
-                return tmpFornecedorBE;
+                return ds.getOneFornecedor(FornecedorCodigo);
             }
         }
         #endregion

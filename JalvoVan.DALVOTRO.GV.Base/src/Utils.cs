@@ -317,8 +317,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 return "";
             else
             {
-                string result = param.Substring(0, length);
-                return result;
+                return param.Substring(0, length);
             }
         } // left 
 
@@ -332,21 +331,18 @@ namespace JalvoVan.DALVOTRO.GV.Base
                 return "";
             else
             {
-                string result = param.Substring(param.Length - length, length);
-                return result;
+                return param.Substring(param.Length - length, length);
             }
         } // right 
 
         private static string Mid(string param, int startIndex, int length)
         {
-            string result = param.Substring(startIndex, length);
-            return result;
+            return param.Substring(startIndex, length);
         }
 
         private static string Mid(string param, int startIndex)
         {
-            string result = param.Substring(startIndex);
-            return result;
+            return param.Substring(startIndex);
         }
 
         public static void Send(string sendTo, string sendMsg, string From_Designacao, string From_Email, string BCC_Email, string Subject,

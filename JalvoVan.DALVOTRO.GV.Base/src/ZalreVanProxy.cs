@@ -230,8 +230,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// <param name="idRegisto">Guid do registo</param>
         public List<Documento> Caixa_GetDocumentos(string idRegisto)
         {
-            List<Documento> Docs = proxy.ObtemDocumentosNoRegisto(Acoes.RECEITA_REGISTO_CAIXA.ToString(), idRegisto, false);
-            return Docs;
+            return proxy.ObtemDocumentosNoRegisto(Acoes.RECEITA_REGISTO_CAIXA.ToString(), idRegisto, false);
         }
         #endregion
 
