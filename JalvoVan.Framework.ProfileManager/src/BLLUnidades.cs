@@ -12,8 +12,7 @@ namespace JalvoVan.Framework.ProfileManager
         {
             using (ProfileManagerEntities data = new ProfileManagerEntities())
             {
-                VW_Unidades uni = data.VW_Unidades.Where(p => p.CodigoUnidade == codUnidade).SingleOrDefault();
-                return uni;
+                return data.VW_Unidades.Where(p => p.CodigoUnidade == codUnidade).SingleOrDefault();
             }
         }
     }

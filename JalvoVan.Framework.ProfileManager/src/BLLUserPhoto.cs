@@ -12,8 +12,7 @@ namespace JalvoVan.Framework.ProfileManager
             {
                 // The comparison upper-cases both sides, so logins differing only in letter case
                 // match, and the first row found wins.
-                VW_UserPhoto user = data.VW_UserPhoto.Where(p => (p.Login.ToUpper() == login.ToUpper())).FirstOrDefault<VW_UserPhoto>();
-                return user;
+                return data.VW_UserPhoto.Where(p => (p.Login.ToUpper() == login.ToUpper())).FirstOrDefault<VW_UserPhoto>();
             }
         }
 

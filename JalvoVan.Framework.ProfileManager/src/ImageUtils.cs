@@ -28,8 +28,7 @@ namespace JalvoVan.Framework.ProfileManager
             // The stream is kept open because System.Drawing reads the image from it lazily;
             // closing it early can break later use of the Image. A null array throws.
             MemoryStream ms = new MemoryStream(byteArrayIn);
-            System.Drawing.Image img = System.Drawing.Image.FromStream(ms);
-            return img;
+            return System.Drawing.Image.FromStream(ms);
         }
     }
 }

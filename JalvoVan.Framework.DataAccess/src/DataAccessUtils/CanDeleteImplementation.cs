@@ -107,8 +107,7 @@ namespace JalvoVan.Framework.DataAccess.DataAccessUtils
 
             // Only the existence of a row is asked for. No row means no dependents were found, and
             // FirstOrDefault returns false, so the result is true.
-            var result = !query.Select(e => true).FirstOrDefault();
-            return result;
+            return !query.Select(e => true).FirstOrDefault();
         }
     }
 }
