@@ -33,16 +33,14 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
         public List<BEAno> getListAno()
         {
-            IEnumerable<BEAno> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSP_TB_Anos");
-            return ienum.ToList<BEAno>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSP_TB_Anos").ToList<BEAno>();
         }
         /// <summary>
         /// Returns null when the year does not exist.
         /// </summary>
         public BEAno getOneAno(int Ano)
         {
-            IEnumerable<BEAno> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSSP_TB_Anos", Ano);
-            return ienum.FirstOrDefault();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEAno>("SSSP_TB_Anos", Ano).FirstOrDefault();
         }
         public void insertAno(BEAno a)
         {

@@ -35,8 +35,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEBensMoveis> getListBensMoveisBE(string Filtro)
         {
-            IEnumerable<BEBensMoveis> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEBensMoveis>("GIAF_SSP_BensMoveis", Filtro);
-            return ienum.ToList<BEBensMoveis>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEBensMoveis>("GIAF_SSP_BensMoveis", Filtro).ToList<BEBensMoveis>();
         }
     }
 }

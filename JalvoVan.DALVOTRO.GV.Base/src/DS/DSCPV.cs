@@ -23,8 +23,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
         public DataTable getListCPV(string Filtro)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_CPV", Filtro);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_CPV", Filtro).Tables[0];
         }
         /// <summary>
         /// The code is used as the list filter, so several rows can come back. Only rows whose

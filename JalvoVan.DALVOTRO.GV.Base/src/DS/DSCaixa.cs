@@ -273,8 +273,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getListModosPagamentoGR(int idReceita)
         {
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_Receita_ModoPagamento", idReceita);
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_Receita_ModoPagamento", idReceita).Tables[0];
         }
 
         /// <summary>
@@ -282,8 +281,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public DataTable getListModosPagamentoPorCaixa(string Caixa)
         {
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ModosPagamentoPorCaixa", Caixa);
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ModosPagamentoPorCaixa", Caixa).Tables[0];
         }
 
         /// <summary>
@@ -291,8 +289,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public DataTable getListModosPagamentoByCaixaData(int Caixa, DateTime DataCaixa)
         {
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_ModosPagamentoByCaixaData", Caixa, DataCaixa);
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_ModosPagamentoByCaixaData", Caixa, DataCaixa).Tables[0];
         }
 
         /// <summary>

@@ -33,8 +33,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getResponsaveis_CargosAutorizacaoUO_Listagem()
         {
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO_Listagem");
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO_Listagem").Tables[0];
         }
 
         public void insertCentrosResponsabilidadeCargoAutorizacaoUO(BECargoAutorizacaoUO cauo)
@@ -63,8 +62,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getResponsaveis_CargosAutorizacaoUO_Listagem_PFA()
         {
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO_Listagem_PFA");
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO_Listagem_PFA").Tables[0];
         }
 
         public void deleteCargoAutorizacaoUO_PFA(Int32 ID)
@@ -82,8 +80,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Filters by both the responsibility centre and the post code. Only the first result
             // set is returned.
-            DataSet ds = this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO", CentroResponsabilidade, CodigoCargo);
-            return ds.Tables[0];
+            return this.gestaoVerbasDB.ExecuteDataSet("verbas.SSP_Responsaveis_CargosAutorizacaoUO", CentroResponsabilidade, CodigoCargo).Tables[0];
         }
 
         public List<BECargos> getCargos()

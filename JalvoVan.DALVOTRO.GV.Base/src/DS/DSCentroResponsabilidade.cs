@@ -20,14 +20,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BECentroResponsabilidade> getListCentroResponsabilidade()
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidade>("SSP_TB_CentrosResponsabilidade");
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidade>("SSP_TB_CentrosResponsabilidade").ToList();
         }
 
         public List<BECentroResponsabilidadeUnidades> getListCentroResponsabilidadeUnidades(string Login, string CodigoUnidade)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidadeUnidades>("verbas.SSP_CentrosResponsabilidadeUnidadesPermissao", Login, CodigoUnidade);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BECentroResponsabilidadeUnidades>("verbas.SSP_CentrosResponsabilidadeUnidadesPermissao", Login, CodigoUnidade).ToList();
 
         }
 

@@ -23,8 +23,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEClassificacaoValidacaoBibliografica> getListClassificacaoValidacaoBibliografica()
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificacaoValidacaoBibliografica>("SSP_TB_ClassificacaoValidacaoBibliografica");
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEClassificacaoValidacaoBibliografica>("SSP_TB_ClassificacaoValidacaoBibliografica").ToList();
         }
     }
 }

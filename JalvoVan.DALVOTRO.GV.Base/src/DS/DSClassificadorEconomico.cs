@@ -30,8 +30,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEClassificadorEconomico> getListClassificadorEconomico(String ContaProjeto, Boolean? Ativas)
         {
-            IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicos", ContaProjeto, Ativas);
-            return ienum.ToList<BEClassificadorEconomico>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicos", ContaProjeto, Ativas).ToList<BEClassificadorEconomico>();
         }
 
         /// <summary>
@@ -39,8 +38,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BEClassificadorEconomico getOneClassificadorEconomico(String ClassificacaoEconomica)
         {
-            IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSSP_TB_ClassificadoresEconomicos", ClassificacaoEconomica);
-            return ienum.FirstOrDefault<BEClassificadorEconomico>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSSP_TB_ClassificadoresEconomicos", ClassificacaoEconomica).FirstOrDefault<BEClassificadorEconomico>();
         }
         
         
@@ -70,8 +68,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEClassificadorEconomico> getListClassificadorEconomicoByIDEntidadeFinanciadora(int idEntidadeFinanciadora, string ContaProjeto, String Filtro)
         {
-            IEnumerable<BEClassificadorEconomico> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicosPorIDEntidadeFinanciadora", idEntidadeFinanciadora, ContaProjeto, Filtro);
-            return ienum.ToList<BEClassificadorEconomico>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEClassificadorEconomico>("SSP_TB_ClassificadoresEconomicosPorIDEntidadeFinanciadora", idEntidadeFinanciadora, ContaProjeto, Filtro).ToList<BEClassificadorEconomico>();
         }
     }
 }

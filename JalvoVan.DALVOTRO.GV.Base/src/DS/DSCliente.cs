@@ -26,8 +26,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getListClientes(string Filtro)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetClientes", Filtro);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetClientes", Filtro).Tables[0];
         }
 
         /// <summary>
@@ -35,14 +34,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public DataTable getListClientes(string Filtro, int NumRegistos)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetClientes_ROWNUMBER", Filtro, NumRegistos);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetClientes_ROWNUMBER", Filtro, NumRegistos).Tables[0];
         }
 
         public List<BECliente> getListClientesBE(string Filtro)
         {
-            IEnumerable<BECliente> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("GIAF_SSP_GetClientes", Filtro);
-            return ienum.ToList<BECliente>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("GIAF_SSP_GetClientes", Filtro).ToList<BECliente>();
         }
 
         /// <summary>
@@ -50,8 +47,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BECliente getOneClientesBE(string CodigoGIAF)
         {
-            IEnumerable<BECliente> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("verbas.GIAF_SSSP_GetCliente", CodigoGIAF);
-            return ienum.FirstOrDefault();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BECliente>("verbas.GIAF_SSSP_GetCliente", CodigoGIAF).FirstOrDefault();
         }
 
 

@@ -23,8 +23,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DataTable getListCodigoPostal(string Filtro, int nReg, string codPais)
         {
             // nReg is passed through as the row limit, and codPais selects the country.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_CodigosPostais", Filtro, nReg, codPais);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_CodigosPostais", Filtro, nReg, codPais).Tables[0];
         }
         /// <summary>
         /// Returns an empty table for an unknown code, which callers detect by checking for zero
@@ -32,8 +31,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public DataTable getOneCodigoPostal(string codigo)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSSP_CodigosPostais", codigo);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSSP_CodigosPostais", codigo).Tables[0];
         }
     }
 }

@@ -23,8 +23,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEComprovativosACD> getListComprovativosACD(Int16 Ano, int IdCab)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEComprovativosACD>("SSP_GetComprovativosACD", Ano, IdCab);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEComprovativosACD>("SSP_GetComprovativosACD", Ano, IdCab).ToList();
         }
 
         public void insertComprovativosACD(BEComprovativosACD c, DateTime ComprovadoEm, string ComprovadoPorLogin, string ComprovadoPorNome)

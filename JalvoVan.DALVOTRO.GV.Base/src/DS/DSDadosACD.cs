@@ -21,8 +21,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         
         public List<BEDadosACD_Detalhe> getListACD_CABDetalhe(Int16 Ano, int IdCab)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Detalhe>("acd.GV_SSP_DadosGeraisByCAB", Ano, IdCab);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Detalhe>("acd.GV_SSP_DadosGeraisByCAB", Ano, IdCab).ToList();
         }
 
         /// <summary>
@@ -31,25 +30,21 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEDadosACD_Historico> getListACD_CABHistorico_ByNumeradorACD(Int16 Ano, int NumeradorACD, bool isAditamento)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Historico>("acd.GV_SSP_HistoricoByNumeradorACD", Ano, NumeradorACD, isAditamento);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Historico>("acd.GV_SSP_HistoricoByNumeradorACD", Ano, NumeradorACD, isAditamento).ToList();
         }
         public List<BEDadosACD_Comprovativo> getListACD_CABCompovativo_ByNumeradorACD(Int16 Ano, int NumeradorACD, bool isAditamento)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Comprovativo>("acd.GV_SSP_ComprovativosByNumeradorACD", Ano, NumeradorACD, isAditamento);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Comprovativo>("acd.GV_SSP_ComprovativosByNumeradorACD", Ano, NumeradorACD, isAditamento).ToList();
         }
 
         public List<BEDadosACD_Formulario> getListACD_CABFormulario_ByNumeradorACD(Int16 Ano, int NumeradorACD, bool isAditamento)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Formulario>("acd.GV_SSP_FormulariosByNumeradorACD", Ano, NumeradorACD, isAditamento);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Formulario>("acd.GV_SSP_FormulariosByNumeradorACD", Ano, NumeradorACD, isAditamento).ToList();
         }
 
         public List<BEDadosACD_Cabimentos> getListACD_Cabimentos_ByNumeradorACD(Int16 Ano, int NumeradorACD, bool isAditamento)
         {
-            var returnValue = gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Cabimentos>("acd.GV_SSP_CabimentosByNumeradorACD", Ano, NumeradorACD, isAditamento);
-            return returnValue.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDadosACD_Cabimentos>("acd.GV_SSP_CabimentosByNumeradorACD", Ano, NumeradorACD, isAditamento).ToList();
         }
 
         public bool isCabimentoAditamentoACD(Int16 Ano, int IdCab)

@@ -1099,7 +1099,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public void saveResumoDespesaZalreVan(string Login, short Ano, int IdDespesa, byte[] docPDF)
         {
-            BEDespesa_ComListaDocs_Linhas bedesp = saveResumoDespesaZalreVanDevolveBEDespesa(Login, Ano, IdDespesa, docPDF);
+            saveResumoDespesaZalreVanDevolveBEDespesa(Login, Ano, IdDespesa, docPDF);
         }
 
         public void saveValidacaoDespesaZalreVan(string Login, short Ano, int IdDespesa, byte[] docPDF)
@@ -1156,14 +1156,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getListagemJalvoVanDespesa(short Ano)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_ListagemDespesas", Ano);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_ListagemDespesas", Ano).Tables[0];
         }
 
         public DataTable getListagemJalvoVanPNEsSemNEs(short Ano)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_ListagemPNEsSemNEs", Ano);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_ListagemPNEsSemNEs", Ano).Tables[0];
         }
         /// <summary>
         /// Obtém um extrato de Despesas doc. Preenchidos por fornecedor + despesa Acumulada. para a(s) subcentro(s) de um centro de resp
@@ -1176,14 +1174,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         
         public DataTable getCabimentosSubmetidosNaoAutorizados(short Ano)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_CabimentosSubmetidos", Ano);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_CabimentosSubmetidos", Ano).Tables[0];
         }
 
         public DataTable getDespesasPorNE(short Ano)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_DespesasParaNEs", Ano);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_ConsultasJalvoVan_DespesasParaNEs", Ano).Tables[0];
         }
 
         public decimal getValorComprovadoMotoristas(short ano, int idCab, int numeradorCabecalho)

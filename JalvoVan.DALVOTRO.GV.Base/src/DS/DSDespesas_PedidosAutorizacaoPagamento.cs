@@ -34,8 +34,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // ToList runs the procedure at once, so the caller receives materialised rows rather
             // than a deferred query.
-            var d = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento>("verbas.SSP_TB_Despesas_PedidosAutorizacaoPagamento", estado);
-            return d.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento>("verbas.SSP_TB_Despesas_PedidosAutorizacaoPagamento", estado).ToList();
          }
         
 
@@ -120,8 +119,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The procedure receives all six filters positionally, so their order must match its
             // parameter list.
-            IEnumerable<BEDespesas_PedidosAutorizacaoPagamento_ComInfoDESP> l = gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento_ComInfoDESP>("verbas.SSP_Get_Despesas_AutorizacaoSuperiorPagamento", ano, codigoUnidade, CR, SC, termo, IDPedidoCG);
-            return l.ToList();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEDespesas_PedidosAutorizacaoPagamento_ComInfoDESP>("verbas.SSP_Get_Despesas_AutorizacaoSuperiorPagamento", ano, codigoUnidade, CR, SC, termo, IDPedidoCG).ToList();
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Only the first result table is used; any further result sets returned by the
             // procedure are dropped.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("SSP_GetDimensoes", Login, Perfil, Filtro, contexto, ativa);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("SSP_GetDimensoes", Login, Perfil, Filtro, contexto, ativa).Tables[0];
         }
 
 
@@ -584,8 +583,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public DataTable getExtratoDimensao(short AnoExercicio, string CR, string P, string CP)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("verbas.SSP_GetExtratoDimensoes", AnoExercicio, CR, P, CP);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("verbas.SSP_GetExtratoDimensoes", AnoExercicio, CR, P, CP).Tables[0];
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DataTable getListEntidadeFinanciadora()
         {
             // Only the first result table is returned.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("SSP_GP_EntidadesFinanciadoras");
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("SSP_GP_EntidadesFinanciadoras").Tables[0];
         }
     }
 }

@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DataTable getListFornecedores(string Filtro, int NumRegistos)
         {
             // NumRegistos is passed straight to the procedure to limit how many rows it returns.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetFornecedores", Filtro, NumRegistos);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetFornecedores", Filtro, NumRegistos).Tables[0];
         }
 
         /// <summary>

@@ -19,9 +19,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
         public DataTable  getList_ReceitabyCaixa(string caixa, bool? aplicavel, string login, bool? Nacional)
         {
-            DataSet ds = new DataSet();
-            ds = gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_ReceitabyCaixa", caixa, aplicavel, login, Nacional);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_ReceitabyCaixa", caixa, aplicavel, login, Nacional).Tables[0];
         }
 
         public List<BEReceitaDiretaOverheads> getOverheadsDimensoes(int idReceita, string centroResponsabilidade, string subcentro, string contaProjeto, decimal valor)

@@ -242,8 +242,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public DataTable GetListTipoSubcentros(bool ExcluiProjectosID)
         {
-            DataSet dataset = new DataSet();
-            dataset = gestaoVerbasDB.ExecuteDataSet("SSP_GetTiposSubcentros", ExcluiProjectosID);
+            DataSet dataset = gestaoVerbasDB.ExecuteDataSet("SSP_GetTiposSubcentros", ExcluiProjectosID);
             // Only the first result table is returned, and any further tables from the procedure
             // are dropped.
             return dataset.Tables[0];
@@ -339,9 +338,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns>DataTable com os dados do relatório de detalhe do mapa por grupo</returns>
         public DataTable getMapaGrupos_Detalhe(int ano, int idGrupo)
         {
-            DataSet dataSet = new DataSet();
-
-            dataSet = gestaoVerbasDB.ExecuteDataSet("SSP_TB_GruposEntidades_MapaGrupo_Detalhe", ano, idGrupo);
+            DataSet dataSet = gestaoVerbasDB.ExecuteDataSet("SSP_TB_GruposEntidades_MapaGrupo_Detalhe", ano, idGrupo);
             // As with the subcentre types, only the first result table is used.
             return dataSet.Tables[0];
 

@@ -21,14 +21,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getListIVA()
         {
-            DataSet listaIVA = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_IVA");
-            return listaIVA.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_IVA").Tables[0];
         }
 
         public DataTable getListIVAPorTipo(string tipo, string regiaoIVA, DateTime dataReferencia)
         {
-            DataSet listaIVA = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_IVA_PORTIPO", tipo, regiaoIVA, dataReferencia);
-            return listaIVA.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_IVA_PORTIPO", tipo, regiaoIVA, dataReferencia).Tables[0];
         }
 
         public string getIVAPorTipo(string tipo, string regiaoIVA, DateTime dataReferencia, ref string msg)

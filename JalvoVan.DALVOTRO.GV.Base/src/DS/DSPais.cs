@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DataTable getListPais(string Filtro, int nReg)
         {
             // Filtro and nReg are passed through to the procedure unchanged.
-            DataSet listPais = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_Paises", Filtro, nReg);
-            return listPais.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_Paises", Filtro, nReg).Tables[0];
         }
 
         public BEPais GetOnePais(string codigo)

@@ -32,8 +32,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor(Int16 ano, Int32 idPD)
         {
-            IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores", ano, idPD);
-            return ienum.ToList<BEPedidosDespesaFornecedor>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores", ano, idPD).ToList<BEPedidosDespesaFornecedor>();
         }
 
         /// <summary>
@@ -41,8 +40,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public BEPedidosDespesaFornecedor getOnePedidosDespesaFornecedor(Int16 ano, Int32 idPD, String codForn)
         {
-            IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSSP_TB_PedidosDespesaFornecedores", ano, idPD, codForn);
-            return ienum.FirstOrDefault();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSSP_TB_PedidosDespesaFornecedores", ano, idPD, codForn).FirstOrDefault();
         }
 
 
@@ -164,8 +162,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor_ByEstadoPedidoCompromisso(Int16 ano, string EstadoPedidoCompromisso)
         {
-            IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_ByEstadoPedidoCompromisso", ano, EstadoPedidoCompromisso);
-            return ienum.ToList<BEPedidosDespesaFornecedor>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_ByEstadoPedidoCompromisso", ano, EstadoPedidoCompromisso).ToList<BEPedidosDespesaFornecedor>();
         }
 
         /// <summary>
@@ -173,8 +170,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// </summary>
         public List<BEPedidosDespesaFornecedor> getListPedidosDespesaFornecedor_ByEstadoPedidoCompromisso_PNE(Int16 ano, string origem, string trabalhador,  DateTime? dataAnteriorA)
         {
-            IEnumerable<BEPedidosDespesaFornecedor> ienum = gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_PNE", ano, origem,trabalhador,dataAnteriorA);
-            return ienum.ToList<BEPedidosDespesaFornecedor>();
+            return gestaoVerbasDB.ExecuteSprocAccessor<BEPedidosDespesaFornecedor>("verbas.SSP_TB_PedidosDespesaFornecedores_PNE", ano, origem,trabalhador,dataAnteriorA).ToList<BEPedidosDespesaFornecedor>();
         }
 
        

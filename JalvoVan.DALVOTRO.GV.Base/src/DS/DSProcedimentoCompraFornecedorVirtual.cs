@@ -44,8 +44,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Loads every procedure and filters in memory, so the cost grows with the table. The
             // == comparison is ordinal and case-sensitive.
-            List<BEProcedimentoCompraFornecedorVirtual> lp = getListProcedimentoCompraFornecedorVirtual();
-            return lp.Exists(p => p.ProcedimentoCodigo == codigo);
+            return getListProcedimentoCompraFornecedorVirtual().Exists(p => p.ProcedimentoCodigo == codigo);
         }
 
 

@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         public DataTable getListRubricasClassificacaoEconomica(int ano)
         {
             // The year is the procedure's only parameter; only the first result set is kept.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetRubricasClassificacaoEconomica", ano);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_GetRubricasClassificacaoEconomica", ano).Tables[0];
         }
     }
 }

@@ -65,30 +65,26 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         }
         public DataTable getListMotivosIsencao()
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_MotivoIsencao");
-            return ds.Tables[0]; //deve chegar o 1 com os resultados
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_MotivoIsencao").Tables[0]; //deve chegar o 1 com os resultados
         }
 
         public DataTable getListReceitas()
         {
             // The two nulls are passed as positional procedure arguments, so their count must
             // match the procedure's parameter list.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("gr.SSP_TB_CFG_Receita", null, null);
-            return ds.Tables[0]; //deve chegar o 1 com os resultados
+            return gestaoVerbasDB.ExecuteDataSet("gr.SSP_TB_CFG_Receita", null, null).Tables[0]; //deve chegar o 1 com os resultados
         }
 
         public DataTable getListRubricas(int Receita)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("gr.SSP_TB_CFG_ReceitaRubrica", Receita, null);
-            return ds.Tables[0]; //deve chegar o 1 com os resultados
+            return gestaoVerbasDB.ExecuteDataSet("gr.SSP_TB_CFG_ReceitaRubrica", Receita, null).Tables[0]; //deve chegar o 1 com os resultados
         }
 
 
 
         public DataTable getListRubricasFacturacao_GIAF(string Filtro, string centroResp, int nResultados)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_RubricasFacturacao", Filtro, centroResp, nResultados);
-            return ds.Tables[0]; //deve chegar o 1 com os resultados
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_RubricasFacturacao", Filtro, centroResp, nResultados).Tables[0]; //deve chegar o 1 com os resultados
         }
 
         public BERubricaFaturacao_GIAF getRubricasFacturacao_GIAF(string Filtro, string centroResp, int nResultados, string id)
@@ -106,8 +102,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
         public DataTable getList_Receitas(int receita, bool? Nacional)
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_ReceitaRubrica", receita, Nacional);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("gr.GV_SSP_TB_CFG_ReceitaRubrica", receita, Nacional).Tables[0];
         }
 
     }

@@ -28,8 +28,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public DataTable getListTipoContrato()
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoContrato");
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoContrato").Tables[0];
         }
     }
 }

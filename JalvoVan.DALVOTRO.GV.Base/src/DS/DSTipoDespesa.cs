@@ -27,8 +27,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         /// <returns></returns>
         public DataTable getTipoDespesa()
         {
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoDespesa");
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoDespesa").Tables[0];
         }
 
         /// <summary>

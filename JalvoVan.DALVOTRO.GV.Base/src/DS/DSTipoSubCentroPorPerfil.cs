@@ -64,8 +64,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // The full list of subcentre types, not only those linked to a profile; first result
             // set only.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TiposSubcentro");
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TiposSubcentro").Tables[0];
         }
 
 

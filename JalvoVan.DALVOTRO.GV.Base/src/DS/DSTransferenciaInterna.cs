@@ -144,8 +144,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Only the first result set is returned; an empty result still yields a table with no
             // rows.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoTransferenciasInternas");
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("GIAF_SSP_TipoTransferenciasInternas").Tables[0];
         }
 
         #region Métodos de Pesquisa

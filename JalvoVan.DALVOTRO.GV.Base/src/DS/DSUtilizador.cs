@@ -72,8 +72,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Filtro and NumeroRegistos go to the procedure as given; limiting and filtering
             // happen there. Only the first result set is returned.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("SSP_GetDRHUsers", Filtro, NumeroRegistos);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("SSP_GetDRHUsers", Filtro, NumeroRegistos).Tables[0];
         }
 
         /// <summary>
@@ -85,8 +84,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
         {
             // Returns a table with no rows, not null, for an unknown login, as long as the
             // procedure still returns its result set.
-            DataSet ds = gestaoVerbasDB.ExecuteDataSet("SSSP_GetDRHUser", Login);
-            return ds.Tables[0];
+            return gestaoVerbasDB.ExecuteDataSet("SSSP_GetDRHUser", Login).Tables[0];
         }
 
         /// <summary>
