@@ -72,8 +72,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             // The funder and project account filters live in control state, so they survive
             // postbacks even when view state is off; the array order here must match
             // LoadControlState.
-            Object[] state = { base.SaveControlState(), EntidadeFinanciadora, ContaProjeto };
-            return state;
+            return new Object[] { base.SaveControlState(), EntidadeFinanciadora, ContaProjeto };
         }
         protected override void LoadControlState(Object savedState)
         {

@@ -44,8 +44,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             // The country filter is kept in control state so it survives postbacks; the order must
             // match LoadControlState.
-            Object[] state = { base.SaveControlState(), CodigoPais };
-            return state;
+            return new Object[] { base.SaveControlState(), CodigoPais };
         }
         protected override void LoadControlState(Object savedState)
         {

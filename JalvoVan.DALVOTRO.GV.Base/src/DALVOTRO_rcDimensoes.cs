@@ -119,8 +119,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             // All four filters go to control state; the order must match LoadControlState, and the
             // casts there need the same types.
-            Object[] state = { base.SaveControlState(), PageLogin, PagePerfil, Contexto, SoAtivas };
-            return state;
+            return new Object[] { base.SaveControlState(), PageLogin, PagePerfil, Contexto, SoAtivas };
         }
         protected override void LoadControlState(Object savedState)
         {

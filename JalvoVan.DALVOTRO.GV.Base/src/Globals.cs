@@ -491,9 +491,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             // Read from appSettings on every access; returns null when the key is absent.
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                    ConfigurationManager.AppSettings;
-                return configWebReader["PathUploadDocumentosDomain"];
+                return ConfigurationManager.AppSettings["PathUploadDocumentosDomain"];
             }
         }
 
@@ -501,9 +499,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                    ConfigurationManager.AppSettings;
-                return configWebReader["PathUploadDocumentosUser"];
+                return ConfigurationManager.AppSettings["PathUploadDocumentosUser"];
             }
         }
 
@@ -511,9 +507,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                    ConfigurationManager.AppSettings;
-                return configWebReader["PathUploadDocumentosPassword"];
+                return ConfigurationManager.AppSettings["PathUploadDocumentosPassword"];
             }
         }
 
@@ -522,27 +516,21 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                       ConfigurationManager.AppSettings;
-                return configWebReader["UploadFolderPlafondsGrupos"];
+                return ConfigurationManager.AppSettings["UploadFolderPlafondsGrupos"];
             }
         }
         public static string UploadFolderPlafondsCRs
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                       ConfigurationManager.AppSettings;
-                return configWebReader["UploadFolderPlafondsCRs"];
+                return ConfigurationManager.AppSettings["UploadFolderPlafondsCRs"];
             }
         }
         public static string UploadFolderPlafondsDimensoes
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                       ConfigurationManager.AppSettings;
-                return configWebReader["UploadFolderPlafondsDimensoes"];
+                return ConfigurationManager.AppSettings["UploadFolderPlafondsDimensoes"];
             }
         }
 
@@ -551,9 +539,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             get
             {
-                System.Collections.Specialized.NameValueCollection configWebReader =
-                       ConfigurationManager.AppSettings;
-                return configWebReader["UploadFolderOficiosCG"];
+                return ConfigurationManager.AppSettings["UploadFolderOficiosCG"];
             }
         }
 

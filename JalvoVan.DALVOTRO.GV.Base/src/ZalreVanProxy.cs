@@ -817,8 +817,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         {
             // The full document is fetched with soMetadados set to false so that Conteudo carries
             // the file bytes.
-            Documento doc = getDocumento(idRegisto, idDocumento, false);
-            return doc.Conteudo;
+            return getDocumento(idRegisto, idDocumento, false).Conteudo;
         }
         #endregion
 
