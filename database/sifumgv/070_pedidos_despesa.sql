@@ -863,9 +863,9 @@ $$;
 
 -- Seed. CR94 (operating subcentre FUN94, project account CP94) has an ERP balance of 2000 this
 -- year, a funder budget line (7) of 1000, and belongs to a group of this year whose ceilings
--- validate automatically; pedidos.i14 may spend on it. The CPV of laptops has an award limit of
+-- validate automatically; pedidos.pds may spend on it. The CPV of laptops has an award limit of
 -- 5000, of which the ERP gave 4800 to Papelaria Central this year. Requests of 2094 on CR94.FUN94,
--- made by pedidos.i14: 2094/1 with its order note 2094/1 and a paid expense 2094/1 (its invoice,
+-- made by pedidos.pds: 2094/1 with its order note 2094/1 and a paid expense 2094/1 (its invoice,
 -- its summary and the note in the document management); 2094/2 authorised by the DFP, with a
 -- processed expense 2094/2 of a supplier the ERP does not know; 2094/3 an ACD request just made
 -- (ACD process 2094/7); 2094/4 closed.
@@ -884,8 +884,8 @@ INSERT INTO verbas.TB_GruposEntidades_CentrosResponsabilidade (IDGrupo, CentroRe
 SELECT g.ID, 'CR94', 'Centro de Estudos Clássicos', true, 3000, true FROM verbas.TB_GruposEntidades g
 WHERE g.Ano = extract(year FROM current_date)::int AND g.SiglaGrupo = 'CEC';
 
-INSERT INTO verbas.TB_Utilizadores VALUES ('pedidos.i14', 'Requerente de Pedidos', NULL, NULL, NULL);
-INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('pedidos.i14', 'CR94', 'FUN94', true, false, false, NULL, NULL);
+INSERT INTO verbas.TB_Utilizadores VALUES ('pedidos.pds', 'Requerente de Pedidos', NULL, NULL, NULL);
+INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('pedidos.pds', 'CR94', 'FUN94', true, false, false, NULL, NULL);
 
 INSERT INTO giaf.limites_adjudicacao VALUES ('30213100-6', 5000);
 INSERT INTO giaf.adjudicacoes (ano, nif, cpv, documento, valor) VALUES
@@ -920,14 +920,14 @@ INSERT INTO verbas.TB_PedidosDespesaFornecedores (Ano, IDPedidoDespesa, Forneced
     (2094, 4, '10001', '503504564', 'Papelaria Central, Lda.', 'Portugal', 'C', 1);
 
 INSERT INTO verbas.TB_PedidosDespesaHistorico (Ano, IDPedidoDespesa, TipoDocumento, IDDocumento, Estado, MotivoEstado, Data, Login)
-SELECT p.Ano, p.ID, 'CAB', p.ID, 'EMITIDO', 'Criação de Pedido de Despesa', p.Data, 'pedidos.i14' FROM verbas.TB_PedidosDespesa p
+SELECT p.Ano, p.ID, 'CAB', p.ID, 'EMITIDO', 'Criação de Pedido de Despesa', p.Data, 'pedidos.pds' FROM verbas.TB_PedidosDespesa p
 WHERE p.Ano = 2094 ORDER BY p.ID;
 
 INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorCodigo, FornecedorNIF, FornecedorNome, NumeroNotaEncomenda,
     DataNotaEncomenda, NumeroCompromisso, DataCompromisso, ValorTotal, Utilizador, Email_Enviado, Email_EnviadoPorLogin,
     Email_EnviadoPorNome, Email_EnviadoPara, Email_EnviadoEm, Disponibilizada, ID_ZALREVAN_NE1, ID_ZALREVAN_NE2, FornecedorNacional)
 VALUES (2094, 1, '2094-03-10', '10001', '503504564', 'Papelaria Central, Lda.', 'NE 94/1', '2094-03-10', 'CMP 94/1', '2094-03-10',
-    246, 'pedidos.i14', true, 'pedidos.i14', 'Requerente de Pedidos', 'geral@papelaria.test', '2094-03-11', true, 'REG-NE-94-1',
+    246, 'pedidos.pds', true, 'pedidos.pds', 'Requerente de Pedidos', 'geral@papelaria.test', '2094-03-11', true, 'REG-NE-94-1',
     'DOC-NE-94-1', 'S');
 INSERT INTO verbas.TB_NotasEncomendaLinhas VALUES (2094, 1, 1);
 

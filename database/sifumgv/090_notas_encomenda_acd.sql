@@ -1036,7 +1036,7 @@ RETURNS SETOF verbas.TB_DespesasDocumentosLinhas LANGUAGE sql STABLE AS $$
     SELECT * FROM verbas.TB_DespesasDocumentosLinhas dl WHERE dl.IDPedidoDespesaLinha = $1 ORDER BY dl.ID
 $$;
 
--- Seed (year 2092, CR94.FUN94 of 070, made by encomendas.i15, who may spend on it). Suppliers of
+-- Seed (year 2092, CR94.FUN94 of 070, made by encomendas.enc, who may spend on it). Suppliers of
 -- the ERP (060): Papelaria Central 10001. Requests: 2092/1 authorised by the DFP with its PNE
 -- pending (no PNE row yet), two lines; 2092/2 ordered by note 2092/1, whose ERP order has an
 -- invoice, paid by expense 2092/1 waiting for the CG authorisation; 2092/3 an ACD request of
@@ -1045,19 +1045,19 @@ $$;
 -- line; 2092/4 an ACD request whose travel was given up (process 2092/8), paid by expense 2092/3.
 -- Note 2092/1 has its PDF in the document management. Ids of request lines and documents are
 -- looked up by their description.
-INSERT INTO verbas.TB_Utilizadores (Login, Nome) VALUES ('encomendas.i15', 'Gestor de Encomendas');
-INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('encomendas.i15', 'CR94', 'FUN94', true, false, false, NULL, NULL);
+INSERT INTO verbas.TB_Utilizadores (Login, Nome) VALUES ('encomendas.enc', 'Gestor de Encomendas');
+INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('encomendas.enc', 'CR94', 'FUN94', true, false, false, NULL, NULL);
 INSERT INTO giaf.centros_responsabilidade VALUES (2092, 'CR94', 'Centro de Estudos Clássicos', 'DSI');
 
 INSERT INTO verbas.TB_PedidosDespesa (Ano, ID, NumeroRequisicao, Data, Estado, DataEstado, ValorTotal, ProcedimentoCodigo,
     ProcedimentoDescricao, Entidade, OrigemPDSP, EstadoPedidoCompromisso, DataPedidoCompromisso, PedidoCompromissoPor,
     PedidoCompromissoValor) VALUES
     (2092, 1, 'REQ 2092/1', '2092-02-01', 'AUTORIZADO_DFP', '2092-02-05', 184.50, 'AD', 'Ajuste direto', 'Papelaria Central, Lda.',
-     'VERBAS', 'PENDENTE', '2092-02-10', 'encomendas.i15', 184.50),
+     'VERBAS', 'PENDENTE', '2092-02-10', 'encomendas.enc', 184.50),
     (2092, 2, 'REQ 2092/2', '2092-02-02', 'NOTA_ENCOMENDA_EMITIDA', '2092-02-20', 246, 'AD', 'Ajuste direto', 'Papelaria Central, Lda.',
-     'VERBAS', 'AUTORIZADO', '2092-02-12', 'encomendas.i15', 246),
+     'VERBAS', 'AUTORIZADO', '2092-02-12', 'encomendas.enc', 246),
     (2092, 3, NULL, '2092-03-01', 'NOTA_ENCOMENDA_EMITIDA', '2092-03-10', 190, NULL, NULL, 'Ana Sousa', 'ACD_PN', 'AUTORIZADO',
-     '2092-03-02', 'encomendas.i15', 190),
+     '2092-03-02', 'encomendas.enc', 190),
     (2092, 4, NULL, '2092-03-05', 'EMITIDO', '2092-03-05', 30, NULL, NULL, 'Rui Mota', 'ACD_PN', NULL, NULL, NULL, NULL);
 
 INSERT INTO verbas.TB_PedidosDespesaLinhas (Ano, IDPedidoDespesa, CentroResponsabilidade, CentroResponsabilidadeDescricao, Subcentro,
@@ -1086,7 +1086,7 @@ INSERT INTO verbas.TB_PedidosDespesaFornecedores (Ano, IDPedidoDespesa, Forneced
     (2092, 4, '19202', '222222222', 'Rui Mota', 'Portugal', NULL, 'C', 1);
 
 INSERT INTO verbas.TB_PedidosDespesaHistorico (Ano, IDPedidoDespesa, TipoDocumento, IDDocumento, Estado, MotivoEstado, Data, Login)
-SELECT p.Ano, p.ID, 'CAB', p.ID, 'EMITIDO', 'Criação de Pedido de Despesa', p.Data, 'encomendas.i15' FROM verbas.TB_PedidosDespesa p
+SELECT p.Ano, p.ID, 'CAB', p.ID, 'EMITIDO', 'Criação de Pedido de Despesa', p.Data, 'encomendas.enc' FROM verbas.TB_PedidosDespesa p
 WHERE p.Ano = 2092 ORDER BY p.ID;
 
 INSERT INTO verbas.TB_PedidosDespesa_PNE (AnoPedidoDespesa, IDPedidoDespesa, FornecedorCodigoFornecedor, FornecedorNIF, FornecedorNome,
@@ -1109,16 +1109,16 @@ INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorCodigo, Fornecedo
     DataNotaEncomenda, NumeroCompromisso, DataCompromisso, LocalEntregaFatura, ContatoFinanceiro, ValorTotal, Utilizador,
     Disponibilizada, ID_ZALREVAN_NE1, ID_ZALREVAN_NE2, FornecedorNacional) VALUES
     (2092, 1, '2092-02-20', '10001', '503504564', 'Papelaria Central, Lda.', 'NE 2092/1', '2092-02-20', 'CMP 2092/1', '2092-02-20',
-     'Contabilidade, Edifício 1', 'contabilidade@um.test', 246, 'encomendas.i15', true, 'REG-NE-92-1', 'DOC-NE-92-1', 'S'),
+     'Contabilidade, Edifício 1', 'contabilidade@um.test', 246, 'encomendas.enc', true, 'REG-NE-92-1', 'DOC-NE-92-1', 'S'),
     (2092, 2, '2092-03-10', '10001', '503504564', 'Papelaria Central, Lda.', 'NE 2092/2', '2092-03-10', 'CMP 2092/2', '2092-03-10',
-     NULL, NULL, 190, 'encomendas.i15', false, NULL, NULL, 'S');
+     NULL, NULL, 190, 'encomendas.enc', false, NULL, NULL, 'S');
 INSERT INTO verbas.TB_NotasEncomendaLinhas VALUES (2092, 1, 2), (2092, 2, 3);
 
 INSERT INTO giaf.notas_encomenda (id_encomenda_gv, ano, num_ped_gv, codigo_fornecedor, data_encomenda, estado, nota_encomenda,
     numero_compromisso, data_compromisso, codigo_consulta_online, utilizador_estado, data_estado) VALUES
-    ('2092.1', 2092, 1, '10001', '2092-02-20', 'EMITIDA_NE', 'NE 2092/1', 'CMP 2092/1', '2092-02-20', 'K7Q2M9XA', 'encomendas.i15',
+    ('2092.1', 2092, 1, '10001', '2092-02-20', 'EMITIDA_NE', 'NE 2092/1', 'CMP 2092/1', '2092-02-20', 'K7Q2M9XA', 'encomendas.enc',
      '2092-02-20'),
-    ('2092.2', 2092, 2, '10001', '2092-03-10', 'EMITIDA_NE', 'NE 2092/2', 'CMP 2092/2', '2092-03-10', 'P3R8T1ZB', 'encomendas.i15',
+    ('2092.2', 2092, 2, '10001', '2092-03-10', 'EMITIDA_NE', 'NE 2092/2', 'CMP 2092/2', '2092-03-10', 'P3R8T1ZB', 'encomendas.enc',
      '2092-03-10');
 INSERT INTO giaf.notas_encomenda_faturas (id_nota_encomenda, numero, data, valor)
 SELECT n.id, 'FT 92/1', '2092-03-01', 246 FROM giaf.notas_encomenda n WHERE n.id_encomenda_gv = '2092.1';
@@ -1147,7 +1147,7 @@ INSERT INTO verbas.TB_Despesas_PedidosAutorizacaoPagamento (Ano, ID, EstadoAutor
 
 INSERT INTO verbas.TB_ACD_Comprovativos (Ano, IDCab, IDDespesasDocumentosLinhas, ValorComprovado, Observacoes, ComprovadoEm,
     ComprovadoPorLogin, ComprovadoPorNome)
-SELECT 2092, 3, dl.ID, 85, 'Recibo do hotel', '2092-03-22', 'encomendas.i15', 'Gestor de Encomendas'
+SELECT 2092, 3, dl.ID, 85, 'Recibo do hotel', '2092-03-22', 'encomendas.enc', 'Gestor de Encomendas'
 FROM verbas.TB_DespesasDocumentosLinhas dl WHERE dl.Descricao = 'Ajudas de custo - Lisboa (92)';
 
 INSERT INTO acd.EstadosProcesso VALUES
@@ -1184,5 +1184,5 @@ INSERT INTO acd.Formularios (AnoCAB, IDCAB, NumeradorCabecalho, TipoDocumentoNom
 
 INSERT INTO acd.Historico (AnoCAB, IDCAB, NumeradorCabecalho, EmitidoLogin, EmitidoNome, EmitidoEm, Parecer, IDEstado, Figura) VALUES
     (2092, 3, 1, 'ana.sousa', 'Ana Sousa', '2092-03-01 10:00', NULL, 'EM_CURSO', 'Requerente'),
-    (2092, 3, 1, 'dirigente.i15', 'Dirigente do Centro', '2092-03-02 09:00', 'Autorizo.', 'AUTORIZADO', 'Dirigente'),
-    (2092, 3, 1, 'drh.i15', 'Serviços de Recursos Humanos', '2092-03-19 16:00', 'Comprovativos conferidos.', 'ENCERRADO', 'DRH');
+    (2092, 3, 1, 'dirigente.enc', 'Dirigente do Centro', '2092-03-02 09:00', 'Autorizo.', 'AUTORIZADO', 'Dirigente'),
+    (2092, 3, 1, 'drh.enc', 'Serviços de Recursos Humanos', '2092-03-19 16:00', 'Comprovativos conferidos.', 'ENCERRADO', 'DRH');

@@ -866,19 +866,19 @@ BEGIN
 END $$;
 
 -- Seed. CR91 (Centro de Documentação: operating subcentre FUN91, project PRJ91) is managed by
--- resp.i16; despesas.i16 may spend on FUN91. The ERP's classifier of books asks for a bibliographic
--- catalogue. Requests of 2091 made by despesas.i16, their order note issued: 2091/1 (paper, 123, on
+-- resp.dsp; despesas.dsp may spend on FUN91. The ERP's classifier of books asks for a bibliographic
+-- catalogue. Requests of 2091 made by despesas.dsp, their order note issued: 2091/1 (paper, 123, on
 -- FUN91) and 2091/2 (a dictionary, 60, on FUN91 and the books' classifier; a scanner, a fixed
 -- asset to be placed in room 1.01, 615, on PRJ91), ordered by note 2091/1. The note's expense
 -- 2091/40000 (a year's numbers run past 32767), processed, pays 2091/2 with one invoice whose
--- lines' reception is pending; despesas.i16 made it.
+-- lines' reception is pending; despesas.dsp made it.
 INSERT INTO verbas.TB_CentrosResponsabilidade (CentroResponsabilidade, Descricao) VALUES ('CR91', 'Centro de Documentação');
 INSERT INTO verbas.TB_Subcentros VALUES ('FUN91', 'Funcionamento', 'FUN'), ('PRJ91', 'Projeto Arquivo Digital', 'PRJ');
 INSERT INTO verbas.TB_Dimensoes (CentroResponsabilidade, Subcentro) VALUES ('CR91', 'FUN91'), ('CR91', 'PRJ91');
-INSERT INTO verbas.TB_Dimensoes_Responsaveis VALUES ('CR91', 'FUN91', 'resp.i16', false), ('CR91', 'PRJ91', 'resp.i16', false);
-INSERT INTO verbas.TB_Utilizadores VALUES ('despesas.i16', 'Gestor de Despesas', NULL, NULL, NULL),
-    ('resp.i16', 'Responsável do Centro de Documentação', NULL, NULL, NULL);
-INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('despesas.i16', 'CR91', 'FUN91', true, false, false, NULL, NULL);
+INSERT INTO verbas.TB_Dimensoes_Responsaveis VALUES ('CR91', 'FUN91', 'resp.dsp', false), ('CR91', 'PRJ91', 'resp.dsp', false);
+INSERT INTO verbas.TB_Utilizadores VALUES ('despesas.dsp', 'Gestor de Despesas', NULL, NULL, NULL),
+    ('resp.dsp', 'Responsável do Centro de Documentação', NULL, NULL, NULL);
+INSERT INTO verbas.TB_PermissoesDimensoes VALUES ('despesas.dsp', 'CR91', 'FUN91', true, false, false, NULL, NULL);
 INSERT INTO verbas.TB_ClassificadoresEconomicos VALUES ('02.01.18', 'Livros e documentação técnica', NULL, false, false, false, true, true);
 
 INSERT INTO verbas.TB_PedidosDespesa (Ano, ID, NumeroRequisicao, Data, Estado, DataEstado, ValorTotal, ProcedimentoCodigo, Entidade,
@@ -890,16 +890,16 @@ INSERT INTO verbas.TB_PedidosDespesaLinhas (Ano, IDPedidoDespesa, CentroResponsa
     Quantidade, PrecoUnitario, PrecoLiquido, TaxaIVA, ValorIVA, Total, Descricao, MapaCIBE, IMOLocalizacao, IMOEdificio, IMOPiso, IMOSala,
     Estado, AutorizadaEm, AutorizadaPor) VALUES
     (2091, 1, 'CR91', 'FUN91', '02.01.21', 10, 10, 100, 23, 23, 123, 'Resmas de papel', false, NULL, NULL, NULL, NULL,
-     'AUTORIZADA', '2091-03-05', 'resp.i16'),
+     'AUTORIZADA', '2091-03-05', 'resp.dsp'),
     (2091, 2, 'CR91', 'FUN91', '02.01.18', 1, 60, 60, 0, 0, 60, 'Dicionário de latim', false, NULL, NULL, NULL, NULL,
-     'AUTORIZADA', '2091-03-06', 'resp.i16'),
+     'AUTORIZADA', '2091-03-06', 'resp.dsp'),
     (2091, 2, 'CR91', 'PRJ91', '07.01.10', 1, 500, 500, 23, 115, 615, 'Digitalizador', true, 'GUA', 'E01', 'P1', '1.01',
-     'AUTORIZADA', '2091-03-06', 'resp.i16');
+     'AUTORIZADA', '2091-03-06', 'resp.dsp');
 
 INSERT INTO verbas.TB_PedidosDespesaHistorico (Ano, IDPedidoDespesa, TipoDocumento, IDDocumento, Estado, MotivoEstado, Data, Login) VALUES
-    (2091, 1, 'CAB', 1, 'EMITIDO', 'Criação de Pedido de Despesa', '2091-03-01', 'despesas.i16'),
-    (2091, 2, 'CAB', 2, 'EMITIDO', 'Criação de Pedido de Despesa', '2091-03-02', 'despesas.i16'),
-    (2091, 2, 'DESP', 40000, 'PROCESSADO', 'Criação de Despesa', '2091-05-03', 'despesas.i16');
+    (2091, 1, 'CAB', 1, 'EMITIDO', 'Criação de Pedido de Despesa', '2091-03-01', 'despesas.dsp'),
+    (2091, 2, 'CAB', 2, 'EMITIDO', 'Criação de Pedido de Despesa', '2091-03-02', 'despesas.dsp'),
+    (2091, 2, 'DESP', 40000, 'PROCESSADO', 'Criação de Despesa', '2091-05-03', 'despesas.dsp');
 
 INSERT INTO verbas.TB_NotasEncomenda (Ano, ID, Data, FornecedorCodigo, FornecedorNIF, FornecedorNome, NumeroNotaEncomenda,
     NumeroCompromisso, ValorTotal) VALUES

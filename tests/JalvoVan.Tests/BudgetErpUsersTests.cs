@@ -111,17 +111,17 @@ namespace JalvoVan.Tests
         {
             Exec("DELETE FROM giaf.entidades WHERE nif = @v", "501964843");
             var ds = new DSCliente();
-            var c = new BECliente { NOME = "Cliente I12, S.A.", NIF = "501964843", PAISNIF = "PT", PAISNACIONALIDADE = "PT", MORADA = "Rua A, 1", LOCALIDADE = "Braga", CODIGOPOSTAL = "4710-057", PAISMORADA = "PT" };
+            var c = new BECliente { NOME = "Cliente ERP, S.A.", NIF = "501964843", PAISNIF = "PT", PAISNACIONALIDADE = "PT", MORADA = "Rua A, 1", LOCALIDADE = "Braga", CODIGOPOSTAL = "4710-057", PAISMORADA = "PT" };
             string codigo;
             Assert.Equal("", ds.insertCliente(c, null, "2", Globals.ModalidadePagamento, " ", " ", out codigo));
             BECliente lido = ds.getOneClientesBE(codigo);
             Assert.Equal(("501964843", "BRAGA", "Portugal", " "), (lido.NIF, lido.CODIGOPOSTALDESCRICAO, lido.PAISMORADADESCRICAO, lido.EMAIL));
-            Assert.Equal(codigo, ds.getListClientesBE("Cliente I12").Single().CODIGO);
+            Assert.Equal(codigo, ds.getListClientesBE("Cliente ERP").Single().CODIGO);
             Assert.Equal(new[] { codigo }, Col(ds.getListClientes("501964843"), "Codigo"));
             Assert.Equal(new[] { codigo }, Col(ds.getListClientes("50196", 5), "Codigo"));
             Assert.Equal("", ds.updateCliente(codigo, null, null, "Rua B, 2", "Guimarães", "4800-058", "", null, null, null, null, null, null, null, null, "PT"));
             lido = ds.getOneClientesBE(codigo);
-            Assert.Equal(("Cliente I12, S.A.", "Rua B, 2", "GUIMARÃES", " "), (lido.NOME, lido.MORADA, lido.CODIGOPOSTALDESCRICAO, lido.EMAIL));
+            Assert.Equal(("Cliente ERP, S.A.", "Rua B, 2", "GUIMARÃES", " "), (lido.NOME, lido.MORADA, lido.CODIGOPOSTALDESCRICAO, lido.EMAIL));
             Exec("DELETE FROM giaf.entidades WHERE codigo = @v", codigo);
         }
 
@@ -130,12 +130,12 @@ namespace JalvoVan.Tests
         {
             Exec("DELETE FROM giaf.entidades WHERE nif = @v", "B87654321");
             var ds = new DSFornecedor();
-            var f = new BEFornecedor { NOME = "Proveedor I12, S.L.", NIF = "B87654321", PAISNIF = "ES", PAISNACIONALIDADE = "ES", MORADA = "Calle 2", LOCALIDADE = "Madrid", CODIGOPOSTAL = "28001", PAISMORADA = "ES", EMAIL = "ventas@proveedor.test" };
+            var f = new BEFornecedor { NOME = "Proveedor ERP, S.L.", NIF = "B87654321", PAISNIF = "ES", PAISNACIONALIDADE = "ES", MORADA = "Calle 2", LOCALIDADE = "Madrid", CODIGOPOSTAL = "28001", PAISMORADA = "ES", EMAIL = "ventas@proveedor.test" };
             string codigo;
             Assert.Equal("", ds.insertFornecedor(f, "", "2", Globals.ModalidadePagamento, " ", " ", out codigo));
             BEFornecedor lido = ds.getListFornecedoresBE("B87654321", 1).Single();
             Assert.Equal((codigo, "E", "Espanha"), (lido.CODIGO, lido.REGIAOIVA, lido.PAISNIFDESCRICAO));
-            Assert.Equal(new[] { "B87654321" }, Col(ds.getListFornecedores("Proveedor I12", 10), "NIF"));
+            Assert.Equal(new[] { "B87654321" }, Col(ds.getListFornecedores("Proveedor ERP", 10), "NIF"));
             Assert.Equal("", ds.updateFornecedor(codigo, null, null, "Rue 3", "Paris", null, null, null, "", null, null, null, null, null, null, "FR"));
             lido = ds.getOneFornecedor(codigo);
             Assert.Equal(("Rue 3", "E", "França", "ventas@proveedor.test"), (lido.MORADA, lido.REGIAOIVA, lido.PAISMORADADESCRICAO, lido.EMAIL));
@@ -149,9 +149,9 @@ namespace JalvoVan.Tests
             string erro = new DSCliente().insertCliente(new BECliente { NOME = "Outra Papelaria", NIF = "503504564", PAISNIF = "PT", PAISMORADA = "PT" }, null, "2", "MB", " ", " ", out codigo);
             Assert.Equal(("Já existe a entidade 10001 com o NIF 503504564.", ""), (erro, codigo));
             var ds = new DSFornecedor();
-            Assert.Contains("dígito de controlo", ds.insertFornecedor(new BEFornecedor { NOME = "Fornecedor I12", NIF = "123456780", PAISNIF = "PT" }, null, "2", "MB", " ", " ", out codigo));
+            Assert.Contains("dígito de controlo", ds.insertFornecedor(new BEFornecedor { NOME = "Fornecedor ERP", NIF = "123456780", PAISNIF = "PT" }, null, "2", "MB", " ", " ", out codigo));
             Assert.Empty(ds.getListFornecedoresBE("123456780", 10));
-            Assert.Equal("País desconhecido: XX.", ds.insertFornecedor(new BEFornecedor { NOME = "Fornecedor I12", PAISMORADA = "XX" }, null, "2", "MB", " ", " ", out codigo));
+            Assert.Equal("País desconhecido: XX.", ds.insertFornecedor(new BEFornecedor { NOME = "Fornecedor ERP", PAISMORADA = "XX" }, null, "2", "MB", " ", " ", out codigo));
             Assert.Equal("A entidade 999 não existe.", ds.updateFornecedor("999", null, null, "Rua", null, null, null, null, null, null, null, null, null, null, null, null));
         }
 
@@ -169,20 +169,20 @@ namespace JalvoVan.Tests
         public void UserIsAddedReadChangedAndRemovedWithItsPermissions()
         {
             var ds = new DSUtilizador();
-            ds.deleteUtilizador("novo.i12");
-            var u = new BEUtilizador { Login = "novo.i12", Nome = "Novo", DelegadoPor = "gestor.teste", DelegadoEm = new DateTime(2024, 3, 1), UltimoAcesso = new DateTime(2024, 3, 1) };
+            ds.deleteUtilizador("novo.erp");
+            var u = new BEUtilizador { Login = "novo.erp", Nome = "Novo", DelegadoPor = "gestor.teste", DelegadoEm = new DateTime(2024, 3, 1), UltimoAcesso = new DateTime(2024, 3, 1) };
             ds.insertUtilizador(u);
-            Assert.Equal("gestor.teste", ds.getOneUtilizador("novo.i12").DelegadoPor);
+            Assert.Equal("gestor.teste", ds.getOneUtilizador("novo.erp").DelegadoPor);
             u.Nome = "Novo Utilizador";
             ds.updateUtilizador(u);
-            Assert.Contains(ds.getListUtilizador(), x => x.Login == "novo.i12" && x.Nome == "Novo Utilizador");
+            Assert.Contains(ds.getListUtilizador(), x => x.Login == "novo.erp" && x.Nome == "Novo Utilizador");
             var perm = new DSPermissaoDimensao();
-            perm.updateUltimoAcessoUtilizador("novo.i12");
-            Assert.Equal(DateTime.Today, ds.getOneUtilizador("novo.i12").UltimoAcesso.Date);
-            perm.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "novo.i12", CentroResponsabilidade = "CR10", Subcentro = "PRJ01", Despesa = true, DelegadoEm = DateTime.Today });
-            ds.deleteUtilizador("novo.i12");
-            Assert.Null(ds.getOneUtilizador("novo.i12"));
-            Assert.Empty(perm.getListPermissaoDimensao("novo.i12"));
+            perm.updateUltimoAcessoUtilizador("novo.erp");
+            Assert.Equal(DateTime.Today, ds.getOneUtilizador("novo.erp").UltimoAcesso.Date);
+            perm.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "novo.erp", CentroResponsabilidade = "CR10", Subcentro = "PRJ01", Despesa = true, DelegadoEm = DateTime.Today });
+            ds.deleteUtilizador("novo.erp");
+            Assert.Null(ds.getOneUtilizador("novo.erp"));
+            Assert.Empty(perm.getListPermissaoDimensao("novo.erp"));
         }
 
         [Fact]
@@ -214,22 +214,22 @@ namespace JalvoVan.Tests
         public void DimensionPermissionIsGrantedChangedGrantedForTheWholeCrAndRevoked()
         {
             var ds = new DSPermissaoDimensao();
-            ds.deletePermissaoDimensao("perm.i12");
-            ds.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "perm.i12", CentroResponsabilidade = "CR10", Subcentro = "PRJ01", Despesa = true, DelegadoEm = new DateTime(2024, 1, 1) });
-            BEPermissaoDimensao p = ds.getOnePermissaoDimensao("perm.i12");
+            ds.deletePermissaoDimensao("perm.erp");
+            ds.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "perm.erp", CentroResponsabilidade = "CR10", Subcentro = "PRJ01", Despesa = true, DelegadoEm = new DateTime(2024, 1, 1) });
+            BEPermissaoDimensao p = ds.getOnePermissaoDimensao("perm.erp");
             Assert.Equal(("Departamento de Sistemas de Informação", "Projeto de investigação 1"), (p.CentroResponsabilidadeDescricao, p.SubcentroDescricao));
             p.Receita = true;
             ds.updatePermissaoDimensao(p);
-            Assert.True(ds.getListAcessoUtilizador("perm.i12", "CR10").Single().Receita);
-            Assert.Contains("perm.i12", Col(ds.getListUtilizadoresPermissaoDimensao("CR10", "PRJ01"), "Login"));
-            ds.insertPermissaoDimensaoEmLote(new BEPermissaoDimensao { Login = "perm.i12", CentroResponsabilidade = "CR10", TransferenciasInternas = true, DelegadoEm = DateTime.Today });
-            var todas = ds.getListPermissaoDimensao("perm.i12");
+            Assert.True(ds.getListAcessoUtilizador("perm.erp", "CR10").Single().Receita);
+            Assert.Contains("perm.erp", Col(ds.getListUtilizadoresPermissaoDimensao("CR10", "PRJ01"), "Login"));
+            ds.insertPermissaoDimensaoEmLote(new BEPermissaoDimensao { Login = "perm.erp", CentroResponsabilidade = "CR10", TransferenciasInternas = true, DelegadoEm = DateTime.Today });
+            var todas = ds.getListPermissaoDimensao("perm.erp");
             Assert.True(todas.Select(x => x.Subcentro).Intersect(new[] { "PRJ01", "PRJ02" }).Count() == 2 && todas.All(x => x.TransferenciasInternas && !x.Receita));
-            ds.deletePermissaoDimensaoEmLote("perm.i12", "CR10");
-            Assert.Empty(ds.getListAcessoUtilizador("perm.i12", "CR10"));
-            ds.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "perm.i12", CentroResponsabilidade = "CR20", Subcentro = "ACD01", DelegadoEm = DateTime.Today });
-            ds.deletePermissaoDimensao("perm.i12");
-            Assert.Null(ds.getOnePermissaoDimensao("perm.i12"));
+            ds.deletePermissaoDimensaoEmLote("perm.erp", "CR10");
+            Assert.Empty(ds.getListAcessoUtilizador("perm.erp", "CR10"));
+            ds.insertPermissaoDimensao(new BEPermissaoDimensao { Login = "perm.erp", CentroResponsabilidade = "CR20", Subcentro = "ACD01", DelegadoEm = DateTime.Today });
+            ds.deletePermissaoDimensao("perm.erp");
+            Assert.Null(ds.getOnePermissaoDimensao("perm.erp"));
         }
 
         [Fact]
@@ -245,16 +245,16 @@ namespace JalvoVan.Tests
         {
             var ds = new DSPermissaoDimensao();
             var users = new DSUtilizador();
-            users.deleteUtilizador("deleg.i12");
-            ds.insertDelegacaoDimensoesUtilizador("deleg.i12", "Delegado I12", "CR20", "ACD01", true, false, false, "gestor.teste");
-            Assert.Equal("gestor.teste", users.getOneUtilizador("deleg.i12").DelegadoPor);
-            Assert.Equal(new[] { "deleg.i12" }, Col(ds.getDelegacoesDimensoesUtilizador("gestor.teste", "CR20.ACD01; CR10.PRJ02"), "Login"));
+            users.deleteUtilizador("deleg.erp");
+            ds.insertDelegacaoDimensoesUtilizador("deleg.erp", "Delegado ERP", "CR20", "ACD01", true, false, false, "gestor.teste");
+            Assert.Equal("gestor.teste", users.getOneUtilizador("deleg.erp").DelegadoPor);
+            Assert.Equal(new[] { "deleg.erp" }, Col(ds.getDelegacoesDimensoesUtilizador("gestor.teste", "CR20.ACD01; CR10.PRJ02"), "Login"));
             DataTable todas = ds.getDelegacoesPorUtilizador("gestor.teste");
-            Assert.Contains("deleg.i12 CR20.ACD01", todas.Rows.Cast<DataRow>().Select(r => r["Login"] + " " + r["Delegacao"]));
+            Assert.Contains("deleg.erp CR20.ACD01", todas.Rows.Cast<DataRow>().Select(r => r["Login"] + " " + r["Delegacao"]));
             Assert.Contains("delegado.teste UtilizadorGestaoVerbas (DSI)", todas.Rows.Cast<DataRow>().Select(r => r["Login"] + " " + r["Delegacao"]));
-            ds.deletePermissaoDimensao("deleg.i12", "CR20.ACD01");
+            ds.deletePermissaoDimensao("deleg.erp", "CR20.ACD01");
             Assert.Empty(ds.getDelegacoesDimensoesUtilizador("gestor.teste", "CR20.ACD01").Rows);
-            users.deleteUtilizador("deleg.i12");
+            users.deleteUtilizador("deleg.erp");
         }
 
         [Fact]
@@ -275,7 +275,7 @@ namespace JalvoVan.Tests
             var ds = new DSUnidadesPremissao();
             Assert.Equal(new[] { "DSI EENG", "EENG UM" }, ds.getUnidadesPremissao("presidente.teste").Select(u => u.Codigo + " " + u.CodigoUnidadeMae));
             Assert.Equal(new[] { "DSI", "SAS" }, ds.getUnidadesPremissao("gestor.teste").Select(u => u.Codigo));
-            Assert.Empty(ds.getUnidadesPremissao("ninguem.i12"));
+            Assert.Empty(ds.getUnidadesPremissao("ninguem.erp"));
         }
 
         [Fact]

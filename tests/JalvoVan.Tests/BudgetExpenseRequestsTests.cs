@@ -14,13 +14,13 @@ namespace JalvoVan.Tests
 {
     /// <summary>
     /// Expense requests (005 DS classes of the PDSP) on the sifumgv database: requests are made in
-    /// the current year (the only one that takes new ones) on CR94.FUN94.CP94 by pedidos.i14 and
+    /// the current year (the only one that takes new ones) on CR94.FUN94.CP94 by pedidos.pds and
     /// removed again; the processes read are the 2094 seed of 070_pedidos_despesa.sql.
     /// </summary>
     public class BudgetExpenseRequestsTests
     {
         private static readonly short Ano = (short)DateTime.Today.Year;
-        private const string Login = "pedidos.i14";
+        private const string Login = "pedidos.pds";
 
         private static long PedidosDoAno()
         {
@@ -233,17 +233,17 @@ namespace JalvoVan.Tests
                 pd.EstadoPedidoCompromisso = "PENDENTE";
                 ds.updatePedidosDespesa_EmitirPNE(pd, Login, "");
                 List<BEPedidosDespesaLinha> linhas = dsL.getListPedidoDespesaLinha(pd.ID, Ano);
-                linhas.ForEach(l => { l.Estado = "AUTORIZADA"; l.AutorizadaEm = DateTime.Today; l.AutorizadaPor = "resp.i14"; });
-                dsL.updateListaPedidosDespesaLinha(linhas, Ano, false, "resp.i14");
+                linhas.ForEach(l => { l.Estado = "AUTORIZADA"; l.AutorizadaEm = DateTime.Today; l.AutorizadaPor = "resp.pds"; });
+                dsL.updateListaPedidosDespesaLinha(linhas, Ano, false, "resp.pds");
                 Assert.Equal("PENDENTE", ds.getOnePedidosDespesa(pd.ID, Ano).EstadoPedidoCompromisso);
                 Assert.Equal(2, Historico(pd).Count(x => x == "AUTORIZADO:Autorização de Dimensão (CR94.FUN94)"));
-                linhas.ForEach(l => { l.EstadoUO = "AUTORIZADA"; l.AutorizadaEmUO = DateTime.Today; l.AutorizadaPorUO = "uo.i14"; });
-                dsL.updateListaPedidosDespesaLinha(linhas, Ano, true, "uo.i14");
+                linhas.ForEach(l => { l.EstadoUO = "AUTORIZADA"; l.AutorizadaEmUO = DateTime.Today; l.AutorizadaPorUO = "uo.pds"; });
+                dsL.updateListaPedidosDespesaLinha(linhas, Ano, true, "uo.pds");
                 Assert.Equal("AUTORIZADO", ds.getOnePedidosDespesa(pd.ID, Ano).EstadoPedidoCompromisso);
-                Assert.Equal("uo.i14", dsL.getOnePedidosDespesaLinha(linhas[0].ID).AutorizadaPorUO);
+                Assert.Equal("uo.pds", dsL.getOnePedidosDespesaLinha(linhas[0].ID).AutorizadaPorUO);
 
                 linhas[1].EstadoUO = "NAO_AUTORIZADA";
-                dsL.updateListaPedidosDespesaLinha(new List<BEPedidosDespesaLinha> { linhas[1] }, Ano, true, "uo.i14");
+                dsL.updateListaPedidosDespesaLinha(new List<BEPedidosDespesaLinha> { linhas[1] }, Ano, true, "uo.pds");
                 BEPedidosDespesa lido = ds.getOnePedidosDespesa(pd.ID, Ano);
                 Assert.True(lido.EstadoPedidoCompromisso == "NAO_AUTORIZADO" && lido.PedidoCompromissoPor == null);
 
@@ -319,7 +319,7 @@ namespace JalvoVan.Tests
             var ds = new DSProcessoDespesa();
             Func<string, int, string, int, string, bool, int, string, int[]> ids = (login, processo, compromisso, despesa, fornecedor, encerrados, comDespesas, refACD) =>
                 ds.getListProcessosDespesa(2094, login, "", processo, compromisso, despesa, fornecedor, "", "CR94", "", "", encerrados, comDespesas, refACD).Select(p => p.ID).ToArray();
-            List<BEProcessoDespesa> todos = ds.getListProcessosDespesa(2094, Login, "pedidos.i14", 0, "", 0, "", "", "", "", "", false, 0, "");
+            List<BEProcessoDespesa> todos = ds.getListProcessosDespesa(2094, Login, "pedidos.pds", 0, "", 0, "", "", "", "", "", false, 0, "");
             Assert.Equal(new[] { "2094/1:2094/1", "2094/2:", "2094/3:" }, todos.Select(p => p.IDPDSP + ":" + p.IDNE));
             Assert.Equal(new object[] { "CMP 94/1", "NE 94/1", 246m, true, true, false }, new object[] { todos[0].CompromissoNE, todos[0].NumeroEncomenda,
                 todos[0].ValorNE, todos[0].NEDisponibilizada, todos[0].Email_Enviado, todos[0].PermiteAlterarVerbas });
@@ -328,7 +328,7 @@ namespace JalvoVan.Tests
             Assert.Equal(new[] { 3 }, ids(Login, 0, "", 0, "", false, 0, "ACD-2094-7"));
             Assert.Equal(new[] { 1, 2 }, ids(Login, 0, "", 0, "", false, 1, ""));
             Assert.Equal(new[] { 1, 2, 3, 4 }, ids(Login, 0, "", 0, "", true, 0, ""));
-            Assert.Empty(ids("ninguem.i14", 0, "", 0, "", true, 0, ""));
+            Assert.Empty(ids("ninguem.pds", 0, "", 0, "", true, 0, ""));
             Assert.Equal(new[] { 2 }, ds.GetListProcessosPassagemAno(2094, Login, "FORN", "extinta").Rows.Cast<DataRow>().Select(r => (int)r["ID"]));
 
             BEProcessoDespesa acd = ds.getOneProcessosDespesa(2094, 3);

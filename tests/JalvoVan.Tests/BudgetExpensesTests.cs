@@ -16,14 +16,14 @@ namespace JalvoVan.Tests
     /// <summary>
     /// Expenses (005 DS classes of the DESP) on the sifumgv database, their files in the document
     /// management stand-in: the 2091 seed of 100_despesas.sql (requests 2091/1 and 2091/2 on CR91,
-    /// expense 2091/40000 paying 2091/2); expenses made by despesas.i16 on request 2091/1 are removed
+    /// expense 2091/40000 paying 2091/2); expenses made by despesas.dsp on request 2091/1 are removed
     /// again, and what is changed on the seed is put back.
     /// </summary>
     public class BudgetExpensesTests
     {
         private const short Ano = 2091;
         private const int Seed = 40000;
-        private const string Login = "despesas.i16";
+        private const string Login = "despesas.dsp";
         private static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4 DESP");
 
         private static int LinhaPedido(int pedido)
@@ -185,7 +185,7 @@ namespace JalvoVan.Tests
                 int idAntigo = docs[0].ID;
                 BEDespesaDocumentoLinha linha = docs[0].LinhasDocumento[0];
                 linha.EstadoValidacaoRececao = "VALIDADA";
-                linha.RecececaoValidadaPor = "resp.i16";
+                linha.RecececaoValidadaPor = "resp.dsp";
                 linha.Descricao = "Resmas de papel A4";
                 desp.NotaUtilizador = "Entregue em duas vezes";
                 ds.saveUpdateDespesa(desp, "PAGO", docs, new DSDespesaDocumentoUploads().getListDespesasDocumentosUploadsIOperacao_By_IdDesp(Ano, d.ID), Login, "Gestor de Despesas", out string aviso);
@@ -226,16 +226,16 @@ namespace JalvoVan.Tests
         {
             var ds = new DSDespesaDocumento();
             Func<List<BEDespesaAprovacao>, string[]> resumo = l => l.Select(a => a.DESP + ":" + a.NE + ":" + a.NumeroFatura + ":" + a.Estado + ":" + a.EstadoAutorizacaoPagamento + ":" + a.EstadoValidacaoBibliografica).ToArray();
-            // despesas.i16 may spend on CR91.FUN91, where a line of the seed's invoice is
+            // despesas.dsp may spend on CR91.FUN91, where a line of the seed's invoice is
             Assert.Equal(new[] { "DESP.2091.40000:NE.2091.1:FT 91/40:PENDENTE:POR_AUTORIZAR:NAO_VALIDADO" },
                 resumo(ds.getListDespesaAprovacao(Ano, Login, "UtilizadorGestaoVerbas", 0, 0, 0, "", "", "", "", "")));
-            Assert.Empty(ds.getListDespesaAprovacao(Ano, "ninguem.i16", "UtilizadorGestaoVerbas", 0, 0, 0, "", "", "", "", ""));
-            Assert.Single(ds.getListDespesaAprovacao(Ano, "ninguem.i16", "AdministradorGestaoVerbas", 1, 0, 2, "PENDENTE", "POR_AUTORIZAR", "papelaria", "CR91", "PRJ91"));
+            Assert.Empty(ds.getListDespesaAprovacao(Ano, "ninguem.dsp", "UtilizadorGestaoVerbas", 0, 0, 0, "", "", "", "", ""));
+            Assert.Single(ds.getListDespesaAprovacao(Ano, "ninguem.dsp", "AdministradorGestaoVerbas", 1, 0, 2, "PENDENTE", "POR_AUTORIZAR", "papelaria", "CR91", "PRJ91"));
             Assert.Empty(ds.getListDespesaAprovacao(Ano, Login, "UtilizadorGestaoVerbas", 0, 0, 0, "VALIDADA", "", "", "", ""));
             Assert.Single(ds.getListDespesaAprovacao_ValidacaoRececao(Ano, Login, "UtilizadorGestaoVerbas", "2091/1", Seed, 2, "PENDENTE|ERRO_NA_FATURA", "503504564", "", "", "", "FT 91", Login));
             Assert.Empty(ds.getListDespesaAprovacao_ValidacaoRececao(Ano, Login, "UtilizadorGestaoVerbas", "", 0, 1, "", "", "", "", "", "", ""));
             // payment is authorised by the dimensions' manager
-            Assert.Single(ds.getListDespesaAprovacao_AutorizacaoPagamento(Ano, "resp.i16", "", 0, 0, "POR_AUTORIZAR", "", "CR91", "", "", "", ""));
+            Assert.Single(ds.getListDespesaAprovacao_AutorizacaoPagamento(Ano, "resp.dsp", "", 0, 0, "POR_AUTORIZAR", "", "CR91", "", "", "", ""));
             Assert.Empty(ds.getListDespesaAprovacao_AutorizacaoPagamento(Ano, Login, "", 0, 0, "", "", "", "", "", "", ""));
 
             // the invoice's lines as their reception is validated: dimension, who authorised the request line, where the asset goes
@@ -244,13 +244,13 @@ namespace JalvoVan.Tests
                   .Zip(ds.getListDespesaAprovacao_ParaValidacaoRececaoBensServicosComInfoIMO(Ano, Seed, "").Select(l => l.DescGSala), (a, b) => a + b));
             Assert.Equal(new[] { "Dicionário de latim:PENDENTE", "Digitalizador:PENDENTE" },
                 ds.getListDespesaAprovacao_ParaValidacaoRececaoBensServicos(Ano, Seed, "").Select(l => l.Descricao + ":" + l.EstadoValidacaoRececao));
-            Assert.Equal(new[] { "Dicionário de latim" }, new DSDespesa().getListMeusRecebimentos(Ano, "resp.i16", "PENDENTE").Rows.Cast<DataRow>()
+            Assert.Equal(new[] { "Dicionário de latim" }, new DSDespesa().getListMeusRecebimentos(Ano, "resp.dsp", "PENDENTE").Rows.Cast<DataRow>()
                 .Where(r => (int)r["IDDespesa"] == Seed && (string)r["Dimensao"] == "CR91.FUN91").Select(r => (string)r["Descricao"]));
 
             // the expenses a login may see, with the note's commitment
-            BEDespesa_ComNCompromisso desp = new DSDespesa().getListDespesa_AcessoDIM(Ano, "1", 0, 0, "resp.i16", "ResponsavelDimensao", "PROCESSADO", "", "", "", "", "", "").Single();
+            BEDespesa_ComNCompromisso desp = new DSDespesa().getListDespesa_AcessoDIM(Ano, "1", 0, 0, "resp.dsp", "ResponsavelDimensao", "PROCESSADO", "", "", "", "", "", "").Single();
             Assert.Equal(new object[] { Seed, "CMP 91/1", "PENDENTE" }, new object[] { desp.ID, desp.NCompromisso, desp.EstadoValidacaoRececao });
-            Assert.Empty(new DSDespesa().getListDespesa_AcessoDIM(Ano, "", 0, 0, "ninguem.i16", "UtilizadorGestaoVerbas", "", "", "", "", "", "", ""));
+            Assert.Empty(new DSDespesa().getListDespesa_AcessoDIM(Ano, "", 0, 0, "ninguem.dsp", "UtilizadorGestaoVerbas", "", "", "", "", "", "", ""));
         }
 
         [Fact]
@@ -261,10 +261,10 @@ namespace JalvoVan.Tests
             List<BEDespesaDocumentoLinha> linhas = FaturaSeed().LinhasDocumento;
             Func<BEDespesaDocumentoLinha, int, int, int> valida = (l, confirmar, avaliacao) =>
                 ds.updateDespesaDocumentoLinha_ValidacaoEstadoDespesa_RetornaIfUpdateDespesa(l, Seed, Ano, "VALIDADA", "SUBMETIDO", confirmar,
-                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", avaliacao, "resp.i16", "Responsável do Centro de Documentação");
+                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", avaliacao, "resp.dsp", "Responsável do Centro de Documentação");
             try
             {
-                linhas.ForEach(l => { l.EstadoValidacaoRececao = "VALIDADA"; l.RecececaoValidadaPor = "resp.i16"; l.RecececaoValidadaEm = DateTime.Now; });
+                linhas.ForEach(l => { l.EstadoValidacaoRececao = "VALIDADA"; l.RecececaoValidadaPor = "resp.dsp"; l.RecececaoValidadaEm = DateTime.Now; });
                 Assert.Equal(-1, valida(linhas[0], 1, 0));
                 Assert.Equal(0, valida(linhas[1], 0, 0));
                 Assert.Equal("PROCESSADO", dsD.getOneDespesa(Ano, Seed).Estado);
@@ -294,13 +294,13 @@ namespace JalvoVan.Tests
             try
             {
                 ds.updateDespesaDocumentoLinha_ValidacaoEstadoDespesa_RetornaIfUpdateDespesa(linhas[0], Seed, Ano, "VALIDADA", "SUBMETIDO", 0,
-                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", 4, "resp.i16", "Responsável do Centro de Documentação");
+                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", 4, "resp.dsp", "Responsável do Centro de Documentação");
                 ds.updateDespesaDocumentoLinha_ValidacaoEstadoDespesa_RetornaIfUpdateDespesa(linhas[1], Seed, Ano, "VALIDADA", "SUBMETIDO", 0,
-                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", 1, "despesas.i16", "Gestor de Despesas");
+                    null, null, null, null, null, null, null, "10001", "Papelaria Central, Lda.", 1, "despesas.dsp", "Gestor de Despesas");
                 BEAvaliacaoFornecedor a = new DSAvaliacaoFornecedor().getOneAvaliacaoFornecedor("10001");
                 Assert.Equal(new object[] { "Papelaria Central, Lda.", 2, 5, 2.5m, 1, DateTime.Today }, new object[] { a.NomeFornecedor, a.NumeroAvaliacoes, a.TotalAvaliacoes, a.AvaliacaoAtual, a.UltimaAvaliacao, a.UltimaAvaliacaoEm.Date });
                 BEDespesasDocumentosLinhas_AvaliacaoFornecedor l = new DSDespesasDocumentosLinhas_AvaliacaoFornecedor().getOneDespesasDocumentosLinhas_AvaliacaoFornecedor(linhas[0].ID);
-                Assert.Equal(new object[] { linhas[0].ID, 4, "resp.i16" }, new object[] { l.IDDespesaDocumentosLinhas, l.Avaliacao, l.AvaliadoPor });
+                Assert.Equal(new object[] { linhas[0].ID, 4, "resp.dsp" }, new object[] { l.IDDespesaDocumentosLinhas, l.Avaliacao, l.AvaliadoPor });
                 Assert.Null(new DSAvaliacaoFornecedor().getOneAvaliacaoFornecedor("10002"));
             }
             finally
@@ -363,7 +363,7 @@ namespace JalvoVan.Tests
             try
             {
                 v.CatalogadoEm = DateTime.Now;
-                v.CatalogadoPor = "resp.i16";
+                v.CatalogadoPor = "resp.dsp";
                 v.InclusaoAcervoUM = true;
                 v.ClassificacaoCodigo = 1;
                 v.Observacoes = "Cota 807.1";

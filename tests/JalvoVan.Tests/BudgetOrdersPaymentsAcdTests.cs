@@ -24,7 +24,7 @@ namespace JalvoVan.Tests
     public class BudgetOrdersPaymentsAcdTests
     {
         private const short Ano = 2092;
-        private const string Login = "encomendas.i15";
+        private const string Login = "encomendas.enc";
 
         /// <summary>The first column of the rows sql selects by @v, as text.</summary>
         private static string[] Valores(string sql, string v)
@@ -70,7 +70,7 @@ namespace JalvoVan.Tests
                 Assert.Equal("Contabilidade, Edifício 1", ds.getSugestaoLocalEContatoFinanceiro(Ano, 1).Morada);
                 // a note the login may see only once it orders a request the login may see
                 Assert.Empty(ds.getNotasEncomenda_AcessoDIM(Ano, Login, "", 0, "CMP 2092/99", "", null).Rows);
-                Assert.Single(ds.getNotasEncomenda_AcessoDIM(Ano, "ninguem.i15", "OperadorContabilidade", 0, "CMP 2092/99", "", null).Rows);
+                Assert.Single(ds.getNotasEncomenda_AcessoDIM(Ano, "ninguem.enc", "OperadorContabilidade", 0, "CMP 2092/99", "", null).Rows);
                 DataRow r = ds.getNotasEncomenda_AcessoDIM(Ano, Login, "", 0, "", "VERBAS", true).Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { 1, "NE 2092/1", "CMP 2092/1", "Papelaria Central, Lda." }, new[] { r["ID"], r["NE"], r["NC"], r["Forn"] });
                 Assert.Equal("K7Q2M9XA", ds.getOneNotasEncomenda_Com_CodigoConsultaOnline(1, Ano).CodigoConsultaOnline);
@@ -390,9 +390,9 @@ namespace JalvoVan.Tests
             try
             {
                 ds.insertACD_CabimentosTotalmenteLancados(new BEACD_CabimentosTotalmenteLancados { AnoCAB = Ano, IDCAB = 3, Login = Login, DataLancamentoTotal = new DateTime(2092, 4, 1) });
-                ds.updateACD_CabimentosTotalmenteLancados(new BEACD_CabimentosTotalmenteLancados { AnoCAB = Ano, IDCAB = 3, Login = "outro.i15", DataLancamentoTotal = new DateTime(2092, 4, 2) });
+                ds.updateACD_CabimentosTotalmenteLancados(new BEACD_CabimentosTotalmenteLancados { AnoCAB = Ano, IDCAB = 3, Login = "outro.enc", DataLancamentoTotal = new DateTime(2092, 4, 2) });
                 BEACD_CabimentosTotalmenteLancados t = ds.getOneACD_CabimentosTotalmenteLancados(Ano, 3);
-                Assert.True(t.Login == "outro.i15" && t.DataLancamentoTotal == new DateTime(2092, 4, 2));
+                Assert.True(t.Login == "outro.enc" && t.DataLancamentoTotal == new DateTime(2092, 4, 2));
             }
             finally
             {

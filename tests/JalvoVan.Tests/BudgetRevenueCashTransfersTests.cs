@@ -78,7 +78,7 @@ namespace JalvoVan.Tests
             var ds = new DSPedidosFactura();
             var linhas = new DSPedidosFacturaLinha();
             short ano = (short)DateTime.Today.Year;
-            string marca = "PF i17 " + Guid.NewGuid();
+            string marca = "PF rec " + Guid.NewGuid();
             int id = ds.EmitePFC(Pedido(marca), new List<BEPedidosFacturaLinha> { Linha("PRS93", 2), Linha("PRS93", 3) });
             try
             {
@@ -131,7 +131,7 @@ namespace JalvoVan.Tests
             var ds = new DSPedidosFacturaLinha();
             BEPedidosFacturaLinha l = Linha("PRS93", 4);
             l.IDPedidoFactura = 9301;
-            l.Designacao = "Linha i17 " + Guid.NewGuid();
+            l.Designacao = "Linha rec " + Guid.NewGuid();
             ds.insertPedidosFacturaLinha(l);
             BEPedidosFacturaLinha lida = ds.getListPedidosFacturaLinha(9301).Single(x => x.Designacao == l.Designacao);
             try
@@ -186,16 +186,16 @@ namespace JalvoVan.Tests
         {
             // The log took p.ID, which the failure path had not set yet.
             var ds = new DSPedidosRecibo();
-            const string login = "recusa.i17";
+            const string login = "recusa.rec";
             string erro;
-            db.ExecuteNonQuery(db.GetSqlStringCommand("ALTER TABLE gd.registos ADD CONSTRAINT recusa_i17 CHECK (login <> 'recusa.i17') NOT VALID"));
+            db.ExecuteNonQuery(db.GetSqlStringCommand("ALTER TABLE gd.registos ADD CONSTRAINT recusa_rec CHECK (login <> 'recusa.rec') NOT VALID"));
             try
             {
                 ds.insertPedidosRecibo(Recibo(9302, login), out erro, Pdf(), "CR93.PRS93");
             }
             finally
             {
-                db.ExecuteNonQuery(db.GetSqlStringCommand("ALTER TABLE gd.registos DROP CONSTRAINT recusa_i17"));
+                db.ExecuteNonQuery(db.GetSqlStringCommand("ALTER TABLE gd.registos DROP CONSTRAINT recusa_rec"));
             }
             Assert.StartsWith("Registo criado", erro);
             int id = ds.getListPedidosRecibo(2093, login, null, null, null, login, null, null, null, null, null).Single().ID;
@@ -298,13 +298,13 @@ namespace JalvoVan.Tests
                 ds.RevalidarCaixa(2093, 93, dia, Resp, "Depósito corrigido");
                 Assert.Equal(new[] { "CAIXA_ABERTO", "CAIXA_FECHADO", "CAIXA_REABERTO", "CAIXA_FECHADO", "CAIXA_VALIDADO", "CAIXA_VALIDADO" },
                     ds.getListCaixaEstados("93", dia).Select(e => e.Estado));
-                ds.InserirCaixaDocumentoGIAF(2093, dia, 1, 93, "reg-i17", "doc-i17", "MAPA_CAIXA", "Mapa de caixa");
+                ds.InserirCaixaDocumentoGIAF(2093, dia, 1, 93, "reg-rec", "doc-rec", "MAPA_CAIXA", "Mapa de caixa");
                 BECaixaHistorico h = ds.getOneHistoricoCaixa(2093, "93", dia);
-                Assert.Equal(("CAIXA_VALIDADO", "Tesoureiro Caixa", "Responsável Receita", "reg-i17"), (h.Estado, h.AbertoPorNome, h.ValidadoPorNome, h.ZALREVAN_IdRegisto));
+                Assert.Equal(("CAIXA_VALIDADO", "Tesoureiro Caixa", "Responsável Receita", "reg-rec"), (h.Estado, h.AbertoPorNome, h.ValidadoPorNome, h.ZALREVAN_IdRegisto));
                 Assert.Equal("CAIXA_VALIDADO", ds.getLastHistoricoCaixa(2093, "93").Estado);
                 Assert.Single(ds.getListHistoricoCaixa(2093, "93", "CAIXA_VALIDADO", null));
                 Assert.Equal(new[] { "Mapa de caixa" }, ds.GetListCaixaDocumentos(2093, "93", dia).Select(d => d.DESCRICAODOCUMENTO));
-                ds.RemoveCaixaDocumentoGIAF(2093, dia, 1, 93, "reg-i17", "doc-i17");
+                ds.RemoveCaixaDocumentoGIAF(2093, dia, 1, 93, "reg-rec", "doc-rec");
                 Assert.Empty(ds.GetListCaixaDocumentos(2093, "93", dia));
             }
             finally
