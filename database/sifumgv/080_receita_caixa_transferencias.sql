@@ -949,7 +949,7 @@ CREATE FUNCTION verbas.GIAF_ISP_PROV_CAIXA_DEP(I_ACAO varchar, I_ANO int, I_ID_D
     I_CAIXA varchar, I_BANCO varchar, I_VALOR numeric, I_NUM_DOC_GIAF varchar, I_MOD_PAG varchar, I_SINAL varchar,
     I_UTILIZADOR varchar, INOUT Gravou int, INOUT Erro varchar)
 LANGUAGE plpgsql AS $$
-DECLARE dia varchar;
+DECLARE estado_dia varchar;
 BEGIN
     Gravou := 0;
     Erro := '';
@@ -975,8 +975,8 @@ BEGIN
     ELSIF coalesce(I_VALOR, 0) <= 0 THEN
         Erro := 'O valor do depósito tem de ser positivo.';
     END IF;
-    SELECT d.estado INTO dia FROM giaf.caixas_dias d WHERE d.caixa = I_CAIXA AND d.data = I_DATA::date;
-    IF Erro = '' AND dia IN ('CAIXA_VALIDADO', 'CAIXA_REVALIDADO', 'CAIXA_CONTABILIZADO') THEN
+    SELECT d.estado INTO estado_dia FROM giaf.caixas_dias d WHERE d.caixa = I_CAIXA AND d.data = I_DATA::date;
+    IF Erro = '' AND estado_dia IN ('CAIXA_VALIDADO', 'CAIXA_REVALIDADO', 'CAIXA_CONTABILIZADO') THEN
         Erro := format('O dia %s da caixa %s já foi validado.', to_char(I_DATA, 'YYYY-MM-DD'), I_CAIXA);
     END IF;
     IF Erro <> '' THEN
@@ -1170,7 +1170,7 @@ $$;
 -- ERP's answer is the error text, empty when none.
 CREATE FUNCTION verbas.GIAF_USP_MOD_PAG(Documento varchar, ModoPagamento varchar, Login varchar, INOUT ERRO_MSG varchar)
 LANGUAGE plpgsql AS $$
-DECLARE m giaf.caixas_movimentos; dia varchar;
+DECLARE m giaf.caixas_movimentos; estado_dia varchar;
 BEGIN
     ERRO_MSG := '';
     SELECT * INTO m FROM giaf.caixas_movimentos x WHERE x.documento = $1;
@@ -1186,8 +1186,8 @@ BEGIN
         ERRO_MSG := format('O documento %s já foi depositado (%s).', $1, m.id_dep);
         RETURN;
     END IF;
-    SELECT d.estado INTO dia FROM giaf.caixas_dias d WHERE d.caixa = m.caixa AND d.data = m.data_caixa;
-    IF dia IS NOT NULL AND dia NOT IN ('CAIXA_ABERTO', 'CAIXA_REABERTO') THEN
+    SELECT d.estado INTO estado_dia FROM giaf.caixas_dias d WHERE d.caixa = m.caixa AND d.data = m.data_caixa;
+    IF estado_dia IS NOT NULL AND estado_dia NOT IN ('CAIXA_ABERTO', 'CAIXA_REABERTO') THEN
         ERRO_MSG := format('O dia %s da caixa %s já está fechado.', to_char(m.data_caixa, 'YYYY-MM-DD'), m.caixa);
         RETURN;
     END IF;
