@@ -16,8 +16,8 @@ namespace JalvoVan.Framework.DataAccess
         public List<VW_UtilizadorPerfis> GetPerfisUtilizadorAtivo(string login, int appid)
         {
             // This context is not disposed, unlike the other methods.
-            IxnoLorEntities dbUMWorkFlow = new IxnoLorEntities();
-            return dbUMWorkFlow.GetUtilizadorPerfis(login, appid).ToList();
+            IxnoLorEntities context = new IxnoLorEntities();
+            return context.GetUtilizadorPerfis(login, appid).ToList();
         }
 
         /// <summary>
@@ -30,8 +30,8 @@ namespace JalvoVan.Framework.DataAccess
             // assignments change.
             if (HttpContext.Current.Session[string.Format("PerfisUtilizadorAtivo_{0}_{1}", appid, login.ToLower())] == null)
             {
-                IxnoLorEntities dbUMWorkFlow = new IxnoLorEntities();
-                HttpContext.Current.Session[string.Format("PerfisUtilizadorAtivo_{0}_{1}", appid, login.ToLower())] = dbUMWorkFlow.GetUtilizadorPerfis(login, appid).ToList();
+                IxnoLorEntities context = new IxnoLorEntities();
+                HttpContext.Current.Session[string.Format("PerfisUtilizadorAtivo_{0}_{1}", appid, login.ToLower())] = context.GetUtilizadorPerfis(login, appid).ToList();
             }
             return (List<VW_UtilizadorPerfis>)HttpContext.Current.Session[string.Format("PerfisUtilizadorAtivo_{0}_{1}", appid, login.ToLower())];
         }
@@ -43,11 +43,11 @@ namespace JalvoVan.Framework.DataAccess
         public List<VW_UtilizadorPerfis> GetPerfisUtilizador(string login, int appid)
         {
 
-            using (IxnoLorEntities dbUMWorkFlow = new IxnoLorEntities())
+            using (IxnoLorEntities context = new IxnoLorEntities())
             {
                 // Login matching ignores case. Distinct removes repeated view rows before they are
                 // sorted by OrdemNivel.
-                var r = dbUMWorkFlow
+                var r = context
                     .VW_UtilizadorPerfis
                     .Where(p => p.Login.ToLower() == login.ToLower() && p.AplicacaoID == appid)
                     .Distinct();
@@ -58,18 +58,18 @@ namespace JalvoVan.Framework.DataAccess
         public List<UtilizadorPerfis> GetPerfisUtilizadorByPerfilID(string login, int appid, string perfilID)
         {
 
-            using (IxnoLorEntities dbUMWorkFlow = new IxnoLorEntities())
+            using (IxnoLorEntities context = new IxnoLorEntities())
             {
-                return dbUMWorkFlow.UtilizadorPerfis.Where(p => p.Login.ToLower() == login.ToLower() && p.AplicacaoID == appid && p.PerfilID == perfilID).ToList();
+                return context.UtilizadorPerfis.Where(p => p.Login.ToLower() == login.ToLower() && p.AplicacaoID == appid && p.PerfilID == perfilID).ToList();
             }
         }
 
         public UserInfo GetUtilizador(string login, int appid)
         {
-            using (IxnoLorEntities dbUMWorkFlow = new IxnoLorEntities())
+            using (IxnoLorEntities context = new IxnoLorEntities())
             {
 
-                var r = dbUMWorkFlow.VW_UtilizadorPerfis
+                var r = context.VW_UtilizadorPerfis
                        .Where(up => up.Login.ToLower() == login.ToLower() && up.AplicacaoID == appid)
                        .Select(up => new UserInfo
                        {

@@ -29,13 +29,13 @@ using System.Linq;
 	{
 		using (var context = new JalvoVan.Framework.ProfileManager.ProfileManagerEntities())
 		{
-			IQueryable<string> appProfile =
+			IQueryable<string> designacoes =
 			from per in context.VW_UserActiveProfiles
 			join perfV in context.VW_Profiles on per.Perfil equals perfV.Codigo
 			where per.Login == login && perfV.MostraDesignacao == true && per.Principal == false
 			select perfV.Designacao;
 			// Distinct collapses profiles that share the same designation into one name.
-			return appProfile.Distinct().ToList();
+			return designacoes.Distinct().ToList();
 		}
 	}
 

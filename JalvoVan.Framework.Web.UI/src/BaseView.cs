@@ -100,14 +100,14 @@ namespace JalvoVan.Framework.Web.UI
                     else
                     {
                         NameValueCollection nvc = new NameValueCollection();
-                        string e = Request.Params["ExtraParams"];
-                        var empties = e.Split('&');
-                        foreach (var empty in empties)
+                        string extraParams = Request.Params["ExtraParams"];
+                        var pares = extraParams.Split('&');
+                        foreach (var par in pares)
                         {
                             // Each pair must contain '='; a segment without one leaves keyValue
                             // with a single element and indexing [1] throws. A value that itself
                             // contains '=' is cut at the second '='.
-                            var keyValue = empty.Split('=');
+                            var keyValue = par.Split('=');
                             nvc.Add(keyValue[0], keyValue[1]);
                         }
                         this.ViewState["ExtraParams"] = nvc;

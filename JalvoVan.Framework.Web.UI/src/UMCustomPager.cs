@@ -16,7 +16,7 @@ namespace JalvoVan.Framework.Web.UI
     {
         private GridPagingManager paging;
         private GridTableView tableView;
-        private Label textBox;
+        private Label lblPaginaAtual;
         private int NumPaginadores = 10;
 
         public UMCustomPager(Telerik.Web.UI.GridPagingManager paging, Telerik.Web.UI.GridTableView tableView, int numpages)
@@ -87,7 +87,7 @@ namespace JalvoVan.Framework.Web.UI
                     btPrevFast.ID = "pagenb";
                     btPrevFast.Text = "...";
                     btPrevFast.ToolTip = "páginas anteriores";
-                    btPrevFast.Click += new EventHandler(GoBacktFast_Click);
+                    btPrevFast.Click += new EventHandler(GoBackFast_Click);
                     liPrevFast.Controls.Add(btPrevFast);
                     divPaginadores.Controls.Add(liPrevFast);
                 }
@@ -168,10 +168,10 @@ namespace JalvoVan.Framework.Web.UI
             divBaixo.Controls.Add(new LiteralControl("Pág. "));
             // Text is filled in OnPreRender, after the click handlers have changed the current
             // page.
-            textBox = new Label();
+            lblPaginaAtual = new Label();
 
-            textBox.ID = "textbox";
-            divBaixo.Controls.Add(textBox);
+            lblPaginaAtual.ID = "textbox";
+            divBaixo.Controls.Add(lblPaginaAtual);
 
             divBaixo.Controls.Add(new LiteralControl(" de " + paging.PageCount));
             #endregion
@@ -185,7 +185,7 @@ namespace JalvoVan.Framework.Web.UI
         protected override void OnPreRender(EventArgs e)
         {
             //actualiza o conteúdo da caixa com o número da página actual
-            textBox.Text = (paging.CurrentPageIndex + 1).ToString();
+            lblPaginaAtual.Text = (paging.CurrentPageIndex + 1).ToString();
             base.OnPreRender(e);
         }
 
@@ -216,7 +216,7 @@ namespace JalvoVan.Framework.Web.UI
         /// </summary>
         /// <param name="sender">botão do paginador que dispara o evento</param>
         /// <param name="e">event arguments</param>
-        private void GoBacktFast_Click(object sender, EventArgs e)
+        private void GoBackFast_Click(object sender, EventArgs e)
         {
             // Jumps to the first page of the previous window: index 23 with 10 per window gives
             // 10; the button only exists when start is above 0, so the result is at least 0.

@@ -85,7 +85,7 @@ namespace JalvoVan.Framework.DataAccess.DataAccessUtils
                 {
                     var propertyInfo = typeof(TEntity).GetProperty(km.Name);
 
-                    return (BinaryExpression)Expression.Equal(
+                    return Expression.Equal(
                          Expression.MakeMemberAccess(expressionWhereParameter, propertyInfo),
                          Expression.MakeMemberAccess(entityParameter, propertyInfo));
                 }).Aggregate((k1, k2) => Expression.AndAlso(k1, k2));

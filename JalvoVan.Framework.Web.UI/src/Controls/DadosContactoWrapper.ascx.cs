@@ -177,20 +177,20 @@ namespace JalvoVan.Framework.Web.UI.Controls
             {
                 // Users with these Tipo codes are excluded from the lookup by employee number.
                 string[] tiposExc = { "A", "PG", "ID", "AE", "E" };
-                var numMec = (from p in new ProfileManagerEntities().VW_UserProfiles where p.NMecanografico == this.NMecanografico && !tiposExc.Contains(p.Tipo) select p.Login).FirstOrDefault();
+                var login = (from p in new ProfileManagerEntities().VW_UserProfiles where p.NMecanografico == this.NMecanografico && !tiposExc.Contains(p.Tipo) select p.Login).FirstOrDefault();
 
-                // If no login matched, numMec is null and is still passed on; people is then
+                // If no login matched, login is null and is still passed on; perfilPrimario is then
                 // dereferenced without a check.
-                VW_UserPrimaryProfile people = new BLLUserProfiles().GetSPUserPrimaryProfile(numMec);
-                var secPro = BLLUserProfiles.GetVisibleActiveSecProfiles(numMec);
+                VW_UserPrimaryProfile perfilPrimario = new BLLUserProfiles().GetSPUserPrimaryProfile(login);
+                var secPro = BLLUserProfiles.GetVisibleActiveSecProfiles(login);
 
                 if (this.ShowFoto)
                 {
-                    if (people.CodigoPessoa != null)
+                    if (perfilPrimario.CodigoPessoa != null)
                     {
                         // The timestamp query parameter makes each URL unique so the photo is not
                         // served from the browser cache.
-                        SetControlProperty("Foto", "/Handlers/ImageHandler.ashx?tProfileType=2&tEmployeeNumber=" + people.CodigoPessoa + "&ImgWidth=80&ImgHeight=80&_=" + DateTime.Now.ToString());
+                        SetControlProperty("Foto", "/Handlers/ImageHandler.ashx?tProfileType=2&tEmployeeNumber=" + perfilPrimario.CodigoPessoa + "&ImgWidth=80&ImgHeight=80&_=" + DateTime.Now.ToString());
                     }
                     else
                     {
@@ -202,11 +202,11 @@ namespace JalvoVan.Framework.Web.UI.Controls
                 // this wrapper's setting.
                 SetControlProperty("ShowFoto", this.ShowFoto);
                 SetControlProperty("Cargos", String.Join(" | ", secPro.ToArray()));
-                SetControlProperty("Nome", people.Nome);
-                SetControlProperty("Email", string.Format("<a href='mailto:{0}'>{0}</a>", people.Email));
-                SetControlProperty("Telefone", people.Telefone1);
-                SetControlProperty("Categoria", people.Categoria);
-                SetControlProperty("NomeEntidade", people.DisplayUnidade);
+                SetControlProperty("Nome", perfilPrimario.Nome);
+                SetControlProperty("Email", string.Format("<a href='mailto:{0}'>{0}</a>", perfilPrimario.Email));
+                SetControlProperty("Telefone", perfilPrimario.Telefone1);
+                SetControlProperty("Categoria", perfilPrimario.Categoria);
+                SetControlProperty("NomeEntidade", perfilPrimario.DisplayUnidade);
             }
         }
 

@@ -208,11 +208,11 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
                         {
                             // Fallback when neither the request nor a profile gave a view; its
                             // Codigo is used as the view key.
-                            Funcionalidades app = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
+                            Funcionalidades funcionalidadeDefault = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
 
-                            if (app != null)
-                                if (app.AplicacaoID != 0)
-                                    fkView = app.Codigo;
+                            if (funcionalidadeDefault != null)
+                                if (funcionalidadeDefault.AplicacaoID != 0)
+                                    fkView = funcionalidadeDefault.Codigo;
                         }
 
                         // No view from any source: the user is denied.

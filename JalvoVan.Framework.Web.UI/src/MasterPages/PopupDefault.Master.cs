@@ -13,8 +13,8 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
 
 
     /// <summary>
-    /// Popup master: besides the view, a profile (pv) must be given, and the view is looked up for
-    /// that profile.
+    /// Popup master: besides the view, a functionality (pv) must be given, and the view is looked
+    /// up for that functionality.
     /// </summary>
     public class PopupDefault : System.Web.UI.MasterPage
     {
@@ -72,7 +72,7 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
         {
             PlaceHolder viewPlaceHolder = (PlaceHolder)this.FindControl("ViewPlaceHolder");
             string fkView = null;
-            string perfil = null;
+            string funcionalidade = null;
 
             if (viewPlaceHolder != null)
                 if (((BasePortalPage)Page).CurrentUserLogin != null)
@@ -90,21 +90,21 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
 
                         // The user must have a default functionality in this application before
                         // any popup view is shown.
-                        Funcionalidades app = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
+                        Funcionalidades funcionalidadeDefault = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
 
-                        if (app == null) Configurations.RedirectToPermitionsDenied();
-                        if (app.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
+                        if (funcionalidadeDefault == null) Configurations.RedirectToPermitionsDenied();
+                        if (funcionalidadeDefault.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
 
                         //se está presente na query string = ir diretamente para a funcionalidade
                         fkView = Request.Params["view"] != null ? Request.QueryString["view"] : "";
                         // pv is only read when view is present; with no view both values are empty
                         // and the request is denied below.
-                        perfil = Request.Params["view"] != null ? Request.QueryString["pv"] : "";
+                        funcionalidade = Request.Params["view"] != null ? Request.QueryString["pv"] : "";
 
 
-                        // Both the view and the profile are required; there is no default screen
-                        // for popups.
-                        if (string.IsNullOrEmpty(perfil) || string.IsNullOrEmpty(fkView))
+                        // Both the view and the functionality are required; there is no default
+                        // screen for popups.
+                        if (string.IsNullOrEmpty(funcionalidade) || string.IsNullOrEmpty(fkView))
                         {
                             Configurations.RedirectToPermitionsDenied();
                             return;
@@ -118,7 +118,7 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
 
                     // Reached only for authenticated requests with both view and pv set, since
                     // every other path above returns.
-                    VW_FuncionalidadesEVistas fbACarregar = BLLFuncionalidades.GetView(Configurations.AppID, fkView, perfil);
+                    VW_FuncionalidadesEVistas fbACarregar = BLLFuncionalidades.GetView(Configurations.AppID, fkView, funcionalidade);
                     if (fbACarregar == null) Configurations.RedirectToPermitionsDenied();
 
                     if (fbACarregar.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();

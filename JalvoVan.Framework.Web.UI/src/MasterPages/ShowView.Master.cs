@@ -70,7 +70,6 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
         {
             PlaceHolder viewPlaceHolder = (PlaceHolder)this.FindControl("ViewPlaceHolder");
             string fkView = null;
-            string perfil = null;
 
             if (viewPlaceHolder != null)
                 if (((BasePortalPage)Page).CurrentUserLogin != null) { 
@@ -87,10 +86,10 @@ namespace JalvoVan.Framework.Web.UI.MasterPages
 
                         // The user must have a default functionality in this application, even
                         // when a view is named explicitly.
-                        Funcionalidades app = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
+                        Funcionalidades funcionalidadeDefault = BLLFuncionalidades.GetFuncionalidadeDefaultCache(Configurations.AppID, "", ((BasePortalPage)Page).CurrentUserLogin);
 
-                        if (app == null) Configurations.RedirectToPermitionsDenied();
-                        if (app.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
+                        if (funcionalidadeDefault == null) Configurations.RedirectToPermitionsDenied();
+                        if (funcionalidadeDefault.AplicacaoID == 0) Configurations.RedirectToPermitionsDenied();
 
                         //se está presente na query string = ir diretamente para a funcionalidade
                         fkView = Request.Params["view"] != null ? Request.QueryString["view"] : "";
