@@ -143,6 +143,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             Page.RegisterRequiresControlState(this);
             Controls.Add(new LiteralControl("<div class='form-horizontal'>"));
 
@@ -515,8 +516,8 @@ namespace JalvoVan.DALVOTRO.GV.Base
 
         /// <summary>
         /// Every failed check marks its field in red and keeps going, so one pass shows all missing
-        /// fields. Email and Portuguese NIF checks return at once and skip the addModal() call made
-        /// for other failures.
+        /// fields. The Portuguese NIF check returns at once and skips the addModal() call made for
+        /// other failures.
         /// </summary>
         private void rbSave_Click(object sender, EventArgs e)
         {
@@ -597,13 +598,11 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     this.rcNewNatJur.Style.Add("border", "1px solid #ff0000");
                 }
 
-                // This returns without marking the field or calling addModal(), so the only
-                // feedback is focus on the email box.
                 if (!Utils.IsValidEmail(this.tbNewEmail.Text))
                 {
                     valido = false;
+                    this.tbNewEmail.Style.Add("border", "1px solid #ff0000");
                     this.tbNewEmail.Focus();
-                    return;
                 }
 
                 if (this.rcNewPaisNIF.SelectedValue == "PT" && !Utils.ValidaNIF(this.tbNewNIF.Text))
@@ -782,6 +781,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             tbNewNome.Style.Add("border", "1px solid #ccc");
             tbNewMorada.Style.Add("border", "1px solid #ccc");
             tbNewLocalidade.Style.Add("border", "1px solid #ccc");
+            tbNewEmail.Style.Add("border", "1px solid #ccc");
             rcNewCodigoPostal.Style.Add("border", "0px solid #ff0000");
             rcNewPais.Style.Add("border", "0px solid #ff0000");
         }

@@ -130,6 +130,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             Page.RegisterRequiresControlState(this);
             #region CSS do Control
             // The selector uses the tooltip's wrapper id, which only stays stable because the
@@ -903,16 +904,16 @@ namespace JalvoVan.DALVOTRO.GV.Base
                     this.rcNewNatJur.Style.Add("border", "1px solid #ff0000");
                 }
 
-                // Validar o email!
-                if (!Utils.IsValidEmail(this.tbNewEmail.Text))
+                // Validar o email! Only when adding: the change-address mode disables it.
+                if (this.GetAddPanelMode() == "ADD" && !Utils.IsValidEmail(this.tbNewEmail.Text))
                 {
                     valido = false;
+                    this.tbNewEmail.Style.Add("border", "1px solid #ff0000");
                     this.tbNewEmail.Focus();
-                    return;
                 }
 
-                // Checks the PT tax number's format after the required checks, and also returns
-                // early without restoring the backdrop.
+                // Checks the PT tax number's format after the required checks, and returns early
+                // without restoring the backdrop.
                 if ((this.rcNewPaisNIF.SelectedValue == "PT") && !(Base.Utils.ValidaNIF(this.tbNewNIF.Text)))
                 {
                     valido = false;
@@ -1060,7 +1061,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
                                  fornecedor.CODIGOPOSTAL,
                                  fornecedor.EMAIL,
                                  fornecedor.TELEFONE,
-                                 this.tbNewTel2.Text,
+                                 null,
                                  null,
                                  null,
                                  null,
@@ -1135,6 +1136,7 @@ namespace JalvoVan.DALVOTRO.GV.Base
             this.tbNewNome.Style.Add("border", "1px solid #ccc");
             this.tbNewMorada.Style.Add("border", "1px solid #ccc");
             this.tbNewLocalidade.Style.Add("border", "1px solid #ccc");
+            this.tbNewEmail.Style.Add("border", "1px solid #ccc");
             this.rcNewCodigoPostal.Style.Add("border", "0px solid #ff0000");
             this.rcNewPais.Style.Add("border", "0px solid #ff0000");
         }

@@ -169,7 +169,8 @@ namespace JalvoVan.Tests
             }
         }
 
-        /// <summary>The entity has neither NIF country nor nationality, which this mode does not let the user give.</summary>
+        /// <summary>The entity has neither NIF country nor nationality, which this mode does not let the user give; its wrong
+        /// e-mail only the client picker lets the user change; its second phone stays.</summary>
         [Theory]
         [InlineData("selClientes", "Cliente")]
         [InlineData("selFornecedores", "Fornecedor")]
@@ -177,7 +178,7 @@ namespace JalvoVan.Tests
         {
             try
             {
-                Exec("INSERT INTO giaf.entidades (codigo, nome, morada, localidade, codigo_postal, pais_morada) VALUES (@v, 'Morada Antiga', 'Rua Velha, 2', 'Lisboa', '1000-001', 'PT')", "990201");
+                Exec("INSERT INTO giaf.entidades (codigo, nome, morada, localidade, codigo_postal, pais_morada, email, telefone_2) VALUES (@v, 'Morada Antiga', 'Rua Velha, 2', 'Lisboa', '1000-001', 'PT', 'sem-arroba', '253000000')", "990201");
                 var vista = new Vista();
                 string combo = vista.Campo(picker, rotulo);
                 vista.Escreve(combo, "990201", 0);
@@ -185,11 +186,12 @@ namespace JalvoVan.Tests
                 vista.Clica(picker, "Alterar Morada");
                 Assert.Equal("Morada Antiga", vista.Valor(picker, "Nome", true));
                 Assert.Contains("disabled", Regex.Match(vista.Html, "<input[^>]*name=\"" + Regex.Escape(vista.Campo(picker, "Nome", true)) + "\"[^>]*>").Value);
-                vista.Preenche(picker, null, null, "Avenida Central, 3", "Braga", "4710-057", null);
+                vista.Preenche(picker, null, null, "Avenida Central, 3", "Braga", "4710-057", picker == "selClientes" ? "novo@exemplo.pt" : null);
                 vista.Clica(picker, "Guardar");
 
                 var alterado = new DSFornecedor().getOneFornecedor("990201");
-                Assert.Equal(new[] { "Avenida Central, 3", "Braga", "4710-057" }, new[] { alterado.MORADA, alterado.LOCALIDADE, alterado.CODIGOPOSTAL });
+                Assert.Equal(new[] { "Avenida Central, 3", "Braga", "4710-057", "253000000" }, new[] { alterado.MORADA, alterado.LOCALIDADE, alterado.CODIGOPOSTAL,
+                    (string)Scalar("SELECT telefone_2 FROM giaf.entidades WHERE codigo = @v", "990201") });
                 Assert.Equal("Avenida Central, 3", vista.Valor(picker, "Morada"));
                 Assert.Equal("990201", vista.Selecionado(picker));
             }
@@ -234,6 +236,8 @@ namespace JalvoVan.Tests
                 vista.Preenche(picker, nome, NovoNif(), "Rua Nova, 1", "Guimarães", "4800-058", "ok@exemplo;sem-arroba");
                 vista.Clica(picker, "Guardar");
                 Assert.Contains("Guardar", vista.Html);
+                Assert.Contains("border:1px solid #ff0000", Regex.Match(vista.Html, "<input[^>]*name=\"" + Regex.Escape(vista.Campo(picker, "Email", true)) + "\"[^>]*>").Value);
+                Assert.Contains("addModal();", vista.Html);
                 Assert.Empty(new DSFornecedor().getListFornecedoresBE(nome, 10));
 
                 vista.Preenche(picker, nome, "123456780", "Rua Nova, 1", "Guimarães", "4800-058", "ok@exemplo.pt");

@@ -82,6 +82,10 @@ namespace JalvoVan.Tests
                 Assert.True(ds.LancamentoValidoParaDimensao(2095, "CR95", "FUN95", "P2095", 350m, "Funcionamento", out msg, trans));
                 Assert.False(ds.LancamentoValidoParaDimensao(2095, "CR95", "FUN95", "P2095", 351m, "Funcionamento", out msg, trans));
                 Assert.Contains("Saldo insuficiente", msg);
+                // a flag the ERP leaves empty authorises no overdraft
+                Exec("UPDATE giaf.saldos_dimensoes SET autoriza_negativo = '' WHERE ano = 2095 AND subcentro = @v", "FUN95");
+                try { Assert.False(ds.LancamentoValidoParaDimensao(2095, "CR95", "FUN95", "P2095", 351m, "Funcionamento", out msg, trans)); }
+                finally { Exec("UPDATE giaf.saldos_dimensoes SET autoriza_negativo = 'N' WHERE ano = 2095 AND subcentro = @v", "FUN95"); }
                 // within the balance, but past what the project may spend after its term (760 + 241 > 1000)
                 Assert.True(ds.LancamentoValidoParaDimensao(2095, "CR95", "PRJ95", "P2095", 240m, "Arquivos Orais", out msg, trans));
                 Assert.False(ds.LancamentoValidoParaDimensao(2095, "CR95", "PRJ95", "P2095", 241m, "Arquivos Orais", out msg, trans));

@@ -246,6 +246,9 @@ namespace JalvoVan.Tests
                 dsL.updateListaPedidosDespesaLinha(new List<BEPedidosDespesaLinha> { linhas[1] }, Ano, true, "uo.pds");
                 BEPedidosDespesa lido = ds.getOnePedidosDespesa(pd.ID, Ano);
                 Assert.True(lido.EstadoPedidoCompromisso == "NAO_AUTORIZADO" && lido.PedidoCompromissoPor == null);
+                linhas[1].Estado = "NAO_AUTORIZADA";
+                dsL.updateListaPedidosDespesaLinha(new List<BEPedidosDespesaLinha> { linhas[1] }, Ano, false, "resp.pds");
+                Assert.Equal("NAO_AUTORIZADO:Não Autorização de Dimensão (CR94.FUN94)", Historico(pd).Last());
 
                 dsL.updateListaPedidosDespesaLinha_Reenviar(pd.ID, Ano, Login, "Revisto com a unidade", "10001", "compras@papelaria.test", 369m);
                 lido = ds.getOnePedidosDespesa(pd.ID, Ano);

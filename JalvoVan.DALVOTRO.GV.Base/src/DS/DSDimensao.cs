@@ -236,7 +236,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             }
 
             //Verifica se é possível fazer esta alteração
-            if (dim.AUT_NEG == "N" && Saldo < 0 ||
+            if (dim.AUT_NEG != "S" && Saldo < 0 ||
                 dim.AUT_NEG == "S" && Saldo < -Utils.DALVOTRORound(decimal.Parse(dim.PLAF_AUT), 2))
             {
                 mensagemErro = "<br/>Saldo insuficiente para " + cr + "." + sc + "." + cp + " (saldo após lançamento: " + Saldo.ToString("C") + ")";

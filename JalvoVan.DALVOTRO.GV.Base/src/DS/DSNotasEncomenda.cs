@@ -316,8 +316,7 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             //erro --> tentar criar NE
             CriaNotaEncomendaGIAF_ComCodigoFornecedor(idNE, codigoFornecedor, utilizador, out erro);
 
-            // Success is an empty error string. A null @ERRO is not equal to "", so it takes the
-            // failure branch.
+            // Success is an empty error string.
             if(erro == "")
             {
                 gNE = this.getNotaEncomendaGIAF((short)ano, idNE);
@@ -357,8 +356,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
                 gestaoVerbasDB.ExecuteNonQuery(cmd);
 
                 // Callers treat an empty string as success and anything else as the ERP's error
-                // message.
-                erro = (string)gestaoVerbasDB.GetParameterValue(cmd, "@ERRO");
+                // message; an @ERRO left null reads as empty.
+                erro = gestaoVerbasDB.GetParameterValue(cmd, "@ERRO").ToString();
             }
 
 
@@ -718,8 +717,8 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
 
             gestaoVerbasDB.ExecuteNonQuery(cmd);
 
-            // As in creation, an empty string means success.
-            erro = (string)gestaoVerbasDB.GetParameterValue(cmd, "@ERRO");
+            // As in creation, an empty string (or an @ERRO left null) means success.
+            erro = gestaoVerbasDB.GetParameterValue(cmd, "@ERRO").ToString();
         }
 
 

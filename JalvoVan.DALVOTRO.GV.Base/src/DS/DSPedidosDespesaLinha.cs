@@ -257,10 +257,12 @@ namespace JalvoVan.DALVOTRO.GV.Base.DS
             h.IDPedidoDespesa = p.IDPedidoDespesa;
             h.TipoDocumento = "CAB";
             h.IDDocumento = p.IDPedidoDespesa;
-            h.Estado = Globals.EstadosPedidoDespesaHistorico.AUTORIZADO.ToString();
-            // Example: CentroResponsabilidade "10" and Subcentro "02" give "Autorização de
-            // Dimensão (10.02)".
-            h.MotivoEstado = "Autorização de Dimensão (" + p.CentroResponsabilidade + "." + p.Subcentro + ")";
+            // A line not authorised is recorded as such; any other state as authorised.
+            bool naoAutorizada = p.Estado == Globals.EstadosPedidoDespesaLinha.NAO_AUTORIZADA.ToString();
+            h.Estado = (naoAutorizada ? Globals.EstadosPedidoDespesaHistorico.NAO_AUTORIZADO : Globals.EstadosPedidoDespesaHistorico.AUTORIZADO).ToString();
+            // Example: an authorised line of CentroResponsabilidade "10" and Subcentro "02" gives
+            // "Autorização de Dimensão (10.02)".
+            h.MotivoEstado = (naoAutorizada ? "Não Autorização" : "Autorização") + " de Dimensão (" + p.CentroResponsabilidade + "." + p.Subcentro + ")";
             h.Data = DateTime.Now;
             h.Login = login;
             DSPedidosDespesaHistorico DSH = new DSPedidosDespesaHistorico();
