@@ -185,7 +185,7 @@ namespace JalvoVan.Tests
                 vista.Escolhe(combo, "990201");
                 vista.Clica(picker, "Alterar Morada");
                 Assert.Equal("Morada Antiga", vista.Valor(picker, "Nome", true));
-                Assert.Contains("disabled", Regex.Match(vista.Html, "<input[^>]*name=\"" + Regex.Escape(vista.Campo(picker, "Nome", true)) + "\"[^>]*>").Value);
+                Assert.Contains("disabled", vista.Entrada(picker, "Nome"));
                 vista.Preenche(picker, null, null, "Avenida Central, 3", "Braga", "4710-057", picker == "selClientes" ? "novo@exemplo.pt" : null);
                 vista.Clica(picker, "Guardar");
 
@@ -236,13 +236,13 @@ namespace JalvoVan.Tests
                 vista.Preenche(picker, nome, NovoNif(), "Rua Nova, 1", "Guimarães", "4800-058", "ok@exemplo;sem-arroba");
                 vista.Clica(picker, "Guardar");
                 Assert.Contains("Guardar", vista.Html);
-                Assert.Contains("border:1px solid #ff0000", Regex.Match(vista.Html, "<input[^>]*name=\"" + Regex.Escape(vista.Campo(picker, "Email", true)) + "\"[^>]*>").Value);
+                Assert.Contains("border:1px solid #ff0000", vista.Entrada(picker, "Email"));
                 Assert.Contains("addModal();", vista.Html);
                 Assert.Empty(new DSFornecedor().getListFornecedoresBE(nome, 10));
 
                 vista.Preenche(picker, nome, "123456780", "Rua Nova, 1", "Guimarães", "4800-058", "ok@exemplo.pt");
                 vista.Clica(picker, "Guardar");
-                Assert.Contains("border:1px solid #ff0000", Regex.Match(vista.Html, "<input[^>]*name=\"" + Regex.Escape(vista.Campo(picker, "NIF", true)) + "\"[^>]*>").Value);
+                Assert.Contains("border:1px solid #ff0000", vista.Entrada(picker, "NIF"));
                 Assert.Empty(new DSFornecedor().getListFornecedoresBE(nome, 10));
             }
             finally
@@ -355,6 +355,12 @@ namespace JalvoVan.Tests
             public string Campo(string picker, string rotulo, bool painel = false)
             {
                 return Regex.Match(Parte(picker, painel), ">\\s?" + Regex.Escape(rotulo) + "</span>.*?name=\"([^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
+            }
+
+            /// <summary>The markup of the add/change panel's input after that label.</summary>
+            public string Entrada(string picker, string rotulo)
+            {
+                return Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(Campo(picker, rotulo, true)) + "\"[^>]*>").Value;
             }
 
             public string Valor(string picker, string rotulo, bool painel = false)
